@@ -1,0 +1,62 @@
+using RENRALIN.Models;
+using Newtonsoft.Json;
+using System;
+using System.Collections.Generic;
+using System.Configuration;
+using System.Data;
+using System.Runtime.Serialization.Json;
+using System.Web;
+using System.Web.Mvc;
+
+namespace RENRALIN.Controllers
+{
+    public partial class MasterController : Controller
+    {
+        /// <summary>
+        /// Read when each controller instance is built, so a missing "dbName" setting fails every
+        /// request to this controller.
+        /// </summary>
+        string dbName = ConfigurationManager.AppSettings["dbName"].ToString();
+
+        #region Series Code
+
+        [HttpPost]
+        public ActionResult JobSeriesGetandGets(JobSeriesModel JobSeriesModel)
+        {
+            JobSeriesModel JobSeriesModels = new JobSeriesModel();
+            List<JobSeriesModel> Job = new List<JobSeriesModel>();
+            try
+            {
+                DataSet ds = new DataSet();
+                ds = JobSeriesModels.JobSeriesGetandGets(JobSeriesModel, dbName);
+                foreach (DataRow dr in ds.Tables[0].Rows)
+                {
+                    var item = new JobSeriesModel();
+
+                    // A DBNull id or DeptId becomes an empty string and throws FormatException
+                    // here, which stops the loop; rows added before it are still returned.
+                    item.id = Convert.ToInt32(dr["id"].ToString());
+                    item.JobDescription = dr["JobDescription"].ToString();
+                    item.JobType = dr["JobType"].ToString();
+                    item.Prefix = dr["Prefix"].ToString();
+                    item.Terms = dr["Terms"].ToString();
+                    item.StartingNo = dr["StartingNo"].ToString();
+                    item.CurrentNo = dr["CurrentNo"].ToString();
+                    item.DeptId = Convert.ToInt32(dr["DeptId"].ToString());
+                   
+
+                    Job.Add(item);
+                }
+
+            }
+            catch (Exception ex)
+            {
+                Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+            }
+            // Returned on both success and failure, so callers get an empty or partial list rather
+            // than an error.
+            return Json(new { lstJob = Job, blnIsValidUser = true }, JsonRequestBehavior.AllowGet);
+        }
+        #endregion
+    }
+}
