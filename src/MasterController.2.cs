@@ -14,7 +14,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using RENRALIN.Models;
-using RENRALIN.Helpers;
 using System.Security.Cryptography;
 
 

@@ -1,6 +1,4 @@
-using RENRALIN.ClientModel;
 using RENRALIN.Models;
-using RENRALIN.Services;
 using System;
 using System.Collections.Generic;
 using System.Data;

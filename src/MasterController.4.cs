@@ -12,10 +12,6 @@ using System.Data;
 using System.Data.SqlClient;
 
 using RENRALIN.Models;
-using RENRALIN.Repository;
-using iTextSharp.text;
-using iTextSharp.text.pdf;
-using DocumentFormat.OpenXml.Spreadsheet;
 
 #endregion
 

@@ -7,8 +7,6 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Security.Cryptography;
 using Newtonsoft.Json;
-using Microsoft.Owin.Security;
-using Microsoft.AspNet.Identity.Owin;
 
 namespace RENRALIN.Controllers
 {

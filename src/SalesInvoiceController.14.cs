@@ -3,15 +3,13 @@ using System.Collections.Generic;
 using System.Web;
 using System.Web.Mvc;
 using RENRALIN.Models;
-using RENRALIN.Handler;
 using System.Data;
 
 namespace RENRALIN.Controllers
 
 {
-    public class SalesInvoiceController : Controller
+    public partial class SalesInvoiceController : Controller
     {
-        private string dbName;
 
         #region PHARMA_CUSTOMER_PENDING_ORDER_BOUNCING
 

@@ -1,5 +1,4 @@
 using RENRALIN.Models;
-using RENRALIN.Reports;
 using System;
 using System.Collections.Generic;
 using System.Data;

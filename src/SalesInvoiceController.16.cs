@@ -10,9 +10,8 @@ using System.Xml.Serialization;
 
 namespace RENRALIN.Controllers
 {
-    public class SalesInvoiceController : Controller
+    public partial class SalesInvoiceController : Controller
     {
-        private string dbName;
 
         [HttpPost]
         public JsonResult DailyClosingInsertandUpdate(List<DailyClosing> DailyClosing)

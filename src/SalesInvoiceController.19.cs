@@ -1,4 +1,3 @@
-using DocumentFormat.OpenXml.EMMA;
 using System;
 using System.Collections.Generic;
 using System.Web;
@@ -6,10 +5,7 @@ using System.Web.Mvc;
 using System.Data;
 using RENRALIN.Models;
 using System.Data.SqlClient;
-using iTextSharp.text.xml.xmp;
 using Newtonsoft.Json.Linq;
-using Microsoft.AspNet.Identity;
-using RENRALIN.Models.Manage;
 
 namespace RENRALIN.Controllers
 {

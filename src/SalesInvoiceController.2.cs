@@ -8,9 +8,8 @@ using System.Web.Mvc;
 
 namespace RENRALIN.Controllers
 {
-    public class SalesInvoiceController : Controller
+    public partial class SalesInvoiceController : Controller
     {
-        string dbName = null;
 
         [HttpPost]
         public JsonResult PressSalesInsertandUpdate(List<SalesInvoiceModel> SalesInvoiceModel)

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Web;
 using System.Web.Mvc;
 using System.Configuration;
-using DocumentFormat.OpenXml.Spreadsheet;
 using System.Data;
 using System.Data.SqlClient;
 using RENRALIN.Models;

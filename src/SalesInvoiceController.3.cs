@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Web;
 using System.Web.Mvc;
 using System.Data;
-using RENRALIN.Classes;
 using RENRALIN.Models;
 using System.Web.Script.Serialization;
 
@@ -14,9 +13,8 @@ namespace RENRALIN.Controllers
     /// DataSet into a list of models. The result goes back as JSON. A row is added to the list only
     /// after every one of its fields has converted, so the list never holds a half-filled model.
     /// </summary>
-    public class SalesInvoiceController : Controller
+    public partial class SalesInvoiceController : Controller
     {
-        string dbName;
         /// <summary>
         /// Only POST reaches this action. AllowGet in the Json call has no effect on which verbs
         /// are accepted.

@@ -7,8 +7,6 @@ using System.Data.SqlClient;
 using System.Data;
 using Newtonsoft.Json;
 using RENRALIN.Models;
-using iTextSharp.text;
-using iTextSharp.text.pdf;
 
 namespace RENRALIN.Controllers
 {

@@ -1,10 +1,8 @@
 using System;
 using System.Data.SqlTypes;
 using System.Web;
-using Microsoft.AspNet.Identity;
 using System.Security.Principal;
 using System.Web.SessionState;
-using Microsoft.AspNet.Identity.EntityFramework;
 using Newtonsoft;
 using Newtonsoft.Json;
 using System.Data.SqlClient;
