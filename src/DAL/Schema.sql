@@ -27,3 +27,15 @@ CREATE TABLE Mst_Item (ItemId INTEGER PRIMARY KEY AUTOINCREMENT, ItemCode TEXT, 
 CREATE TABLE Inv_Stock (StockId INTEGER PRIMARY KEY AUTOINCREMENT, Stock_Item_Id INTEGER NOT NULL, Stock_deptId INTEGER NOT NULL,
     Stock_OpeningQty DECIMAL DEFAULT 0, Stock_InQty DECIMAL DEFAULT 0, Stock_OutQty DECIMAL DEFAULT 0,
     UNIQUE (Stock_Item_Id, Stock_deptId));
+
+-- Number series of the documents; BillType tells which document a series numbers.
+CREATE TABLE Mst_BillSeries (id INTEGER PRIMARY KEY AUTOINCREMENT, BillDescription TEXT, BillType TEXT, Prefix TEXT, Terms TEXT,
+    StartingNo TEXT, CurrentNo TEXT, DeptId INTEGER, DelFlag INTEGER DEFAULT 1);
+INSERT INTO Mst_BillSeries (BillDescription, BillType, Prefix, Terms, StartingNo, CurrentNo, DeptId) VALUES
+    ('Sales Invoice', 'Sales', 'SI', 'Cash', '1', '0', 1),
+    ('Sales Return', 'SalesReturn', 'SR', '', '1', '0', 1),
+    ('Customer Enquiry', 'Enquiry', 'EN', '', '1', '0', 1),
+    ('Quotation', 'Quotation', 'QT', '', '1', '0', 1),
+    ('Sales Order', 'SalesOrder', 'SO', '', '1', '0', 1),
+    ('Delivery Order', 'DeliveryOrder', 'DO', '', '1', '0', 1),
+    ('Packing List', 'PackingList', 'PL', '', '1', '0', 1);
