@@ -39,3 +39,8 @@ INSERT INTO Mst_BillSeries (BillDescription, BillType, Prefix, Terms, StartingNo
     ('Sales Order', 'SalesOrder', 'SO', '', '1', '0', 1),
     ('Delivery Order', 'DeliveryOrder', 'DO', '', '1', '0', 1),
     ('Packing List', 'PackingList', 'PL', '', '1', '0', 1);
+
+-- Locations (stores); Inv_Stock.Stock_deptId and the documents' LocId hold a LocationId.
+CREATE TABLE Mst_Location (LocationId INTEGER PRIMARY KEY AUTOINCREMENT, LocationCode TEXT, LocationName TEXT, LocationDescription TEXT,
+    NBFlag INTEGER DEFAULT 0, CurrentReading TEXT, PrevReading TEXT, DelFlag INTEGER DEFAULT 1);
+INSERT INTO Mst_Location (LocationId, LocationCode, LocationName, LocationDescription) VALUES (1, 'MAIN', 'Main Store', 'Main store');
