@@ -7,10 +7,11 @@ namespace RENRALIN.Models
 {
     public partial class CompanyModel
     {
-        /// <summary>Called by MasterController.cs.</summary>
+        /// <summary>Live business types; BusinessTypeId narrows (0 = all).</summary>
         public DataSet BusinessTypeGetandGets(CompanyModel model, string dbName)
         {
-            throw new NotImplementedException();
+            return SqlHelper.Fill(dbName, @"SELECT BusinessTypeId, BusinessType FROM Mst_BusinessType
+                WHERE DelFlag = 1 AND (@BusinessTypeId = 0 OR BusinessTypeId = @BusinessTypeId) ORDER BY BusinessTypeId", model);
         }
     }
 }

@@ -7,16 +7,22 @@ namespace RENRALIN.Models
 {
     public partial class ReminderModel
     {
-        /// <summary>Called by MasterController.6.cs.</summary>
+        /// <summary>Live reminders with their user's name; ReminderId, UserId (0 = all) and Date (empty = all) narrow.</summary>
         public DataSet ReminderGetandGets(ReminderModel model, string dbName)
         {
-            throw new NotImplementedException();
+            return SqlHelper.Fill(dbName, @"SELECT r.ReminderId, COALESCE(r.UserId, 0) AS UserId, r.TaskId, COALESCE(u.UserName, '') AS UserName,
+                    r.[Date] AS Date, r.[Time] AS Time, r.Subject, r.TaskStatus, r.ReminderMessage
+                FROM Mst_Reminder r LEFT JOIN Mst_Users u ON u.UserId = r.UserId
+                WHERE r.DelFlag = 1 AND (@ReminderId = 0 OR r.ReminderId = @ReminderId) AND (@UserId = 0 OR r.UserId = @UserId)
+                  AND (COALESCE(@Date, '') = '' OR date(r.[Date]) = date(@Date))
+                ORDER BY r.[Date], r.[Time]", model);
         }
 
-        /// <summary>Called by MasterController.6.cs.</summary>
+        /// <summary>Saves a reminder (new when ReminderId is 0); answers Status.</summary>
         public DataSet ReminderInsertandUpdate(ReminderModel model, string dbName)
         {
-            throw new NotImplementedException();
+            return MasterRow.Save(dbName, "Mst_Reminder", "ReminderId", model.ReminderId, "ReminderId",
+                "UserId; TaskId; [Date]=Date; [Time]=Time; Subject; TaskStatus; ReminderMessage", model);
         }
     }
 }

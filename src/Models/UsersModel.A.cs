@@ -7,10 +7,16 @@ namespace RENRALIN.Models
 {
     public partial class UsersModel
     {
-        /// <summary>Called by MasterController.cs.</summary>
+        /// <summary>
+        /// The chat list: every live user with its role as status, then the chat groups UserId belongs to
+        /// (all groups when 0) with UserId 0 and status 'Group'.
+        /// </summary>
         public DataSet UsersGetandGetschat(UsersModel model, string dbName)
         {
-            throw new NotImplementedException();
+            return SqlHelper.Fill(dbName, @"SELECT UserId, Name, COALESCE(UserRole, '') AS status FROM Mst_Users WHERE DelFlag = 1
+                UNION ALL
+                SELECT * FROM (SELECT DISTINCT 0, GroupName, 'Group' FROM Mst_ChatGroup
+                    WHERE DelFlag = 1 AND (@UserId = 0 OR UserId = @UserId) ORDER BY GroupName)", model);
         }
     }
 }
