@@ -110,5 +110,33 @@ namespace RENRALIN.Tests
             Assert.Equal("Visit", Data<ItemMasterModel>(master.PDCTODOReminderDetailed(new ItemMasterModel { DocTypeId = 3 }), null).Single().Name);
             Assert.Equal(3, Data<ItemMasterModel>(master.PDCTODOReminderDetailed(new ItemMasterModel()), null).Count);
         }
+
+        [Fact]
+        public void ProjectJobsAreSavedAndFeedEstimatesAndTheProjectsDashboard()
+        {
+            Sql(@"INSERT INTO Mst_Customer (CustId, CustName) VALUES (1, 'Acme'), (2, 'Builders LLC');
+                  INSERT INTO Mst_Salesman (Id, FirstName) VALUES (1, 'John')");
+            var saved = Data<ProjectJobModel>(master.ProjectJobInsertandUpdate(new ProjectJobModel { JobCode = "PJ1", Description = "Tower", CustId = 1,
+                EstAmount = 800, ProjectValue = 1000, Id = 1, StartDate = "2020-01-01", JobStatus = "Running", SubContractorId_1 = "2", SubContractorAmt_1 = 50, Quotono = "Q7" })).Single();
+            Assert.Equal("Saved", saved.Status);
+            master.ProjectJobInsertandUpdate(new ProjectJobModel { JobCode = "PJ2", Description = "Villa", CustId = 2, ProjectValue = 300, StartDate = "2999-01-01" });
+            master.ProjectJobInsertandUpdate(new ProjectJobModel { JobCode = "PJ3", Description = "Mall", CustId = 2, StartDate = "2020-02-01", JobStatus = "Completed" });
+            Assert.Equal("Updated", Data<ProjectJobModel>(master.ProjectJobInsertandUpdate(new ProjectJobModel { ProjectJobId = saved.ProjectJobId, JobCode = "PJ1", Description = "Tower A",
+                CustId = 1, EstAmount = 800, ProjectValue = 1200, Id = 1, StartDate = "2020-01-01", JobStatus = "Running", SubContractorId_1 = "2", SubContractorAmt_1 = 50, Quotono = "Q7" })).Single().Status);
+
+            var job = Data<ProjectJobModel>(master.ProjectJobGetandGets(new ProjectJobModel { CustId = 1 })).Single();
+            Assert.Equal("Tower A|Acme|John|Builders LLC|50|Q7", string.Join("|", job.Description, job.CustName, job.FirstName, job.SubContractor_1, job.SubContractorAmt_1, job.Quotono));
+            Assert.Equal(3, Data<ProjectJobModel>(master.ProjectJobGetandGets(new ProjectJobModel())).Count);
+
+            Sql(@"INSERT INTO Inv_SalesMain (JobNumber, GrandTotal, DelFlag) VALUES (@Id, 400, 1), (@Id, 100, 1), (@Id, 999, 0)", new { Id = saved.ProjectJobId });
+            var estimate = Data<ProjectJobModel>(master.JobEstimateGets(new ProjectJobModel { ProjectJobId = saved.ProjectJobId })).Single();
+            Assert.Equal(new[] { 800m, 1200m, 500m, 700m }, new[] { estimate.EstAmount, estimate.ProjectValue, estimate.LessInvoiced, estimate.BalanceInvoice });
+
+            var counts = Data<ItemMasterModel>(master.GetourprojectsGets(new ItemMasterModel()), null).Single();
+            Assert.Equal("1|1|1", string.Join("|", counts.PendingName, counts.PendingQty, counts.DocTypeId));
+            var upcoming = Data<ItemMasterModel>(master.GetourprojectsList(new ItemMasterModel { Status = "Upcoming" }), null).Single();
+            Assert.Equal("Villa|2999-01-01|Upcoming", string.Join("|", upcoming.ProjectName, upcoming.StartDate, upcoming.Status));
+            Assert.Equal(3, Data<ItemMasterModel>(master.GetourprojectsList(new ItemMasterModel()), null).Count);
+        }
     }
 }
