@@ -16,7 +16,7 @@ namespace RENRALIN.Models
         /// <summary>Counts of the live project jobs: completed, pending (started, not completed) and upcoming (starting later).</summary>
         public DataSet GetourprojectsGets(ItemMasterModel model, string dbName)
         {
-            return SqlHelper.Fill(dbName, @"SELECT CAST(COUNT(CASE WHEN Stage = 'Completed' THEN 1 END) AS TEXT) AS Completed,
+            return SqlHelper.Fill(dbName, @"SELECT COUNT(CASE WHEN Stage = 'Completed' THEN 1 END) AS Completed,
                     COUNT(CASE WHEN Stage = 'Pending' THEN 1 END) AS Pending, COUNT(CASE WHEN Stage = 'Upcoming' THEN 1 END) AS upcomming
                 FROM (SELECT " + ProjectStage + " AS Stage FROM Mst_ProjectJob WHERE DelFlag = 1)", model);
         }
