@@ -7,16 +7,18 @@ namespace RENRALIN.Models
 {
     public partial class BankModel
     {
-        /// <summary>Called by MasterController.3.cs.</summary>
+        /// <summary>Live banks; BankId narrows to one (0 = all).</summary>
         public DataSet BankGetandGets(BankModel model, string dbName)
         {
-            throw new NotImplementedException();
+            return SqlHelper.Fill(dbName, @"SELECT BankId, BankName, BankCode, ZipCode, Branch, Address1, Address2, Address3, PhoneNo, Email
+                FROM Mst_Bank WHERE DelFlag = 1 AND (@BankId = 0 OR BankId = @BankId) ORDER BY BankName", model);
         }
 
-        /// <summary>Called by MasterController.3.cs.</summary>
+        /// <summary>Saves a bank (new when BankId is 0); answers Status and BankId.</summary>
         public DataSet BankInsertandUpdate(BankModel model, string dbName)
         {
-            throw new NotImplementedException();
+            return MasterRow.Save(dbName, "Mst_Bank", "BankId", model.BankId,
+                "BankName, BankCode, ZipCode, Branch, Address1, Address2, Address3, PhoneNo, Email", model);
         }
     }
 }

@@ -1,22 +1,47 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Linq;
 using RENRALIN.DAL;
 
 namespace RENRALIN.Models
 {
     public partial class CostCenterModel
     {
-        /// <summary>Called by MasterController.3.cs.</summary>
+        /// <summary>Live cost centres; CostCenterId narrows to one (0 = all).</summary>
         public DataSet CostCenterGetandGets(CostCenterModel model, string dbName)
         {
-            throw new NotImplementedException();
+            return SqlHelper.Fill(dbName, @"SELECT CostCenterId, CostCenterName, CostCenterCode, CostCenterDescription FROM Mst_CostCenter
+                WHERE DelFlag = 1 AND (@CostCenterId = 0 OR CostCenterId = @CostCenterId) ORDER BY CostCenterName", model);
         }
 
-        /// <summary>Called by MasterController.3.cs.</summary>
+        /// <summary>Saves a cost centre (new when CostCenterId is 0); answers Status and CostCenterId.</summary>
         public DataSet CostCenterInsertandUpdate(CostCenterModel model, string dbName)
         {
-            throw new NotImplementedException();
+            return MasterRow.Save(dbName, "Mst_CostCenter", "CostCenterId", model.CostCenterId,
+                "CostCenterCode, CostCenterName, CostCenterDescription", model);
+        }
+    }
+
+    /// <summary>The insert-or-update shared by the masters of helper B.</summary>
+    internal static class MasterRow
+    {
+        /// <summary>
+        /// Inserts a row into table when id is 0, else updates the row with that id, taking every column from the
+        /// model's property of the same name ("Column=Property" where they differ). Answers one row: Status
+        /// ('Inserted' or 'Updated') and the row's id, named idName (default: the id column's name).
+        /// </summary>
+        public static DataSet Save(string dbName, string table, string idColumn, int id, string columns, object model, string idName = null)
+        {
+            idName = idName ?? idColumn;
+            var pairs = columns.Split(',').Select(c => c.Split('='))
+                .Select(p => new { Column = p[0].Trim(), Parameter = "@" + p[p.Length - 1].Trim() }).ToList();
+            string sql = id == 0
+                ? "INSERT INTO " + table + " (" + string.Join(", ", pairs.Select(p => p.Column)) + ") VALUES ("
+                  + string.Join(", ", pairs.Select(p => p.Parameter)) + "); SELECT 'Inserted' AS Status, last_insert_rowid() AS " + idName
+                : "UPDATE " + table + " SET " + string.Join(", ", pairs.Select(p => p.Column + " = " + p.Parameter))
+                  + " WHERE " + idColumn + " = @SavedId; SELECT 'Updated' AS Status, @SavedId AS " + idName;
+            return SqlHelper.Fill(dbName, sql, model, new { SavedId = id });
         }
     }
 }

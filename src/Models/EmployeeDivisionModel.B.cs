@@ -7,16 +7,19 @@ namespace RENRALIN.Models
 {
     public partial class EmployeeDivisionModel
     {
-        /// <summary>Called by MasterController.2.cs.</summary>
+        /// <summary>Saves an employee division (new when EmployeeDivisionId is 0); answers Status and EmployeeDivisionId.</summary>
         public DataSet EmployeeDivisionInsertandUpdate(EmployeeDivisionModel model, string dbName)
         {
-            throw new NotImplementedException();
+            return MasterRow.Save(dbName, "Mst_EmployeeDivision", "EmployeeDivisionId", model.EmployeeDivisionId,
+                "EmployeeDivisionCode, EmployeeDivisionName, EmployeeDivisionDescription", model);
         }
 
-        /// <summary>Called by MasterController.2.cs.</summary>
+        /// <summary>Live employee divisions; EmployeeDivisionId narrows to one (0 = all).</summary>
         public DataSet EmployeeDivisionGetandGets(EmployeeDivisionModel model, string dbName)
         {
-            throw new NotImplementedException();
+            return SqlHelper.Fill(dbName, @"SELECT EmployeeDivisionId, EmployeeDivisionName, EmployeeDivisionCode, EmployeeDivisionDescription
+                FROM Mst_EmployeeDivision WHERE DelFlag = 1 AND (@EmployeeDivisionId = 0 OR EmployeeDivisionId = @EmployeeDivisionId)
+                ORDER BY EmployeeDivisionName", model);
         }
     }
 }

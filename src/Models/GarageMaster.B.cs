@@ -7,16 +7,17 @@ namespace RENRALIN.Models
 {
     public partial class GarageMaster
     {
-        /// <summary>Called by MasterController.3.cs.</summary>
+        /// <summary>Live garages; GarageId narrows to one (0 = all).</summary>
         public DataSet GarageGetandGets(GarageMaster model, string dbName)
         {
-            throw new NotImplementedException();
+            return SqlHelper.Fill(dbName, @"SELECT GarageId, GarageName, Address, PhoneNumber FROM Mst_Garage
+                WHERE DelFlag = 1 AND (@GarageId = 0 OR GarageId = @GarageId) ORDER BY GarageName", model);
         }
 
-        /// <summary>Called by MasterController.3.cs.</summary>
+        /// <summary>Saves a garage (new when GarageId is 0); answers Status and GarageId.</summary>
         public DataSet GarageInsertandUpdate(GarageMaster model, string dbName)
         {
-            throw new NotImplementedException();
+            return MasterRow.Save(dbName, "Mst_Garage", "GarageId", model.GarageId, "GarageName, Address=txt_address, PhoneNumber", model);
         }
     }
 }

@@ -7,22 +7,25 @@ namespace RENRALIN.Models
 {
     public partial class LocationModel
     {
-        /// <summary>Called by MasterController.cs.</summary>
+        /// <summary>Saves a location (new when LocationId is 0); answers Status and the location's id as LoId.</summary>
         public DataSet LocationInsertandUpdate(LocationModel model, string dbName)
         {
-            throw new NotImplementedException();
+            return MasterRow.Save(dbName, "Mst_Location", "LocationId", model.LocationId,
+                "LocationCode, LocationName, LocationDescription, NBFlag=NegativeBillingFlag, CurrentReading, PrevReading", model, "LoId");
         }
 
-        /// <summary>Called by MasterController.2.cs.</summary>
+        /// <summary>Live locations; LocationId narrows to one (0 = all).</summary>
         public DataSet LocationGetandGets(LocationModel model, string dbName)
         {
-            throw new NotImplementedException();
+            return SqlHelper.Fill(dbName, @"SELECT LocationId, LocationName, LocationCode, LocationDescription, IFNULL(NBFlag, 0) AS NBFlag,
+                    CurrentReading, PrevReading
+                FROM Mst_Location WHERE DelFlag = 1 AND (@LocationId = 0 OR LocationId = @LocationId) ORDER BY LocationId", model);
         }
 
-        /// <summary>Called by MasterController.2.cs.</summary>
+        /// <summary>The locations a user may pick; the model names no user, so these are the live locations.</summary>
         public DataSet UserLocationGetandGets(LocationModel model, string dbName)
         {
-            throw new NotImplementedException();
+            return LocationGetandGets(model, dbName);
         }
     }
 }

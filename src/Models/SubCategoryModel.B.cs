@@ -7,16 +7,21 @@ namespace RENRALIN.Models
 {
     public partial class SubCategoryModel
     {
-        /// <summary>Called by MasterController.3.cs.</summary>
+        /// <summary>Live sub-categories with their category's name; SubCategoryId and CategoryId narrow (0 = all).</summary>
         public DataSet SubCategoryGetandGets(SubCategoryModel model, string dbName)
         {
-            throw new NotImplementedException();
+            return SqlHelper.Fill(dbName, @"SELECT s.SubCategoryId, IFNULL(s.CategoryId, 0) AS CategoryId, c.CategoryName, s.SubCategoryName,
+                    s.SubCategoryDescription
+                FROM Mst_SubCategory s LEFT JOIN Mst_Category c ON c.CategoryId = s.CategoryId
+                WHERE s.DelFlag = 1 AND (@SubCategoryId = 0 OR s.SubCategoryId = @SubCategoryId)
+                    AND (@CategoryId = 0 OR s.CategoryId = @CategoryId) ORDER BY s.SubCategoryName", model);
         }
 
-        /// <summary>Called by MasterController.3.cs.</summary>
+        /// <summary>Saves a sub-category (new when SubCategoryId is 0); answers Status and SubCategoryId.</summary>
         public DataSet SubCategoryInsertandUpdate(SubCategoryModel model, string dbName)
         {
-            throw new NotImplementedException();
+            return MasterRow.Save(dbName, "Mst_SubCategory", "SubCategoryId", model.SubCategoryId,
+                "CategoryId, SubCategoryName, SubCategoryDescription", model);
         }
     }
 }
