@@ -11,7 +11,7 @@ CREATE TABLE Mst_Employee (EmpId INTEGER PRIMARY KEY AUTOINCREMENT, EmpCode TEXT
     EarningOthers DECIMAL DEFAULT 0, TotalEarnings DECIMAL DEFAULT 0, PF DECIMAL DEFAULT 0, Tax DECIMAL DEFAULT 0, HRA DECIMAL DEFAULT 0,
     ESI DECIMAL DEFAULT 0, Otherdeductions DECIMAL DEFAULT 0, TotalDeductions DECIMAL DEFAULT 0, TotalNetSalary DECIMAL DEFAULT 0,
     VisaExpense DECIMAL DEFAULT 0, SalaryAdvance DECIMAL DEFAULT 0, OTRate DECIMAL DEFAULT 0, OTSRate DECIMAL DEFAULT 0,
-    IncrementFrom TEXT, IncrementType TEXT, IncrementAmount DECIMAL DEFAULT 0, IncrementAmountallow DECIMAL DEFAULT 0, Emp_UserId TEXT,
+    IncrementFrom TEXT, IncrementType TEXT, IncrementAmount DECIMAL DEFAULT 0, IncrementAmountallow DECIMAL DEFAULT 0, Emp_UserId INTEGER,
     NomineeName1 TEXT, NomineeName2 TEXT, NomineeName3 TEXT, NomineeName4 TEXT, NomineeName5 TEXT,
     NomineePhoneno1 TEXT, NomineePhoneno2 TEXT, NomineePhoneno3 TEXT, NomineePhoneno4 TEXT, NomineePhoneno5 TEXT,
     NomineeRelation1 TEXT, NomineeRelation2 TEXT, NomineeRelation3 TEXT, NomineeRelation4 TEXT, NomineeRelation5 TEXT,

@@ -53,17 +53,18 @@ namespace RENRALIN.Models
 
         /// <summary>
         /// Live employees with the names their ids point to; EmpId, EmpCode, DepartmentId and LocationId narrow (0 or empty = all).
-        /// There are no masters of countries, contract types, working hours or insurance companies: a country's name is the
-        /// country as saved, the other names are empty.
+        /// There are no masters of countries, contract types, working hours, insurance companies or ledger accounts: a
+        /// country's name is the country as saved, the other names and account codes are empty.
         /// </summary>
         public DataSet EmployeeGetandGets(EmployeeModel model, string dbName)
         {
-            return SqlHelper.Fill(dbName, @"SELECT e.*, d.DepartmentName, '' AS DesignationCode, '' AS DesignationDescription,
+            return SqlHelper.Fill(dbName, @"SELECT e.*, d.DepartmentName, g.DesignationCode, g.DesignationDescription,
                     e.Nationality AS CountryName, e.LCCountry AS CLCountryName, e.PCCountry AS CPCountryName, m.Name AS ManagerName,
-                    '' AS InsuranceCompanyName, '' AS ContractType, '' AS WorkingHours, '' AS Emp_UserName,
+                    '' AS InsuranceCompanyName, '' AS ContractType, '' AS WorkingHours, u.UserName AS Emp_UserName,
                     '' AS SalaryAccountCode, '' AS AdvanceAccountCode, '' AS SalaryCostAccountCode, '' AS AdvancedeductionAccountCode,
                     '' AS BankAccountName
                 FROM Mst_Employee e LEFT JOIN Mst_Department d ON d.DepartmentId = e.DepartmentId LEFT JOIN Mst_Employee m ON m.EmpId = e.Manager
+                    LEFT JOIN Mst_Designation g ON g.DesignationId = e.DesignationId LEFT JOIN Mst_Users u ON u.UserId = e.Emp_UserId
                 WHERE e.DelFlag = 1 AND (@EmpId = 0 OR e.EmpId = @EmpId) AND (IFNULL(@EmpCode, '') = '' OR e.EmpCode = @EmpCode)
                     AND (IFNULL(@DepartmentId, '') IN ('', '0') OR e.DepartmentId = @DepartmentId)
                     AND (IFNULL(@LocationId, '') IN ('', '0') OR e.LocationId = @LocationId)

@@ -44,6 +44,7 @@ namespace RENRALIN.Tests
         public void EmployeeSavesUpdatesAndListsByDepartment()
         {
             var c = new MasterController();
+            Sql("INSERT INTO Mst_Designation (DesignationId, DesignationCode, DesignationDescription) VALUES (1, 'ACC', 'Accountant')");
             int dept = Rows<DepartmentModel>(c.DepartmentInsertandUpdate(new DepartmentModel { DepartmentCode = "HR", DepartmentName = "Human Resources" })).Single().DepartmentId;
             int boss = Rows<EmployeeModel>(c.EmployeeInsertandUpdate(new EmployeeModel { EmpCode = "E1", Name = "Boss", DepartmentId = "1", IsActive = true }), "json").Single().EmpId;
             var saved = Rows<EmployeeModel>(c.EmployeeInsertandUpdate(new EmployeeModel { EmpCode = "E2", Name = "Ann", DepartmentId = dept.ToString(),
@@ -51,9 +52,10 @@ namespace RENRALIN.Tests
             Assert.Equal("Inserted", saved.Status);
 
             c.EmployeeInsertandUpdate(new EmployeeModel { EmpId = saved.EmpId, EmpCode = "E2", Name = "Anna", DepartmentId = dept.ToString(),
-                Manager = boss.ToString(), Nationality = "India", BasicSalary = 1600m, IsActive = true, probationperiod = 3 });
+                Manager = boss.ToString(), Nationality = "India", BasicSalary = 1600m, IsActive = true, probationperiod = 3, DesignationId = "1", EmployeeUser = "1" });
             var emp = Rows<EmployeeModel>(c.EmployeeGetandGets(new EmployeeModel { DepartmentId = dept.ToString() }), "json").Single();
-            Assert.Equal(new[] { "Anna", "Human Resources", "Boss", "India" }, new[] { emp.Name, emp.DepartmentName, emp.MangerName, emp.CountryName });
+            Assert.Equal(new[] { "Anna", "Human Resources", "Boss", "India", "ACC", "admin" },
+                new[] { emp.Name, emp.DepartmentName, emp.MangerName, emp.CountryName, emp.DesignationCode, emp.EmployeeUserName });
             Assert.Equal(1600m, emp.BasicSalary);
             Assert.True(emp.IsActive);
             Assert.Equal(2, Rows<EmployeeModel>(c.EmployeeGetandGets(new EmployeeModel()), "json").Count);
