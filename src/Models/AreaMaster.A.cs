@@ -30,14 +30,14 @@ namespace RENRALIN.Models
         /// <summary>Saves an area group (new when AreaGrpId is 0; DelFlag 0 deletes); answers Status and ArgrpId.</summary>
         public DataSet AreaGroupInsertandUpdate(AreaMaster model, string dbName)
         {
-            return MasterRow.Save(dbName, "Mst_AreaGroup", "AreaGrpId", model.AreaGrpId, "ArgrpId",
+            return SavedRow.Save(dbName, "Mst_AreaGroup", "AreaGrpId", model.AreaGrpId, "ArgrpId",
                 "Code=AreaCode; Name=AreaName; Description; " + LiveFlag, model);
         }
 
         /// <summary>Saves an area (new when AreaId is 0; DelFlag 0 deletes); answers Status and ArId.</summary>
         public DataSet AreaInsertandUpdate(AreaMaster model, string dbName)
         {
-            return MasterRow.Save(dbName, "Mst_Area", "AreaId", model.AreaId, "ArId",
+            return SavedRow.Save(dbName, "Mst_Area", "AreaId", model.AreaId, "ArId",
                 "Code=AreaCode; Name=AreaName; Description; AreaGrpId; DeafultArea=DefaultArea; " + LiveFlag, model);
         }
 
@@ -60,7 +60,7 @@ namespace RENRALIN.Models
         /// <summary>Saves a driver (new when DriverId is 0; DelFlag 0 deletes); answers Status and DriverId.</summary>
         public DataSet DriverMasterInsertandUpdate(AreaMaster model, string dbName)
         {
-            return MasterRow.Save(dbName, "Mst_Driver", "DriverId", model.DriverId, "DriverId",
+            return SavedRow.Save(dbName, "Mst_Driver", "DriverId", model.DriverId, "DriverId",
                 "DriverName; Address; PhoneNumber; LicenceNumber; " + LiveFlag, model);
         }
 
@@ -73,7 +73,7 @@ namespace RENRALIN.Models
     }
 
     /// <summary>Insert-or-update of one master row, shared by helper A's models.</summary>
-    internal static class MasterRow
+    internal static class SavedRow
     {
         /// <summary>
         /// Inserts a row of table when id is 0, else updates the row whose key is id; answers Status
