@@ -7,10 +7,11 @@ namespace RENRALIN.Models
 {
     public partial class InvReportModel
     {
-        /// <summary>Called by MasterController.6.cs.</summary>
+        /// <summary>The live areas (sub-areas) of an area group; AreaGrpId 0 gives all areas.</summary>
         public DataSet SubAreaGetforArea(AreaMaster model, string dbName)
         {
-            throw new NotImplementedException();
+            return SqlHelper.Fill(dbName, @"SELECT AreaId, Name FROM Mst_Area
+                WHERE DelFlag = 1 AND (@AreaGrpId = 0 OR AreaGrpId = @AreaGrpId) ORDER BY Name", model);
         }
     }
 }

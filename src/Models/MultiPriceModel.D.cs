@@ -7,10 +7,12 @@ namespace RENRALIN.Models
 {
     public partial class MultiPriceModel
     {
-        /// <summary>Called by MasterController.6.cs.</summary>
+        /// <summary>Adds a price level when MultiPriceId is 0, else answers the given one (it has no other field to change); answers Status and MultiPriceId.</summary>
         public DataSet MultiPriceInsertandUpdate(MultiPriceModel model, string dbName)
         {
-            throw new NotImplementedException();
+            return SqlHelper.Fill(dbName, @"INSERT INTO Mst_MultiPrice (DelFlag) SELECT 1 WHERE @MultiPriceId = 0;
+                SELECT CASE WHEN @MultiPriceId = 0 THEN 'Inserted' ELSE 'Updated' END AS Status,
+                    CASE WHEN @MultiPriceId = 0 THEN last_insert_rowid() ELSE @MultiPriceId END AS MultiPriceId", model);
         }
     }
 }
