@@ -1,6 +1,8 @@
 -- Delivery orders (helper G): header and lines. DelFlag 1 marks a live (not cancelled) order.
 -- DoSeriesId is the DeliveryOrder bill series that numbered the order; SalesSeriesId/SalesNo and the
 -- lines' SaleSubId point at the sales invoice it was recalled from, OrderNo/SordSubId at the sales order.
+-- A line's LocnId is the location whose stock it took out (the line's own, else the header's LocId); a saved line
+-- sets its sales order line's DOStatus = 1.
 CREATE TABLE Inv_DeliveryOrderMain (DeliveryOrderMainId INTEGER PRIMARY KEY AUTOINCREMENT, DeliveryOrderNo INTEGER NOT NULL,
     DoSeriesId INTEGER DEFAULT 0, PayType TEXT, LPONumber TEXT, CustId INTEGER DEFAULT 0, CustName TEXT, CustAddress TEXT,
     InvDate TEXT, VehicleId INTEGER DEFAULT 0, ExpectedDate TEXT, LocId INTEGER DEFAULT 0, SalesManId INTEGER DEFAULT 0,

@@ -18,8 +18,7 @@ namespace RENRALIN.Models
         const string Filter = @" WHERE m.DelFlag = 1 AND (@DeliveryOrderNo = 0 OR m.DeliveryOrderNo = @DeliveryOrderNo)
             AND (@CustId = 0 OR m.CustId = @CustId) AND (@LocId = 0 OR m.LocId = @LocId)";
 
-        const string Lines = @" JOIN Inv_DeliveryOrderSub s ON s.DeliveryOrderMainId = m.DeliveryOrderMainId
-" + SalesOrderModel.ItemJoin;
+        const string Lines = " JOIN Inv_DeliveryOrderSub s ON s.DeliveryOrderMainId = m.DeliveryOrderMainId" + SalesOrderModel.ItemJoin;
 
         /// <summary>
         /// Saves a delivery order (header repeated on each line): DeliveryOrderNo 0 numbers a new one from the
