@@ -4,6 +4,8 @@ set -euo pipefail
 top=$(cd "$(dirname "$0")/.." && pwd)
 run="$top/run"
 mkdir -p "$run/nginx-temp"
+# Upload folders that the site saves into directly (data of the running site, not in git).
+mkdir -p "$top"/src/ProjectImages/{Customer,Documents,Products,Supplier} "$top/src/app-assets/img"
 dotnet build "$top/src/RENRALIN.csproj" -nologo -v q
 cat > "$run/nginx.conf" <<CONF
 worker_processes 1;
