@@ -7,10 +7,12 @@ namespace RENRALIN.Models
 {
     public partial class AccountSchedule
     {
-        /// <summary>Called by MasterController.5.cs.</summary>
+        /// <summary>Live account schedules, narrowed by AcntId.</summary>
         public DataSet AcntGetandGets(AccountSchedule model, string dbName)
         {
-            throw new NotImplementedException();
+            return SqlHelper.Fill(dbName,
+                @"SELECT AcntId, AcntDescription, AcntCode, AcntSlNo FROM Mst_AccountSchedule
+                  WHERE DelFlag = 1 AND (@AcntId = 0 OR AcntId = @AcntId) ORDER BY AcntSlNo", model);
         }
     }
 }

@@ -7,10 +7,16 @@ namespace RENRALIN.Models
 {
     public partial class Aspects
     {
-        /// <summary>Called by MasterController.5.cs.</summary>
+        /// <summary>Time sheet rows with the employee's code and name, narrowed by EmpID and by the period FromDate..Todate.</summary>
         public DataSet AspectsGetandGets(Aspects model, string dbName)
         {
-            throw new NotImplementedException();
+            return SqlHelper.Fill(dbName,
+                @"SELECT t.EmpID, e.EmpCode, e.Name, t.Intime, t.outtime, t.FromDate, t.Todate, t.Break1In, t.Break1Out, t.Break2In,
+                    t.Break2out, t.Lunchbreakin, t.LunchbreakOut, t.overtime
+                  FROM Emp_TimeSheet t LEFT JOIN Mst_Employee e ON e.EmpId = t.EmpID
+                  WHERE (@EmpID = 0 OR t.EmpID = @EmpID) AND (IFNULL(@FromDate, '') = '' OR date(t.FromDate) >= date(@FromDate))
+                    AND (IFNULL(@Todate, '') = '' OR date(t.Todate) <= date(@Todate))
+                  ORDER BY t.FromDate, e.Name", model);
         }
     }
 }

@@ -7,16 +7,24 @@ namespace RENRALIN.Models
 {
     public partial class BranchMaster
     {
-        /// <summary>Called by MasterController.4.cs.</summary>
+        /// <summary>Live branches, narrowed by BrnchId.</summary>
         public DataSet BranchGetandGets(BranchMaster model, string dbName)
         {
-            throw new NotImplementedException();
+            return SqlHelper.Fill(dbName,
+                @"SELECT BrnchId, BrnchName, BrnchCode, BrnchDescription, BrnchAddress1, BrnchAddress2, BrnchAddress3, BrnchContactNo,
+                    BrnchMobileNo, BrnchEmail FROM Mst_Branch WHERE DelFlag = 1 AND (@BrnchId = 0 OR BrnchId = @BrnchId) ORDER BY BrnchId", model);
         }
 
-        /// <summary>Called by MasterController.4.cs.</summary>
+        /// <summary>Saves a branch: inserts when BrnchId is 0, updates otherwise; answers Status.</summary>
         public DataSet BranchInsertandUpdate(BranchMaster model, string dbName)
         {
-            throw new NotImplementedException();
+            return MasterRows.Save(dbName, model.BrnchId, "BrnchId",
+                @"INSERT INTO Mst_Branch (BrnchName, BrnchCode, BrnchDescription, BrnchAddress1, BrnchAddress2, BrnchAddress3, BrnchContactNo,
+                    BrnchMobileNo, BrnchEmail) VALUES (@BrnchName, @BrnchCode, @BrnchDescription, @BrnchAddress1, @BrnchAddress2,
+                    @BrnchAddress3, @BrnchContactNo, @BrnchMobileNo, @BrnchEmail)",
+                @"UPDATE Mst_Branch SET BrnchName = @BrnchName, BrnchCode = @BrnchCode, BrnchDescription = @BrnchDescription,
+                    BrnchAddress1 = @BrnchAddress1, BrnchAddress2 = @BrnchAddress2, BrnchAddress3 = @BrnchAddress3,
+                    BrnchContactNo = @BrnchContactNo, BrnchMobileNo = @BrnchMobileNo, BrnchEmail = @BrnchEmail WHERE BrnchId = @BrnchId", model);
         }
     }
 }

@@ -7,16 +7,22 @@ namespace RENRALIN.Models
 {
     public partial class CurrencyModels
     {
-        /// <summary>Called by MasterController.4.cs.</summary>
+        /// <summary>Live currencies, narrowed by Id.</summary>
         public DataSet CurrencyGetandGets(CurrencyModels model, string dbName)
         {
-            throw new NotImplementedException();
+            return SqlHelper.Fill(dbName,
+                @"SELECT Id, CurrencyCode, CurrencyName, CurrencyRate, Remarks, BaseCurrency FROM Mst_Currency
+                  WHERE DelFlag = 1 AND (@Id = 0 OR Id = @Id) ORDER BY Id", model);
         }
 
-        /// <summary>Called by MasterController.4.cs.</summary>
+        /// <summary>Saves a currency: inserts when Id is 0, updates otherwise; answers Status and CurrencyId.</summary>
         public DataSet CurrencyInsertandUpdate(CurrencyModels model, string dbName)
         {
-            throw new NotImplementedException();
+            return MasterRows.Save(dbName, model.Id, "CurrencyId",
+                @"INSERT INTO Mst_Currency (CurrencyCode, CurrencyName, CurrencyRate, Remarks, BaseCurrency)
+                  VALUES (@CurrencyCode, @CurrencyName, @CurrencyRate, @Remarks, @BaseCurrencyId)",
+                @"UPDATE Mst_Currency SET CurrencyCode = @CurrencyCode, CurrencyName = @CurrencyName, CurrencyRate = @CurrencyRate,
+                    Remarks = @Remarks, BaseCurrency = @BaseCurrencyId WHERE Id = @Id", model);
         }
     }
 }

@@ -7,16 +7,21 @@ namespace RENRALIN.Models
 {
     public partial class DesignationModel
     {
-        /// <summary>Called by MasterController.4.cs.</summary>
+        /// <summary>Live designations, narrowed by DesignationId.</summary>
         public DataSet DesignationGetandGets(DesignationModel model, string dbName)
         {
-            throw new NotImplementedException();
+            return SqlHelper.Fill(dbName,
+                @"SELECT DesignationId, DesignationCode, DesignationDescription FROM Mst_Designation
+                  WHERE DelFlag = 1 AND (@DesignationId = 0 OR DesignationId = @DesignationId) ORDER BY DesignationId", model);
         }
 
-        /// <summary>Called by MasterController.4.cs.</summary>
+        /// <summary>Saves a designation: inserts when DesignationId is 0, updates otherwise; answers Status and DesignationId.</summary>
         public DataSet DesignationInsertandUpdate(DesignationModel model, string dbName)
         {
-            throw new NotImplementedException();
+            return MasterRows.Save(dbName, model.DesignationId, "DesignationId",
+                "INSERT INTO Mst_Designation (DesignationCode, DesignationDescription) VALUES (@DesignationCode, @DesignationDescription)",
+                @"UPDATE Mst_Designation SET DesignationCode = @DesignationCode, DesignationDescription = @DesignationDescription
+                  WHERE DesignationId = @DesignationId", model);
         }
     }
 }

@@ -7,22 +7,30 @@ namespace RENRALIN.Models
 {
     public partial class SalesModels
     {
-        /// <summary>Called by MasterController.4.cs.</summary>
+        /// <summary>Live salesmen, narrowed by Id and UserId.</summary>
         public DataSet SalesmanGetandGets(SalesModels model, string dbName)
         {
-            throw new NotImplementedException();
+            return SqlHelper.Fill(dbName,
+                @"SELECT Id, Code, FirstName, LastName, TargetAmount, Image, ContactNumber, Address1, Address2, Address3, UserId
+                  FROM Mst_Salesman WHERE DelFlag = 1 AND (@Id = 0 OR Id = @Id) AND (@UserId = 0 OR UserId = @UserId) ORDER BY Id", model);
         }
 
-        /// <summary>Called by MasterController.4.cs.</summary>
+        /// <summary>Saves a salesman: inserts when Id is 0, updates otherwise; answers Status and SmId.</summary>
         public DataSet SalesmanInsertandUpdate(SalesModels model, string dbName)
         {
-            throw new NotImplementedException();
+            return MasterRows.Save(dbName, model.Id, "SmId",
+                @"INSERT INTO Mst_Salesman (Code, FirstName, LastName, TargetAmount, Image, ContactNumber, Address1, Address2, Address3, UserId)
+                  VALUES (@Code, @FirstName, @LastName, @TargetAmount, @Image, @ContactNumber, @Address1, @Address2, @Address3, @UserId)",
+                @"UPDATE Mst_Salesman SET Code = @Code, FirstName = @FirstName, LastName = @LastName, TargetAmount = @TargetAmount,
+                    Image = @Image, ContactNumber = @ContactNumber, Address1 = @Address1, Address2 = @Address2, Address3 = @Address3,
+                    UserId = @UserId WHERE Id = @Id", model);
         }
 
-        /// <summary>Called by MasterController.4.cs.</summary>
+        /// <summary>Id and first name of the live salesmen of the user UserId (all when 0).</summary>
         public DataSet UserSalesmanGetandGets(SalesModels model, string dbName)
         {
-            throw new NotImplementedException();
+            return SqlHelper.Fill(dbName,
+                "SELECT Id, FirstName FROM Mst_Salesman WHERE DelFlag = 1 AND (@UserId = 0 OR UserId = @UserId) ORDER BY FirstName", model);
         }
     }
 }

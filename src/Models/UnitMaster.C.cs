@@ -7,16 +7,20 @@ namespace RENRALIN.Models
 {
     public partial class UnitMaster
     {
-        /// <summary>Called by MasterController.4.cs.</summary>
+        /// <summary>Live units, narrowed by UnitId.</summary>
         public DataSet UnitGetandGets(UnitMaster model, string dbName)
         {
-            throw new NotImplementedException();
+            return SqlHelper.Fill(dbName,
+                @"SELECT UnitId, UnitName, UnitDescription FROM Mst_UnitMain
+                  WHERE DelFlag = 1 AND (@UnitId = 0 OR UnitId = @UnitId) ORDER BY UnitId", model);
         }
 
-        /// <summary>Called by MasterController.4.cs.</summary>
+        /// <summary>Saves a unit: inserts when UnitId is 0, updates otherwise; answers Status and UnitId.</summary>
         public DataSet UnitInsertandUpdate(UnitMaster model, string dbName)
         {
-            throw new NotImplementedException();
+            return MasterRows.Save(dbName, model.UnitId, "UnitId",
+                "INSERT INTO Mst_UnitMain (UnitName, UnitDescription) VALUES (@UnitName, @UnitDescription)",
+                "UPDATE Mst_UnitMain SET UnitName = @UnitName, UnitDescription = @UnitDescription WHERE UnitId = @UnitId", model);
         }
     }
 }
