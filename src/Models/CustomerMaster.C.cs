@@ -10,6 +10,10 @@ namespace RENRALIN.Models
         const string CustomerColumns = @"c.CustId, c.AccountType, c.CustAccount, c.CustName, c.TRNNumber, c.CustStreet1, c.CustCity1,
             c.CustState1, c.CustCountry1, c.CustPin1, c.AreaId, c.ContactEmailId, c.PhoneNumber";
 
+        /// <summary>Live rows, narrowed by CustId, AccountType, AreaId and SalesmanId (0 means all).</summary>
+        const string Filter = @"c.DelFlag = 1 AND (@CustId = 0 OR c.CustId = @CustId) AND (@AccountType = 0 OR c.AccountType = @AccountType)
+            AND (@AreaId = 0 OR c.AreaId = @AreaId) AND (@SalesmanId = 0 OR c.SalesmanId = @SalesmanId)";
+
         /// <summary>Live customers (and suppliers) with their salesman's and currency's names, narrowed by CustId, AccountType, AreaId and SalesmanId.</summary>
         public DataSet CustomerGetandGets(CustomerMaster model, string dbName)
         {
@@ -21,9 +25,6 @@ namespace RENRALIN.Models
                   FROM Mst_Customer c LEFT JOIN Mst_Salesman s ON s.Id = c.SalesmanId LEFT JOIN Mst_Currency cu ON cu.Id = c.CurrencyId
                   WHERE " + Filter + " ORDER BY c.CustId", model);
         }
-
-        const string Filter = @"c.DelFlag = 1 AND (@CustId = 0 OR c.CustId = @CustId) AND (@AccountType = 0 OR c.AccountType = @AccountType)
-            AND (@AreaId = 0 OR c.AreaId = @AreaId) AND (@SalesmanId = 0 OR c.SalesmanId = @SalesmanId)";
 
         /// <summary>Saves a customer (or supplier): inserts when CustId is 0, updates otherwise; answers Status and CustId.</summary>
         public DataSet CustomerInsertandUpdate(CustomerMaster model, string dbName)

@@ -48,8 +48,8 @@ namespace RENRALIN.Models
             return SqlHelper.Fill(dbName,
                 @"SELECT d.DepartmentId, d.DepartmentName, u.UserName, ud.UserId
                   FROM Mst_UserDept ud JOIN Mst_Department d ON d.DepartmentId = ud.DeptId LEFT JOIN Mst_Users u ON u.UserId = ud.UserId
-                  WHERE (@User = 0 OR ud.UserId = @User) AND (@DepartmentId = 0 OR ud.DeptId = @DepartmentId)
-                  ORDER BY ud.UserId, d.DepartmentName", model, new { User = MasterRows.Id(model.UserId) });
+                  WHERE (@ForUser = 0 OR ud.UserId = @ForUser) AND (@DepartmentId = 0 OR ud.DeptId = @DepartmentId)
+                  ORDER BY ud.UserId, d.DepartmentName", model, new { ForUser = MasterRows.Id(model.UserId) });
         }
     }
 }
