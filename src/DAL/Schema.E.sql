@@ -2,7 +2,8 @@
 -- DelFlag 1 marks a live invoice; a cancelled (or rent-car deleted) invoice has DelFlag 0 on header and lines.
 -- BillSeriesId is the 'Sales' bill series that numbered it, BillSlNo its number; both repeat on the lines.
 -- SalesType tells the screen that saved it ('Sales', 'Press', 'Mobile', 'UsedCar', 'RentCar', ...);
--- StockFlag 1 when its lines took stock out (Inv_Stock at the line's LocnId, else the header's LocId), 0 when not.
+-- StockFlag 1 when its lines took stock out of Inv_Stock at the line's LocnId (saved as the line's location, else the
+-- header's LocId), 0 when not (e.g. non-inventory sales).
 CREATE TABLE Inv_SalesMain (SalesMainId INTEGER PRIMARY KEY AUTOINCREMENT, BillSeriesId INTEGER DEFAULT 0, BillSlNo INTEGER DEFAULT 0,
     SalesType TEXT DEFAULT 'Sales', StockFlag INTEGER DEFAULT 1, PayType TEXT, LPONumber TEXT, CustId INTEGER DEFAULT 0, CustName TEXT,
     CustAddress TEXT, CustPhnNew TEXT, InvDate TEXT, InvTerms TEXT, DueDate TEXT, LocId INTEGER DEFAULT 0, SalesManId INTEGER DEFAULT 0,
@@ -28,9 +29,10 @@ CREATE TABLE Inv_SalesSub (SalesSubId INTEGER PRIMARY KEY AUTOINCREMENT, SalesMa
     DesignRate DECIMAL DEFAULT 0, ImeiNo TEXT, FractionQty DECIMAL DEFAULT 0, CalcQty DECIMAL DEFAULT 0, DelFlag INTEGER DEFAULT 1);
 
 -- Sales returns: BillSeries is the 'SalesReturn' series that numbered it, ReturnNo its number; BillSeriesId/BillSlNo name the
--- invoice returned and the lines' SalesSubId its line. Lines put stock back in at LocnId (else LocId). DelFlag 1 = live.
+-- invoice returned and the lines' SalesSubId its line. ReturnType 'Return' or 'Mobile'. Lines put stock back in at LocnId
+-- (the saved LocnId is the line's location, else the header's LocId) when StockFlag is 1. DelFlag 1 = live.
 CREATE TABLE Inv_SalesReturnMain (SalesReturnMainId INTEGER PRIMARY KEY AUTOINCREMENT, BillSeries INTEGER DEFAULT 0, ReturnNo INTEGER DEFAULT 0,
-    BillSeriesId INTEGER DEFAULT 0, BillSlNo INTEGER DEFAULT 0, ReturnType TEXT DEFAULT 'Return', PayType TEXT, LPONumber TEXT,
+    BillSeriesId INTEGER DEFAULT 0, BillSlNo INTEGER DEFAULT 0, ReturnType TEXT DEFAULT 'Return', StockFlag INTEGER DEFAULT 1, PayType TEXT, LPONumber TEXT,
     CustId INTEGER DEFAULT 0, CustName TEXT, CustAddress TEXT, InvDate TEXT, InvTerms TEXT, DueDate TEXT, LocId INTEGER DEFAULT 0,
     SalesManId INTEGER DEFAULT 0, AreaId INTEGER DEFAULT 0, CurrencyId INTEGER DEFAULT 0, CurrencyRate DECIMAL DEFAULT 1,
     JobNumber INTEGER DEFAULT 0, GrandTotal DECIMAL DEFAULT 0, RoundGrandTotal DECIMAL DEFAULT 0, FCGrandTotal DECIMAL DEFAULT 0,

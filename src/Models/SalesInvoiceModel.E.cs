@@ -1,76 +1,229 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Globalization;
 using RENRALIN.DAL;
 
 namespace RENRALIN.Models
 {
     public partial class SalesInvoiceModel
     {
-        /// <summary>Called by SalesInvoiceController.2.cs.</summary>
-        public DataSet MobileSalesInsertandUpdate(DataTable model, string dbName)
-        {
-            throw new NotImplementedException();
-        }
+        static readonly SalesDocument Invoice = new SalesDocument("Inv_SalesMain", "Inv_SalesSub", "SalesMainId", "BillSeriesId", "BillSlNo", "Sales", "SalesType", -1);
 
-        /// <summary>Called by SalesInvoiceController.2.cs.</summary>
-        public DataSet PressSalesInsertandUpdate(DataTable model, string dbName)
-        {
-            throw new NotImplementedException();
-        }
+        /// <summary>The answer of an invoice save: per line the Status, the number, and the stock left at its location.</summary>
+        const string SavedLines = @"SELECT @Status AS Status, s.BillSlNo AS BillSrlNo, s.ProductCode, s.ProductDescr,
+            IFNULL(k.Stock_OpeningQty + k.Stock_InQty - k.Stock_OutQty, 0) AS TotalQty, IFNULL(l.LocationName, '') AS LocationName,
+            @Now AS CurrentTime
+            FROM Inv_SalesSub s LEFT JOIN Inv_Stock k ON k.Stock_Item_Id = s.ProductId AND k.Stock_deptId = s.LocnId
+            LEFT JOIN Mst_Location l ON l.LocationId = s.LocnId WHERE s.SalesMainId = @MainId ORDER BY s.SalesSubId";
 
-        /// <summary>Called by SalesInvoiceController.13.cs.</summary>
-        public DataSet PressSalesInvoiceUpdate(DataTable model, string dbName)
-        {
-            throw new NotImplementedException();
-        }
-
-        /// <summary>Called by SalesInvoiceController.cs.</summary>
+        /// <summary>Saves a sales invoice (new when BillSlNo is 0, else replaces it) and takes its stock out.</summary>
         public DataSet SalesInsertandUpdate(DataTable model, string dbName)
         {
-            throw new NotImplementedException();
+            return Invoice.Save(model, dbName, "Sales", SavedLines);
         }
 
-        /// <summary>Called by SalesInvoiceController.11.cs.</summary>
-        public DataSet SalesInvoiceCancel(SalesInvoiceModel model, string dbName)
+        /// <summary>Saves a press sales invoice (lines carry DesignRate).</summary>
+        public DataSet PressSalesInsertandUpdate(DataTable model, string dbName)
         {
-            throw new NotImplementedException();
+            return Invoice.Save(model, dbName, "Press", SavedLines);
         }
 
-        /// <summary>Called by SalesInvoiceController.12.cs.</summary>
-        public DataSet SalesInvoiceRentCarDelete(SalesInvoiceModel model, string dbName)
+        /// <summary>Saves a mobile sales invoice (lines carry ImeiNo).</summary>
+        public DataSet MobileSalesInsertandUpdate(DataTable model, string dbName)
         {
-            throw new NotImplementedException();
+            return Invoice.Save(model, dbName, "Mobile", SavedLines);
         }
 
-        /// <summary>Called by SalesInvoiceController.12.cs.</summary>
-        public DataSet SalesInvoiceRentCarUpdate(DataTable model, string dbName)
-        {
-            throw new NotImplementedException();
-        }
-
-        /// <summary>Called by SalesInvoiceController.12.cs.</summary>
-        public DataSet SalesInvoiceUpdate(DataTable model, string dbName)
-        {
-            throw new NotImplementedException();
-        }
-
-        /// <summary>Called by SalesInvoiceController.13.cs.</summary>
-        public DataSet TemporarySalesInsertandUpdate(DataTable model, string dbName)
-        {
-            throw new NotImplementedException();
-        }
-
-        /// <summary>Called by SalesInvoiceController.2.cs.</summary>
+        /// <summary>Saves a used-car sales invoice (garage, chassis and variables on the header).</summary>
         public DataSet UsedCarSalesInsertandUpdate(DataTable model, string dbName)
         {
-            throw new NotImplementedException();
+            return Invoice.Save(model, dbName, "UsedCar", SavedLines);
         }
 
-        /// <summary>Called by SalesInvoiceController.13.cs.</summary>
+        /// <summary>Updates a saved invoice: replaces its lines, giving back their stock and taking the new lines' out.</summary>
+        public DataSet SalesInvoiceUpdate(DataTable model, string dbName)
+        {
+            return Invoice.Save(model, dbName, "Sales", SavedLines);
+        }
+
+        /// <summary>Updates a saved press invoice.</summary>
+        public DataSet PressSalesInvoiceUpdate(DataTable model, string dbName)
+        {
+            return Invoice.Save(model, dbName, "Press", SavedLines);
+        }
+
+        /// <summary>Updates a saved used-car invoice.</summary>
         public DataSet UsedCarSalesInvoiceUpdate(DataTable model, string dbName)
         {
-            throw new NotImplementedException();
+            return Invoice.Save(model, dbName, "UsedCar", SavedLines);
+        }
+
+        /// <summary>Updates a saved rent-car invoice (Email, AgreementNo, FractionQty, CalcQty).</summary>
+        public DataSet SalesInvoiceRentCarUpdate(DataTable model, string dbName)
+        {
+            return Invoice.Save(model, dbName, "RentCar", SavedLines);
+        }
+
+        /// <summary>Cancels the live invoice BillSeriesId/BillSlNo and gives its stock back.</summary>
+        public DataSet SalesInvoiceCancel(SalesInvoiceModel model, string dbName)
+        {
+            return Invoice.Drop(model.BillSeriesId, model.BillSlNo, dbName, "Cancelled");
+        }
+
+        /// <summary>Deletes the live rent-car invoice BillSeriesId/BillSlNo and gives its stock back.</summary>
+        public DataSet SalesInvoiceRentCarDelete(SalesInvoiceModel model, string dbName)
+        {
+            return Invoice.Drop(model.BillSeriesId, model.BillSlNo, dbName, "Deleted");
+        }
+
+        /// <summary>Holds an unsaved sale: replaces the held lines of the customer (CustId, DeptId) with these; no stock moves.</summary>
+        public DataSet TemporarySalesInsertandUpdate(DataTable model, string dbName)
+        {
+            return SqlHelper.Batch(dbName, db =>
+            {
+                DataRow head = model.Rows[0];
+                db.Run("DELETE FROM Inv_TempSales WHERE CustId = @CustId AND DeptId = @DeptId",
+                    new { CustId = SalesDocument.Int(head["CustId"]), DeptId = SalesDocument.Int(head["DeptId"]) });
+                foreach (DataRow line in model.Rows)
+                    SalesDocument.Insert(db, "Inv_TempSales", line, new { AvgCost = line["AverageCost"], CreatedAt = SalesDocument.Now(), DelFlag = 1 });
+                return db.Run("SELECT 'Saved' AS Status");
+            });
+        }
+    }
+
+    /// <summary>
+    /// A numbered document of lines with stock (sales invoice, sales return): header table, line table, id, series and
+    /// number columns, bill type, and the way its lines move stock (-1 out, +1 in).
+    /// </summary>
+    internal sealed class SalesDocument
+    {
+        readonly string main, sub, id, series, number, billType, kind;
+        readonly int direction;
+
+        public SalesDocument(string main, string sub, string id, string series, string number, string billType, string kind, int direction)
+        {
+            this.main = main; this.sub = sub; this.id = id; this.series = series; this.number = number;
+            this.billType = billType; this.kind = kind; this.direction = direction;
+        }
+
+        /// <summary>
+        /// Saves lines (each repeating the header) in one transaction: a new document numbered from the series when the
+        /// number is 0, else replaces the live one (keeping its id and kind, its stock given back first); moves each line's
+        /// stock at its location (LocnId, else LocId); answers with answerSql (@Status, @MainId, @Number, @Now).
+        /// Throws (rolled back) when the document to update is not live.
+        /// </summary>
+        public DataSet Save(DataTable lines, string dbName, string type, string answerSql)
+        {
+            return SqlHelper.Batch(dbName, db =>
+            {
+                DataRow head = lines.Rows[0];
+                int seriesId = Int(head[series]), no = Int(head[number]);
+                object mainId = null;
+                int stockFlag = 1;
+                string status = "Saved";
+                if (no == 0) no = StockLedger.NextNumber(db, seriesId, billType, out seriesId);
+                else
+                {
+                    DataTable old = db.Run("SELECT " + id + ", " + kind + ", StockFlag FROM " + main + " WHERE " + series + " = @seriesId AND "
+                        + number + " = @no AND DelFlag = 1", new { seriesId, no }).Tables[0];
+                    if (old.Rows.Count == 0) throw new InvalidOperationException(billType + " " + no + " not found");
+                    mainId = old.Rows[0][0];
+                    type = old.Rows[0][1].ToString();
+                    stockFlag = Int(old.Rows[0][2]);
+                    GiveBack(db, mainId);
+                    db.Run("DELETE FROM " + sub + " WHERE " + id + " = @mainId; DELETE FROM " + main + " WHERE " + id + " = @mainId", new { mainId });
+                    status = "Updated";
+                }
+                var header = new Dictionary<string, object> { { id, mainId }, { series, seriesId }, { number, no }, { kind, type },
+                    { "StockFlag", stockFlag }, { "CreatedAt", Now() }, { "DelFlag", 1 } };
+                mainId = Insert(db, main, head, header);
+                foreach (DataRow line in lines.Rows)
+                {
+                    object loc = Int(line["LocnId"]) != 0 ? line["LocnId"] : head["LocId"];
+                    var values = new Dictionary<string, object> { { id, mainId }, { series, seriesId }, { number, no }, { "LocnId", loc },
+                        { "AvgCost", line["AverageCost"] }, { "DelFlag", 1 } };
+                    if (line.Table.Columns.Contains("Salesubid")) values["SalesSubId"] = line["Salesubid"];
+                    Insert(db, sub, line, values);
+                    if (stockFlag == 1 && Int(line["ProductId"]) != 0)
+                    {
+                        decimal qty = Dec(line["ProdQty"]);
+                        StockLedger.Move(db, line["ProductId"], loc, direction > 0 ? qty : 0, direction < 0 ? qty : 0);
+                    }
+                }
+                return db.Run(answerSql, new { Status = status, MainId = mainId, Number = no, Now = Now() });
+            });
+        }
+
+        /// <summary>Marks the live document seriesId/no (any series when seriesId is 0) and its lines DelFlag 0 and undoes
+        /// their stock; answers BillSeriesId, BillSlNo, Status (status, or 'Not Found').</summary>
+        public DataSet Drop(int seriesId, int no, string dbName, string status)
+        {
+            return SqlHelper.Batch(dbName, db =>
+            {
+                object mainId = db.Scalar("SELECT " + id + " FROM " + main + " WHERE (@seriesId = 0 OR " + series + " = @seriesId) AND "
+                    + number + " = @no AND DelFlag = 1", new { seriesId, no });
+                if (mainId != null)
+                {
+                    GiveBack(db, mainId);
+                    db.Run("UPDATE " + main + " SET DelFlag = 0 WHERE " + id + " = @mainId; UPDATE " + sub + " SET DelFlag = 0 WHERE " + id + " = @mainId", new { mainId });
+                }
+                return db.Run("SELECT @seriesId AS BillSeriesId, @no AS BillSlNo, @status AS Status",
+                    new { seriesId, no, status = mainId == null ? "Not Found" : status });
+            });
+        }
+
+        /// <summary>Undoes the stock moved by the live lines of a document.</summary>
+        void GiveBack(SqlHelper db, object mainId)
+        {
+            foreach (DataRow line in db.Run("SELECT s.ProductId, s.LocnId, s.ProdQty FROM " + sub + " s JOIN " + main + " m ON m." + id + " = s." + id
+                + " WHERE s." + id + " = @mainId AND m.StockFlag = 1 AND s.DelFlag = 1 AND s.ProductId <> 0", new { mainId }).Tables[0].Rows)
+            {
+                decimal qty = Dec(line["ProdQty"]);
+                StockLedger.Move(db, line["ProductId"], line["LocnId"], direction < 0 ? qty : 0, direction > 0 ? qty : 0);
+            }
+        }
+
+        /// <summary>
+        /// Inserts one row into table: each column takes the value named alike in values (or, failing that, in row's
+        /// columns); a number column left empty gets 0; the key column only when values give it. Returns the row's id.
+        /// </summary>
+        public static long Insert(SqlHelper db, string table, DataRow row, object values)
+        {
+            var given = values as IDictionary<string, object> ?? new Dictionary<string, object>();
+            if (!(values is IDictionary<string, object>))
+                foreach (var p in values.GetType().GetProperties()) given[p.Name] = p.GetValue(values, null);
+            var columns = new List<string>();
+            var parameters = new Dictionary<string, object>();
+            foreach (DataRow column in db.Run("PRAGMA table_info(" + table + ")").Tables[0].Rows)
+            {
+                string name = column["name"].ToString();
+                object value;
+                if (!given.TryGetValue(name, out value) && (column["pk"].ToString() != "0" || !row.Table.Columns.Contains(name))) continue;
+                if (value == null && !given.ContainsKey(name)) value = row[name];
+                if (value == null && column["pk"].ToString() != "0") continue;
+                if (column["type"].ToString() != "TEXT" && string.IsNullOrEmpty(Convert.ToString(value))) value = 0;
+                columns.Add(name);
+                parameters[name] = value;
+            }
+            return Convert.ToInt64(db.Scalar("INSERT INTO " + table + " (" + string.Join(", ", columns) + ") VALUES (@"
+                + string.Join(", @", columns) + "); SELECT last_insert_rowid()", parameters));
+        }
+
+        public static int Int(object value)
+        {
+            return (int)Dec(value);
+        }
+
+        public static decimal Dec(object value)
+        {
+            decimal d;
+            return decimal.TryParse(Convert.ToString(value, CultureInfo.InvariantCulture), NumberStyles.Any, CultureInfo.InvariantCulture, out d) ? d : 0;
+        }
+
+        public static string Now()
+        {
+            return DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
         }
     }
 }
