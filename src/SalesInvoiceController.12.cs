@@ -171,7 +171,7 @@ namespace RENRALIN.Controllers
                    mSalesInvoiceModel.Tax5, mSalesInvoiceModel.Taxable12, mSalesInvoiceModel.Tax12, mSalesInvoiceModel.Taxable18, mSalesInvoiceModel.Tax18,
                    mSalesInvoiceModel.Taxable28, mSalesInvoiceModel.Tax28, mSalesInvoiceModel.TaxId1, mSalesInvoiceModel.TaxId2, mSalesInvoiceModel.TaxId3, mSalesInvoiceModel.TaxId4, mSalesInvoiceModel.TaxId5,
                    mSalesInvoiceModel.CashAdvance, mSalesInvoiceModel.GarageName, mSalesInvoiceModel.GaragePhone, mSalesInvoiceModel.CustPhnNew, mSalesInvoiceModel.ChassisNo, mSalesInvoiceModel.Variable1,
-                   mSalesInvoiceModel.Variable2, mSalesInvoiceModel.CashAmount, mSalesInvoiceModel.CreditCard, mSalesInvoiceModel.Balance
+                   mSalesInvoiceModel.Variable2, mSalesInvoiceModel.CashAmount, mSalesInvoiceModel.CreditCard, mSalesInvoiceModel.Balance, mSalesInvoiceModel.NewValues
                    );
                 }
 

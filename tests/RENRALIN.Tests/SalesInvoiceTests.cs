@@ -37,7 +37,12 @@ namespace RENRALIN.Tests
 
         static List<SalesInvoiceModel> Rows(object json)
         {
-            return ((IEnumerable<SalesInvoiceModel>)json).ToList();
+            return Rows<SalesInvoiceModel>(json);
+        }
+
+        static List<T> Rows<T>(object json)
+        {
+            return ((IEnumerable<T>)(json as System.Web.Mvc.JsonResult)?.Data ?? (IEnumerable<T>)json).ToList();
         }
 
         [Fact]
@@ -88,14 +93,15 @@ namespace RENRALIN.Tests
         {
             var c = new SalesInvoiceController();
             c.SalesInsertandUpdate(new List<SalesInvoiceModel> { Line(1, 3) });
-            var updated = Rows(Json(c.SalesInvoiceUpdate(new List<SalesInvoiceModel> { Line(2, 4, 1), Line(2, 1, 1) }), "ObjList"));
+            var first = Line(2, 4, 1); first.NewValues = "nv";
+            var updated = Rows(Json(c.SalesInvoiceUpdate(new List<SalesInvoiceModel> { first, Line(2, 1, 1) }), "ObjList"));
             Assert.Equal(2, updated.Count);
             Assert.All(updated, r => Assert.Equal("Updated", r.Status));
             Assert.Equal(1, updated[0].BillSlNo);
             Assert.Equal(10m, Stock(1));
             Assert.Equal(5m, Stock(2));
             Assert.Equal(2L, Sql("SELECT COUNT(*) FROM Inv_SalesSub").Tables[0].Rows[0][0]);
-            Assert.Equal(1L, Sql("SELECT COUNT(*) FROM Inv_SalesMain").Tables[0].Rows[0][0]);
+            Assert.Equal("1|nv", string.Join("|", Sql("SELECT COUNT(*), MAX(NewValues) FROM Inv_SalesMain").Tables[0].Rows[0].ItemArray));
 
             Assert.Empty(Rows(Json(c.SalesInvoiceUpdate(new List<SalesInvoiceModel> { Line(1, 1, 9) }), "ObjList")));
             Assert.Equal(10m, Stock(1));
@@ -128,22 +134,21 @@ namespace RENRALIN.Tests
         {
             var c = new SalesInvoiceController();
             c.SalesInsertandUpdate(new List<SalesInvoiceModel> { Line(1, 5) });
-            var saved = ((IEnumerable<SalesReturnModel>)Json(c.SalesReturnInsertandUpdate(new List<SalesReturnModel> { ReturnLine(1, 2) }), "table")).Single();
+            var saved = Rows<SalesReturnModel>(Json(c.SalesReturnInsertandUpdate(new List<SalesReturnModel> { ReturnLine(1, 2) }), "table")).Single();
             Assert.Equal("Saved|1", saved.Status + "|" + saved.ReturnNo);
             Assert.Equal(7m, Stock(1));
             var mobile = ReturnLine(2, 1); mobile.CustId = 6; mobile.IMEINO = "IM-1";
-            Assert.Equal(2, ((IEnumerable<SalesReturnModel>)Json(c.SalesReturnMobileInsertandUpdate(new List<SalesReturnModel> { mobile }), "table")).Single().ReturnNo);
+            Assert.Equal(2, Rows<SalesReturnModel>(Json(c.SalesReturnMobileInsertandUpdate(new List<SalesReturnModel> { mobile }), "table")).Single().ReturnNo);
             Assert.Equal(11m, Stock(2));
 
-            var line = ((IEnumerable<SalesReturnModel>)Json(c.SalesReturnGetandGets(new SalesReturnModel { ReturnNo = 1 }), "table")).Single();
+            var line = Rows<SalesReturnModel>(Json(c.SalesReturnGetandGets(new SalesReturnModel { ReturnNo = 1 }), "table")).Single();
             Assert.Equal("Acme|MAIN|admin|2|1|1|2|2024-05-03", string.Join("|", line.CustName, line.DepartmentName, line.User, line.BillSeries, line.BillSlNo, line.SalesSubId, line.ProdQty, line.InvDate));
-            Assert.Equal("IM-1", ((IEnumerable<SalesReturnModel>)Json(c.SalesReturnGetandGets(new SalesReturnModel { ReturnNo = 2 }), "table")).Single().IMEINO);
+            Assert.Equal("IM-1", Rows<SalesReturnModel>(Json(c.SalesReturnGetandGets(new SalesReturnModel { ReturnNo = 2 }), "table")).Single().IMEINO);
 
-            var search = (IEnumerable<SalesReturnModel>)((System.Web.Mvc.JsonResult)c.ReturnNoSearch(new SalesReturnModel { CustId = 6 })).Data;
-            Assert.Equal(2, search.Single().ReturnNo);
-            Assert.Equal(2, ((IEnumerable<SalesReturnModel>)((System.Web.Mvc.JsonResult)c.ReturnNoSearch(new SalesReturnModel())).Data).Count());
+            Assert.Equal(2, Rows<SalesReturnModel>(c.ReturnNoSearch(new SalesReturnModel { CustId = 6 })).Single().ReturnNo);
+            Assert.Equal(2, Rows<SalesReturnModel>(c.ReturnNoSearch(new SalesReturnModel())).Count());
 
-            var again = ((IEnumerable<SalesReturnModel>)Json(c.SalesReturnInsertandUpdate(new List<SalesReturnModel> { ReturnLine(1, 1, 1) }), "table")).Single();
+            var again = Rows<SalesReturnModel>(Json(c.SalesReturnInsertandUpdate(new List<SalesReturnModel> { ReturnLine(1, 1, 1) }), "table")).Single();
             Assert.Equal("Updated|1", again.Status + "|" + again.ReturnNo);
             Assert.Equal(6m, Stock(1));
         }
@@ -167,9 +172,9 @@ namespace RENRALIN.Tests
             Sql(@"INSERT INTO Mst_Designation (DesignationId, DesignationCode, DesignationDescription) VALUES (1, 'DRV', 'Driver'), (2, 'ACC', 'Accountant');
                   INSERT INTO Mst_Employee (EmpId, EmpCode, Name, DesignationId) VALUES (1, 'E1', 'Ali', 1), (2, 'E2', 'Bea', 2), (3, 'E3', 'Carl', 1);");
             var c = new SalesInvoiceController();
-            var all = ((IEnumerable<EmployeeModel>)Json(c.DriverGetandGets(new EmployeeModel()), "table")).ToList();
+            var all = Rows<EmployeeModel>(Json(c.DriverGetandGets(new EmployeeModel()), "table"));
             Assert.Equal("Ali,Carl", string.Join(",", all.Select(e => e.Name)));
-            Assert.Equal("E3", ((IEnumerable<EmployeeModel>)Json(c.DriverGetandGets(new EmployeeModel { Name = "car" }), "table")).Single().EmpCode);
+            Assert.Equal("E3", Rows<EmployeeModel>(Json(c.DriverGetandGets(new EmployeeModel { Name = "car" }), "table")).Single().EmpCode);
         }
     }
 }
