@@ -7,46 +7,61 @@ namespace RENRALIN.Models
 {
     public partial class QuotationEntryModel
     {
-        /// <summary>Called by SalesInvoiceController.4.cs.</summary>
+        const string Heads = @"SELECT m.*, " + SalesDocument.Names + " FROM Inv_QuotationMain m " + SalesDocument.Joins + @"
+            WHERE (@QuotationNo = 0 OR m.QuotationNo = @QuotationNo) AND (@CustId = 0 OR m.CustId = @CustId)";
+        const string Live = Heads + " AND m.DelFlag = 1";
+
+        /// <summary>Cancels the live quotation of QuotationNo and frees its enquiry lines; Status 1, or 0 if there is none.</summary>
         public DataSet QuotationEntryDelete(QuotationEntryModel model, string dbName)
         {
-            throw new NotImplementedException();
+            return SalesDocument.Cancel(dbName, SalesDocument.Quotation, model.QuotationNo);
         }
 
-        /// <summary>Called by SalesInvoiceController.5.cs.</summary>
+        /// <summary>
+        /// Lines of the live quotations (or, with QuotationCount, of that revision of QuotationNo), each repeating its
+        /// header, with the item's cost and bins.
+        /// </summary>
         public DataSet QuotationEntryGetandGets(QuotationEntryModel model, string dbName)
         {
-            throw new NotImplementedException();
+            return SqlHelper.Fill(dbName, @"SELECT h.*, s.*, s.EnqSubId AS EnquirySubIds, IFNULL(i.AvgCost, 0) AS AvgCost, '' AS LOTNo,
+                    IFNULL(i.BinA, '') AS BinA, IFNULL(i.BinB, '') AS BinB, IFNULL(i.BinC, '') AS BinC, IFNULL(i.BinD, '') AS BinD,
+                    IFNULL(i.BinE, '') AS BinE, IFNULL(i.BinF, '') AS BinF, IFNULL(i.BinG, '') AS BinG, IFNULL(i.BinH, '') AS BinH,
+                    IFNULL(i.BelowCostFlag, 0) AS BelowCostFlag, IFNULL(h.EntryDate, h.InvDate) AS QtnDate, '' AS DesignationCode,
+                    IFNULL(c.CustContactNo1, '') AS ContactNo
+                FROM (" + Heads + @" AND (m.DelFlag = 1 AND @QuotationCount = 0 OR m.QuotationCount = @QuotationCount AND (m.DelFlag = 1 OR m.Revised = 1))) h
+                JOIN Inv_QuotationSub s ON s.QuotationEntryMainId = h.QuotationEntryMainId
+                LEFT JOIN Mst_Item i ON i.ItemId = s.ProductId LEFT JOIN Mst_Customer c ON c.CustId = h.CustId
+                ORDER BY h.QuotationNo, s.QuotationEntrySubId", model);
         }
 
-        /// <summary>Called by SalesInvoiceController.5.cs.</summary>
+        /// <summary>Saves a quotation (QuotationNo 0: new, numbered from the Quotation series; else replaces it); Status, QuotationNo.</summary>
         public DataSet QuotationEntryInsertandUpdate(DataTable model, string dbName)
         {
-            throw new NotImplementedException();
+            return SalesDocument.Save(dbName, model, SalesDocument.Quotation, false);
         }
 
-        /// <summary>Called by SalesInvoiceController.5.cs.</summary>
+        /// <summary>Live quotations, one row each, to recall one, narrowed by quotation number and customer.</summary>
         public DataSet QuotationEntryRecall(QuotationEntryModel model, string dbName)
         {
-            throw new NotImplementedException();
+            return SqlHelper.Fill(dbName, Live + " ORDER BY m.QuotationNo DESC", model);
         }
 
-        /// <summary>Called by SalesInvoiceController.5.cs.</summary>
+        /// <summary>Saves the quotation QuotationNo as a new revision (QuotationCount + 1), keeping the old one; Status, QuotationNo.</summary>
         public DataSet QuotationEntryUpdate(DataTable model, string dbName)
         {
-            throw new NotImplementedException();
+            return SalesDocument.Save(dbName, model, SalesDocument.Quotation, true);
         }
 
-        /// <summary>Called by SalesInvoiceController.6.cs.</summary>
+        /// <summary>All revisions of the quotation QuotationNo, oldest first.</summary>
         public DataSet QuotationGetRevision(QuotationEntryModel model, string dbName)
         {
-            throw new NotImplementedException();
+            return SqlHelper.Fill(dbName, Heads + " AND (m.DelFlag = 1 OR m.Revised = 1) ORDER BY m.QuotationNo, m.QuotationCount", model);
         }
 
-        /// <summary>Called by SalesInvoiceController.5.cs.</summary>
+        /// <summary>Live quotations, one row each, for the quotation number popup.</summary>
         public DataSet QuotationNoSearch(QuotationEntryModel model, string dbName)
         {
-            throw new NotImplementedException();
+            return SqlHelper.Fill(dbName, Live + " ORDER BY m.QuotationNo DESC", model);
         }
     }
 }
