@@ -7,16 +7,20 @@ namespace RENRALIN.Models
 {
     public partial class BillSeriesModel
     {
-        /// <summary>Called by SalesInvoiceController.3.cs.</summary>
+        const string Series = @"SELECT id, BillDescription, BillType, Prefix, Terms, StartingNo, CurrentNo, IFNULL(DeptId, 0) AS DeptId FROM Mst_BillSeries
+            WHERE DelFlag = 1 AND (@id = 0 OR id = @id) AND (@DeptId = 0 OR DeptId = @DeptId) AND (IFNULL(@BillType, '') = '' OR BillType = @BillType)
+            ORDER BY id";
+
+        /// <summary>Live bill series, narrowed by id, department and bill type.</summary>
         public DataSet BillSeriesGetandGets(BillSeriesModel model, string dbName)
         {
-            throw new NotImplementedException();
+            return SqlHelper.Fill(dbName, Series, model);
         }
 
-        /// <summary>Called by SalesInvoiceController.3.cs.</summary>
+        /// <summary>Live sales return bill series, narrowed by id and department.</summary>
         public DataSet BillSeriesSalesReturnGetandGets(BillSeriesModel model, string dbName)
         {
-            throw new NotImplementedException();
+            return SqlHelper.Fill(dbName, Series, model, new { BillType = "SalesReturn" });
         }
     }
 }

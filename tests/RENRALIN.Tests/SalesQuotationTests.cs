@@ -11,6 +11,7 @@ namespace RENRALIN.Tests
     public class SalesQuotationTests : TestBase
     {
         static List<T> L<T>(object o) { return ((IEnumerable<T>)o).ToList(); }
+        static List<T> Bare<T>(System.Web.Mvc.ActionResult r) { return L<T>(((System.Web.Mvc.JsonResult)r).Data); }
 
         void Masters()
         {
@@ -46,8 +47,92 @@ namespace RENRALIN.Tests
             Assert.Equal("Acme", lines[0].CustName);
             Assert.Equal("Sam", lines[0].Salesman);
             Assert.Equal("North", lines[0].AreaName);
-            Assert.Equal(2, L<CustomerEnquiryModel>(c.EnquiryNoSearch(new CustomerEnquiryModel()).GetType().GetProperty("Data").GetValue(c.EnquiryNoSearch(new CustomerEnquiryModel()))).Count);
+            Assert.Equal(2, Bare<CustomerEnquiryModel>(c.EnquiryNoSearch(new CustomerEnquiryModel())).Count);
             Assert.Single(L<CustomerEnquiryModel>(Json(c.QuotationEnquiryGets(new CustomerEnquiryModel { CustId = 2 }), "data")));
+        }
+
+        [Fact]
+        public void BillSeriesListsAllOrOneTypeAndSalesReturnOnly()
+        {
+            var c = new SalesInvoiceController();
+            Assert.Equal(7, L<BillSeriesModel>(Json(c.BillSeriesGetandGets(new BillSeriesModel()), "BillSeriesGetandGet")).Count);
+            Assert.Equal("SI", L<BillSeriesModel>(Json(c.BillSeriesGetandGets(new BillSeriesModel { BillType = "Sales" }), "BillSeriesGetandGet")).Single().Prefix);
+            Assert.Equal("SR", L<BillSeriesModel>(Json(c.BillSeriesSalesReturnGetandGets(new BillSeriesModel()), "BillSeriesSalesReturnGetandGet")).Single().Prefix);
+        }
+
+        static QuotationEntryModel Qtn(int no, int item, decimal qty, int enqSubId = 0)
+        {
+            return new QuotationEntryModel { QuotationNo = no, EnquiryNo = "1", EnqSubId = enqSubId, ProductId = item, ProductCode = "P" + item, ProductDescr = "Item " + item,
+                UnitId = 1, ProdQty = qty, ProdRate = 9, FcProdRate = 9, Amount = 9 * qty, FCAmount = 9 * qty, CustId = 1, InvDate = "2024-03-02", EntryDate = "2024-03-02",
+                SalesManId = 1, AreaId = 1, CurrencyId = 1, CurrencyRate = 1, Subjects = "Offer", Attention = "Mr A", QDays = "30", Location = 1, DeptId = 1, UserId = 1 };
+        }
+
+        [Fact]
+        public void QuotationTakesEnquiryLinesIsRevisedAndDeleted()
+        {
+            Masters();
+            var c = new SalesInvoiceController();
+            c.CustomerEnquiryInsertandUpdate(new List<CustomerEnquiryModel> { Enq(0, 1, 2), Enq(0, 2, 3) });
+            var enq = L<CustomerEnquiryModel>(Json(c.CustomerEnquiryGetandGetsQtn(new CustomerEnquiryModel { EnquiryNo = 1 }), "ReceiptList"));
+            Assert.Equal("TRN1", enq[0].TRNNumber);
+
+            var saved = L<QuotationEntryModel>(Json(c.QuotationEntryInsertandUpdate(new List<QuotationEntryModel> { Qtn(0, 1, 2, enq[0].CustEnquirySubId) }), "QuotationEntry")).Single();
+            Assert.Equal("Saved", saved.Status);
+            Assert.Equal(1, saved.QuotationNo);
+            var left = L<CustomerEnquiryModel>(Json(c.CustomerEnquiryGetProducts(new CustomerEnquiryModel { EnquiryNo = 1 }), "QuotationEntry"));
+            Assert.Equal(2, left.Single().ProductId);
+
+            var revised = L<QuotationEntryModel>(Json(c.QuotationEntryUpdate(new List<QuotationEntryModel> { Qtn(1, 1, 4, enq[0].CustEnquirySubId), Qtn(1, 2, 1, enq[1].CustEnquirySubId) }), "QuotationEntry")).Single();
+            Assert.Equal("Updated", revised.Status);
+            Assert.Empty(L<CustomerEnquiryModel>(Json(c.QuotationEnquiryGets(new CustomerEnquiryModel()), "data")));
+            var revisions = L<QuotationEntryModel>(Json(c.QuotationGetRevision(new QuotationEntryModel { QuotationNo = 1 }), "ReceiptList"));
+            Assert.Equal(new[] { 1, 2 }, revisions.Select(r => r.QuotationCount));
+            var live = L<QuotationEntryModel>(Json(c.QuotationEntryGetandGets(new QuotationEntryModel { QuotationNo = 1 }), "QuotationEntry"));
+            Assert.Equal(new[] { 4m, 1m }, live.Select(l => l.ProdQty));
+            Assert.Equal(6m, live[0].AvgCost);
+            Assert.Equal("555", live[0].ContactNo);
+            Assert.Equal(2m, L<QuotationEntryModel>(Json(c.QuotationEntryGetandGets(new QuotationEntryModel { QuotationNo = 1, QuotationCount = 1 }), "QuotationEntry")).Single().ProdQty);
+            Assert.Single(Bare<QuotationEntryModel>(c.QuotationNoSearch(new QuotationEntryModel())));
+            Assert.Equal(2, L<QuotationEntryModel>(Json(c.QuotationEntryRecall(new QuotationEntryModel { CustId = 1 }), "QuotationEntry")).Single().QuotationCount);
+
+            Assert.Equal("1", L<QuotationEntryModel>(Json(c.QuotationEntryDelete(new QuotationEntryModel { QuotationNo = 1 }), "data")).Single().Status);
+            Assert.Empty(Bare<QuotationEntryModel>(c.QuotationNoSearch(new QuotationEntryModel())));
+            Assert.Equal(2, L<CustomerEnquiryModel>(Json(c.CustomerEnquiryGetProducts(new CustomerEnquiryModel { EnquiryNo = 1 }), "QuotationEntry")).Count);
+            Assert.Equal("0", L<QuotationEntryModel>(Json(c.QuotationEntryDelete(new QuotationEntryModel { QuotationNo = 1 }), "data")).Single().Status);
+        }
+
+        static SalesOrderModel Ord(int no, int item, decimal qty, string qtnSubId = "0")
+        {
+            return new SalesOrderModel { OrderNo = no, ProductId = item, ProductCode = "P" + item, ProductDescr = "Item " + item, UnitId = 1, ProdQty = qty, ProdRate = 9,
+                FcProdRate = 9, Amount = 9 * qty, FCAmount = 9 * qty, LocnId = 1, PayType = "Credit", CustId = 1, InvDate = "2024-03-03", ExpectedDate = "2024-03-10",
+                LocId = 1, SalesManId = 1, AreaId = 1, CurrencyId = 1, CurrencyRate = 1, JobNumber = 1, QtnNo = "1", QtnSubId = qtnSubId, DeptId = 1, UserId = 1,
+                StartTime = "09:00", EndTime = "11:00", DesignRate = 15 };
+        }
+
+        [Fact]
+        public void SalesOrderTakesQuotationLinesMovesNoStockAndUpdates()
+        {
+            Masters();
+            Sql("INSERT INTO Mst_ProjectJob (ProjectJobId, JobCode, Description) VALUES (1, 'J-1', 'Tower')");
+            var c = new SalesInvoiceController();
+            c.QuotationEntryInsertandUpdate(new List<QuotationEntryModel> { Qtn(0, 1, 2) });
+            var qsub = Sql("SELECT QuotationEntrySubId FROM Inv_QuotationSub").Tables[0].Rows[0][0].ToString();
+
+            var saved = L<SalesOrderModel>(Json(c.SalesOrderInsertandUpdate(new List<SalesOrderModel> { Ord(0, 1, 2, qsub) }), "SalesOrderList")).Single();
+            Assert.Equal(1, saved.OrderNo);
+            Assert.Equal(1L, Sql("SELECT OrderStatus FROM Inv_QuotationMain").Tables[0].Rows[0][0]);
+            Assert.Equal(0, Sql("SELECT * FROM Inv_Stock").Tables[0].Rows.Count);
+
+            var press = L<SalesOrderModel>(Json(c.SalesOrderPressInsertandUpdate(new List<SalesOrderModel> { Ord(0, 2, 1) }), "SalesOrderList")).Single();
+            Assert.Equal(2, press.OrderNo);
+            Assert.Equal("Updated", L<SalesOrderModel>(Json(c.SalesOrderInsertandUpdate(new List<SalesOrderModel> { Ord(1, 2, 7) }), "SalesOrderList")).Single().Status);
+            Assert.Equal(0L, Sql("SELECT OrderStatus FROM Inv_QuotationMain").Tables[0].Rows[0][0]);
+
+            var one = L<SalesOrderModel>(Json(c.SalesOrderGetandGets(new SalesOrderModel { OrderNo = 1 }), "toDoListModel")).Single();
+            Assert.Equal(7m, one.ProdQty);
+            Assert.Equal("J-1", one.JobCode);
+            Assert.Equal(15m, L<SalesOrderModel>(Json(c.SalesOrderGetandGets(new SalesOrderModel { OrderNo = 2 }), "toDoListModel")).Single().DesignRate);
+            Assert.Equal(2, Bare<SalesOrderModel>(c.OrderNoSearch(new SalesOrderModel { CustId = 1 })).Count);
         }
     }
 }
