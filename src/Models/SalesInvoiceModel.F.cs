@@ -128,10 +128,10 @@ namespace RENRALIN.Models
         /// <summary>Packings, one row per delivery number, with bill, date, customer, departments, kind and who entered it.</summary>
         public DataSet PackingHistoryView(SalesInvoiceModel model, string dbName)
         {
-            return SqlHelper.Fill(dbName, @"SELECT DeliveryNo, CAST(BillSlNo AS INTEGER) AS BillNo, BillSeriesId, BillSlNo, CurDate, CustName, DeptId, PHDeptId,
-                    DepartmentCode, IFNULL(pd.DepartmentCode, '') AS PHDepCode, IFNULL(FlagType, '') AS FlagType, IFNULL(EnteredBy, '') AS EnteredBy
+            return SqlHelper.Fill(dbName, @"SELECT p.DeliveryNo, CAST(p.BillSlNo AS INTEGER) AS BillNo, p.BillSeriesId, p.BillSlNo, p.CurDate, p.CustName, p.DeptId, p.PHDeptId,
+                    p.DepartmentCode, IFNULL(pd.DepartmentCode, '') AS PHDepCode, IFNULL(p.FlagType, '') AS FlagType, IFNULL(p.EnteredBy, '') AS EnteredBy
                 FROM (" + Packing + @") p LEFT JOIN Mst_Department pd ON pd.DepartmentId = p.PHDeptId
-                GROUP BY DeliveryNo ORDER BY DeliveryNo DESC", model);
+                GROUP BY p.DeliveryNo ORDER BY p.DeliveryNo DESC", model);
         }
 
         /// <summary>Lines of the live invoices, each repeating its header, narrowed by invoice id, series, number and customer.</summary>

@@ -134,5 +134,96 @@ namespace RENRALIN.Tests
             Assert.Equal(15m, L<SalesOrderModel>(Json(c.SalesOrderGetandGets(new SalesOrderModel { OrderNo = 2 }), "toDoListModel")).Single().DesignRate);
             Assert.Equal(2, Bare<SalesOrderModel>(c.OrderNoSearch(new SalesOrderModel { CustId = 1 })).Count);
         }
+
+        void Invoices()
+        {
+            Masters();
+            Sql(@"INSERT INTO Mst_Garage (GarageName, Address, PhoneNumber) VALUES ('Fix It', 'Main Rd', '777');
+                  INSERT INTO Inv_SalesMain (SalesMainId, BillSeriesId, BillSlNo, PayType, CustId, InvDate, DueDate, LocId, SalesManId, CurrencyId, DeptId, UserId,
+                      FCGrandTotal, GarageName, ChassisNo, LPONumber) VALUES
+                    (1, 1, 11, 'Cash', 1, '2024-03-01', '', 1, 1, 1, 1, 1, 20, 'Fix It', 'CH-9', 'LPO-1'),
+                    (2, 1, 12, 'Credit', 1, '2024-03-02', '2024-03-20', 1, 1, 1, 1, 1, 30, '', '', ''),
+                    (3, 1, 13, 'Credit', 2, '2024-03-03', '2024-03-05', 1, 1, 1, 1, 1, 40, '', '', '');
+                  INSERT INTO Inv_SalesSub (SalesMainId, BillSeriesId, BillSlNo, ProductId, ProductDescr, UnitName, ProdQty, ProdRate, FcProdRate, Amount, ImeiNo) VALUES
+                    (1, 1, 11, 1, 'Hammer', 'PCS', 2, 10, 10, 20, '3566'), (2, 1, 12, 1, 'Hammer', 'PCS', 3, 11, 11, 33, ''), (3, 1, 13, 2, 'Saw', 'PCS', 1, 40, 40, 40, '');
+                  INSERT INTO Inv_Stock (Stock_Item_Id, Stock_deptId, Stock_OpeningQty, Stock_OutQty) VALUES (1, 1, 10, 5);");
+        }
+
+        [Fact]
+        public void SavedInvoicesAreListedSearchedAndCheckedForDueDates()
+        {
+            Invoices();
+            var c = new SalesInvoiceController();
+            var lines = L<SalesInvoiceModel>(Json(c.SalesGetandGets(new SalesInvoiceModel { BillSlNo = 11 }), "SalesGetandGets"));
+            Assert.Equal("Acme", lines.Single().CustName);
+            Assert.Equal("Main Store", lines[0].LocnName);
+            Assert.Equal("Sam", lines[0].SalesMan);
+            Assert.Equal(3, L<SalesInvoiceModel>(Json(c.SalesGetandGets(new SalesInvoiceModel()), "SalesGetandGets")).Count);
+            Assert.Equal(11, Bare<SalesInvoiceModel>(c.SalesGetandGetsCashCollection(new SalesInvoiceModel { PayType = "Cash" })).Single().BillSlNo);
+            Assert.Equal(2, Bare<SalesInvoiceModel>(c.SerialNoSearch(new SalesInvoiceModel { CustId = 1 })).Count);
+            Assert.Equal("CH-9", Bare<SalesInvoiceModel>(c.SerialNoSearch(new SalesInvoiceModel { BillSlNoString = "11" })).Single().ChassisNo);
+
+            var due = L<SalesInvoiceModel>(Json(c.CustomerDueDateChecking(new SalesInvoiceModel { CustId = 1, InvDate = "2024-03-25" }), "data"));
+            Assert.Equal(12, due.Single().BillSlNo);
+            Assert.Equal(30m, due[0].GrandTotal);
+            Assert.Empty(L<SalesInvoiceModel>(Json(c.CustomerDueDateChecking(new SalesInvoiceModel { CustId = 1, InvDate = "2024-03-10" }), "data")));
+
+            var product = L<SalesInvoiceModel>(Json(c.CustomerProductDetailsSearch(new SalesInvoiceModel { ProductId = 1, CustId = 1 }), "data")).Single();
+            Assert.Equal(5m, product.Sumtotqty);
+            Assert.Equal("Main Store: 5", product.Locationstock);
+            Assert.Equal(11m, product.CustLastSellingPrice);
+            Assert.Equal(1, product.IEMICount);
+
+            var garage = Bare<SalesInvoiceModel>(c.GarageNameSearch(new SalesInvoiceModel { GarageName = "fix" })).Single();
+            Assert.Equal("777", garage.GaragePhone);
+            Assert.Equal("LPO-1", garage.LPONumber);
+        }
+
+        [Fact]
+        public void TransactionsOfSalesDeliveriesAndImeisAreNarrowedByItem()
+        {
+            Invoices();
+            Sql(@"INSERT INTO Inv_DeliveryOrderMain (DeliveryOrderMainId, DeliveryOrderNo, DoSeriesId, CustId, InvDate, DeptId, SalesNo, SalesSeriesId) VALUES (1, 5, 6, 1, '2024-03-04', 1, 12, 1);
+                  INSERT INTO Inv_DeliveryOrderSub (DeliveryOrderMainId, DeliveryOrderNo, ProductId, ProductDescr, ProdQty, FcProdRate, Amount) VALUES (1, 5, 1, 'Hammer', 3, 11, 33);");
+            var c = new SalesInvoiceController();
+            var sales = (List<SalesInvoiceModel>)((System.Web.Mvc.JsonResult)c.SalesTransGetandGets(new SalesInvoiceModel { ProductId = 1 })).Data;
+            Assert.Equal(new[] { 12, 11 }, sales.Select(s => s.BillSlNo));
+            Assert.Equal("Sales Invoice", sales[0].BillDescription);
+            var dos = (List<SalesInvoiceModel>)((System.Web.Mvc.JsonResult)c.DeliveryOrderTransGetandGets(new SalesInvoiceModel { ProductId = 1 })).Data;
+            Assert.Equal(5, dos.Single().BillSlNo);
+            Assert.Empty((List<SalesInvoiceModel>)((System.Web.Mvc.JsonResult)c.DeliveryOrderTransGetandGets(new SalesInvoiceModel { ProductId = 2 })).Data);
+            Assert.Equal("3566", L<SalesInvoiceModel>(Json(c.IMEISalesTransGetandGets(new SalesInvoiceModel { ProductId = 1 }), "data")).Single().ImeiNo);
+            Assert.Equal(11, L<SalesInvoiceModel>(Json(c.IMEISalesTransPopup(new SalesInvoiceModel { ImeiNo = "356" }), "data")).Single().BillSlNo);
+        }
+
+        [Fact]
+        public void PackingHistoryDeliveriesAndJobsAreFound()
+        {
+            Masters();
+            Sql(@"INSERT INTO Mst_Location (LocationId, LocationName) VALUES (2, 'Yard');
+                  INSERT INTO Inv_DeliveryOrderMain (DeliveryOrderNo, CustId, InvDate, DeptId, SalesNo, SalesSeriesId) VALUES (5, 1, '2024-03-04', 1, 12, 1), (6, 2, '2024-03-05', 1, 0, 0);
+                  INSERT INTO Inv_PackingHistory (DeliveryNo, BillSeriesId, BillSlNo, CustName, LocId, FromLocation, ToLocation, ProductId, ProdQty, IssuedQty, ScannedQty,
+                      EnteredBy, DeptId, PHDeptId, FlagType, CurDate, Driver) VALUES
+                    (5, 1, '12', 'Acme', 1, 0, 0, 1, 3, 3, 2, 'admin', 1, 1, 'Sales', '2024-03-04', 'Dan'),
+                    (7, 0, '0', '', 1, 1, 2, 2, 1, 1, 1, 'admin', 1, 1, 'LT', '2024-03-05', 'Dan');
+                  INSERT INTO Mst_ProjectJob (JobCode, Description, CustId, EstAmount) VALUES ('J-1', 'Tower', 1, NULL), ('J-2', 'Bridge', 2, 5);");
+            var c = new SalesInvoiceController();
+            var packed = L<SalesInvoiceModel>(Json(c.PackingHistoryGetandGets(new SalesInvoiceModel { DeliveryOrderNo = 5 }), "PackingHistoryGetandGets")).Single();
+            Assert.Equal("2", packed.ScannedQty);
+            Assert.Equal("Dan", packed.DriverName);
+            Assert.Single(L<SalesInvoiceModel>(Json(c.PackingHistoryCopyGets(new SalesInvoiceModel()), "PackingHistoryCopyGets")));
+            var lt = L<SalesInvoiceModel>(Json(c.PackingHistoryLTCopyGets(new SalesInvoiceModel()), "PackingHistoryLTCopyGets")).Single();
+            Assert.Equal("Main Store", lt.Location);
+            Assert.Equal("Yard", lt.LocnName);
+            Assert.Equal(new[] { 7, 5 }, L<SalesInvoiceModel>(Json(c.PackingHistoryView(new SalesInvoiceModel()), "PackingHistoryView")).Select(p => p.DeliveryOrderNo));
+
+            var dos = Bare<SalesInvoiceModel>(c.DeliveryNoSearch(new SalesInvoiceModel()));
+            Assert.Equal(new[] { 6, 5 }, dos.Select(d => d.DeliveryOrderNo));
+            Assert.Equal("Sales", dos[1].Status);
+            Assert.Equal("MAIN", dos[1].DepartmentName);
+
+            Assert.Equal(0m, Bare<ProjectJobModel>(c.JobSearch(new ProjectJobModel { JobCode = "tow" })).Single().EstAmount);
+            Assert.Equal("J-2", Bare<ProjectJobModel>(c.JobSearch(new ProjectJobModel { CustId = 2 })).Single().JobCode);
+        }
     }
 }
