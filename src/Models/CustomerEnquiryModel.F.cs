@@ -7,7 +7,7 @@ namespace RENRALIN.Models
 {
     public partial class CustomerEnquiryModel
     {
-        const string Heads = @"SELECT m.*, " + SalesDocument.Names + " FROM Inv_EnquiryMain m " + SalesDocument.Joins + @"
+        const string Heads = @"SELECT m.*, " + OrderDocument.Names + " FROM Inv_EnquiryMain m " + OrderDocument.Joins + @"
             WHERE m.DelFlag = 1 AND (@EnquiryNo = 0 OR m.EnquiryNo = @EnquiryNo) AND (@CustId = 0 OR m.CustId = @CustId)";
         const string Lines = "SELECT h.*, s.* FROM (" + Heads + @") h
             JOIN Inv_EnquirySub s ON s.CustEnquiryMainId = h.CustEnquiryMainId AND s.DelFlag = 1";
@@ -33,7 +33,7 @@ namespace RENRALIN.Models
         /// <summary>Saves an enquiry (EnquiryNo 0: new, numbered from the Enquiry series; else replaces it); Status, EnquiryNo.</summary>
         public DataSet CustomerEnquiryInsertandUpdate(DataTable model, string dbName)
         {
-            return SalesDocument.Save(dbName, model, SalesDocument.Enquiry, false);
+            return OrderDocument.Save(dbName, model, OrderDocument.Enquiry, false);
         }
 
         /// <summary>Live enquiries, one row each, for the enquiry number popup.</summary>

@@ -7,14 +7,14 @@ namespace RENRALIN.Models
 {
     public partial class QuotationEntryModel
     {
-        const string Heads = @"SELECT m.*, " + SalesDocument.Names + " FROM Inv_QuotationMain m " + SalesDocument.Joins + @"
+        const string Heads = @"SELECT m.*, " + OrderDocument.Names + " FROM Inv_QuotationMain m " + OrderDocument.Joins + @"
             WHERE (@QuotationNo = 0 OR m.QuotationNo = @QuotationNo) AND (@CustId = 0 OR m.CustId = @CustId)";
         const string Live = Heads + " AND m.DelFlag = 1";
 
         /// <summary>Cancels the live quotation of QuotationNo and frees its enquiry lines; Status 1, or 0 if there is none.</summary>
         public DataSet QuotationEntryDelete(QuotationEntryModel model, string dbName)
         {
-            return SalesDocument.Cancel(dbName, SalesDocument.Quotation, model.QuotationNo);
+            return OrderDocument.Cancel(dbName, OrderDocument.Quotation, model.QuotationNo);
         }
 
         /// <summary>
@@ -37,7 +37,7 @@ namespace RENRALIN.Models
         /// <summary>Saves a quotation (QuotationNo 0: new, numbered from the Quotation series; else replaces it); Status, QuotationNo.</summary>
         public DataSet QuotationEntryInsertandUpdate(DataTable model, string dbName)
         {
-            return SalesDocument.Save(dbName, model, SalesDocument.Quotation, false);
+            return OrderDocument.Save(dbName, model, OrderDocument.Quotation, false);
         }
 
         /// <summary>Live quotations, one row each, to recall one, narrowed by quotation number and customer.</summary>
@@ -49,7 +49,7 @@ namespace RENRALIN.Models
         /// <summary>Saves the quotation QuotationNo as a new revision (QuotationCount + 1), keeping the old one; Status, QuotationNo.</summary>
         public DataSet QuotationEntryUpdate(DataTable model, string dbName)
         {
-            return SalesDocument.Save(dbName, model, SalesDocument.Quotation, true);
+            return OrderDocument.Save(dbName, model, OrderDocument.Quotation, true);
         }
 
         /// <summary>All revisions of the quotation QuotationNo, oldest first.</summary>

@@ -7,8 +7,8 @@ namespace RENRALIN.Models
 {
     public partial class SalesOrderModel
     {
-        const string OrderHeads = @"SELECT m.*, " + SalesDocument.Names + @", IFNULL(j.JobCode, '') AS JobCode
-            FROM Inv_SalesOrderMain m " + SalesDocument.Joins + @" LEFT JOIN Mst_ProjectJob j ON j.ProjectJobId = m.JobNumber
+        const string OrderHeads = @"SELECT m.*, " + OrderDocument.Names + @", IFNULL(j.JobCode, '') AS JobCode
+            FROM Inv_SalesOrderMain m " + OrderDocument.Joins + @" LEFT JOIN Mst_ProjectJob j ON j.ProjectJobId = m.JobNumber
             WHERE m.DelFlag = 1 AND (@OrderNo = 0 OR m.OrderNo = @OrderNo) AND (@CustId = 0 OR m.CustId = @CustId)";
 
         /// <summary>Live sales orders (one row each) for the order number popup, narrowed by order number and customer.</summary>
@@ -28,13 +28,13 @@ namespace RENRALIN.Models
         /// <summary>Saves a sales order (OrderNo 0: new, numbered from the SalesOrder series; else replaces it); Status, OrderNo.</summary>
         public DataSet SalesOrderInsertandUpdate(DataTable model, string dbName)
         {
-            return SalesDocument.Save(dbName, model, SalesDocument.Order, false);
+            return OrderDocument.Save(dbName, model, OrderDocument.Order, false);
         }
 
         /// <summary>Saves a press sales order: a sales order whose lines also carry start and end time and design rate.</summary>
         public DataSet SalesOrderPressInsertandUpdate(DataTable model, string dbName)
         {
-            return SalesDocument.Save(dbName, model, SalesDocument.Order, false);
+            return OrderDocument.Save(dbName, model, OrderDocument.Order, false);
         }
     }
 
@@ -42,7 +42,7 @@ namespace RENRALIN.Models
     /// Saving of the documents that move no stock (enquiries, quotations, sales orders): a header row and its
     /// lines from a DataTable whose rows each repeat the header, and the taken-on mark on the lines they came from.
     /// </summary>
-    internal static class SalesDocument
+    internal static class OrderDocument
     {
         internal class Kind
         {
