@@ -159,6 +159,7 @@ namespace RENRALIN.Controllers
                     "FCTotTax", "Remarks", "DeptId", "UserId", "DelFlag", "QtnNo", "OrderNo", "SalesNo", "BillSeriesId", "SaleSubId", "SordSubId");
                 foreach (DeliveryOrderModel dm in DeliveryOrderModel)
                 {
+                    DeliveryOrder = dm;
                     DeliveryOrder.ProductId = dm.ProductId;
                     DeliveryOrder.ProductCode = dm.ProductCode;
                     DeliveryOrder.ProductDescr = dm.ProductDescr;

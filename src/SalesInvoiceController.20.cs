@@ -341,7 +341,7 @@ namespace RENRALIN.Controllers
             try
             {
                 DataSet Ds = new DataSet();
-                Ds = model.Salesbyprojectidgetsandgets(SalesInvoiceModel, dbName);
+                Ds = model.costtransactionbyprojectidgetsandgets(SalesInvoiceModel, dbName);
                 foreach (DataRow item in Ds.Tables[0].Rows)
                 {
                     SalesInvoiceModel response = new SalesInvoiceModel();
