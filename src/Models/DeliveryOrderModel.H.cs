@@ -43,13 +43,13 @@ namespace RENRALIN.Models
         /// <summary>Saves a gas-trading delivery order (DeliveryOrderNo 0) or updates the one of that number; its lines take stock out.</summary>
         public DataSet DeliveryOrderGasTradingInsertandUpdate(DataTable model, string dbName)
         {
-            return DocumentStore.Save(dbName, model, Order, Convert.ToDecimal(model.Rows[0]["DeliveryOrderNo"]) != 0, true, new { });
+            return DocumentStore.Save(dbName, model, Order, Convert.ToDecimal(model.Rows[0]["DeliveryOrderNo"]) != 0, new { });
         }
 
         /// <summary>Updates the gas-trading delivery order numbered DeliveryOrderNo, moving its stock again.</summary>
         public DataSet DeliveryOrderGasTradingUpdate(DataTable model, string dbName)
         {
-            return DocumentStore.Save(dbName, model, Order, true, true, new { });
+            return DocumentStore.Save(dbName, model, Order, true, new { });
         }
 
         /// <summary>

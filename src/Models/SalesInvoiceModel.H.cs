@@ -19,7 +19,7 @@ namespace RENRALIN.Models
                 "Remarks", "DeptId", "UserId", "EnquiryNo", "QuotationNo", "OrderNo", "DeliveryOrderNo", "BillDiscount", "FcBillDiscount",
                 "TotalCost", "Taxable0", "Tax0", "Taxable5", "Tax5", "Taxable12", "Tax12", "Taxable18", "Tax18", "Taxable28", "Tax28",
                 "TaxId1", "TaxId2", "TaxId3", "TaxId4", "TaxId5", "CashAdvance", "GarageName", "GaragePhone", "CashAmount", "CreditCard",
-                "BalanceAmt", "NewValues", "Email", "AgreementNo", "CsDONumber", "SalesType", "StockFlag" },
+                "BalanceAmt", "NewValues", "Email", "AgreementNo", "CsDONumber", "SalesType", "StockFlag", "CreatedAt" },
             SubCols = new[] { "BillSeriesId", "BillSlNo", "ProductId", "ProductCode", "ProductDescr", "UnitId", "UnitName", "ProdQty", "ProdRate",
                 "FcProdRate", "ProdDisc", "FcProdDisc", "TaxableAmount", "FCTaxableAmount", "TaxId", "TaxPercent", "TaxAmount", "FCTaxAmount",
                 "Amount", "FCAmount", "LocnId", "BatchSNo", "Batch", "AvgCost=AverageCost", "SOSubId", "DOrdSubId", "ImeiNo", "FractionQty", "CalcQty" }
@@ -68,25 +68,25 @@ namespace RENRALIN.Models
         /// <summary>Updates a saved invoice from the mobile screen (lines with IMEI numbers), moving its stock again.</summary>
         public DataSet MobileSalesInvoiceUpdate(DataTable model, string dbName)
         {
-            return DocumentStore.Save(dbName, model, Invoice, true, true, new { SalesType = "Mobile", StockFlag = 1 });
+            return DocumentStore.Save(dbName, model, Invoice, true, new { });
         }
 
         /// <summary>Saves a non-inventory invoice (its lines move no stock).</summary>
         public DataSet NonInvSalesInsert(DataTable model, string dbName)
         {
-            return DocumentStore.Save(dbName, model, Invoice, false, false, new { SalesType = "NonInventory", StockFlag = 0 });
+            return DocumentStore.Save(dbName, model, Invoice, false, NewInvoice("NonInventory", 0));
         }
 
-        /// <summary>Updates a non-inventory invoice (its lines move no stock).</summary>
+        /// <summary>Updates a non-inventory invoice (its lines replaced; no stock moves).</summary>
         public DataSet NonInvSalesUpdate(DataTable model, string dbName)
         {
-            return DocumentStore.Save(dbName, model, Invoice, true, false, new { SalesType = "NonInventory", StockFlag = 0 });
+            return DocumentStore.Save(dbName, model, Invoice, true, new { });
         }
 
         /// <summary>Saves a gas-trading invoice (BillSlNo 0) or updates the one numbered BillSlNo.</summary>
         public DataSet SalesGasTradingInsertandUpdate(DataTable model, string dbName)
         {
-            return DocumentStore.Save(dbName, model, Invoice, Number(model, "BillSlNo") != 0, true, new { SalesType = "GasTrading", StockFlag = 1 });
+            return DocumentStore.Save(dbName, model, Invoice, Number(model, "BillSlNo") != 0, NewInvoice("GasTrading", 1));
         }
 
         /// <summary>Marks an attached file deleted (PFileId); answers Status 'Deleted'.</summary>
@@ -119,13 +119,13 @@ namespace RENRALIN.Models
         /// <summary>Updates a gas-trading invoice, moving its stock again.</summary>
         public DataSet SalesInvoiceGasTradingUpdate(DataTable model, string dbName)
         {
-            return DocumentStore.Save(dbName, model, Invoice, true, true, new { SalesType = "GasTrading", StockFlag = 1 });
+            return DocumentStore.Save(dbName, model, Invoice, true, new { });
         }
 
         /// <summary>Saves a rent-car invoice (BillSlNo 0) or updates the one numbered BillSlNo.</summary>
         public DataSet SalesRentCarInsertandUpdate(DataTable model, string dbName)
         {
-            return DocumentStore.Save(dbName, model, Invoice, Number(model, "BillSlNo") != 0, true, new { SalesType = "RentCar", StockFlag = 1 });
+            return DocumentStore.Save(dbName, model, Invoice, Number(model, "BillSlNo") != 0, NewInvoice("RentCar", 1));
         }
 
         /// <summary>
@@ -157,6 +157,12 @@ namespace RENRALIN.Models
                 ORDER BY c.VDate, c.CostTransactionId", model);
         }
 
+        /// <summary>Header values of a new invoice: the screen that saved it and whether its lines move stock.</summary>
+        static object NewInvoice(string salesType, int stockFlag)
+        {
+            return new { SalesType = salesType, StockFlag = stockFlag, CreatedAt = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") };
+        }
+
         static decimal Number(DataTable lines, string column)
         {
             return Convert.ToDecimal(lines.Rows[0][column]);
@@ -174,79 +180,66 @@ namespace RENRALIN.Models
     }
 
     /// <summary>
-    /// Saves documents of lines (each line repeating the header): header and lines in one transaction, numbered from
-    /// the series when new; an update replaces the lines. Stock goes out at each line's LocnId (else the header's LocId),
-    /// an update first gives back what the old lines took. When stock runs short nothing is saved and the answer lists
-    /// the short items (Status 'Insufficient Stock', TotalQty the quantity available, LocationName).
+    /// Saves documents of lines (each line repeating the header): header and lines in one transaction, numbered from the
+    /// series when new (insertValues: further header values of a new document); an update replaces the lines of the live
+    /// document of that number (throws, rolled back, when there is none). Each line keeps its location (LocnId, else the
+    /// header's LocId); the stock the old lines took is given back and the new lines' taken out (for invoices only when
+    /// StockFlag is 1). Answers per line Status ('Saved' or 'Updated'), the number, the item and the stock left at its
+    /// location (TotalQty, LocationName), and CurrentTime.
     /// </summary>
     internal static class DocumentStore
     {
-        class ShortOfStock : Exception { public DataSet Answer; }
-
-        public static DataSet Save(string dbName, DataTable lines, DocumentTables t, bool update, bool moveStock, object fixedValues)
+        public static DataSet Save(string dbName, DataTable lines, DocumentTables t, bool update, object insertValues)
         {
-            try
+            return SqlHelper.Batch(dbName, db =>
             {
-                return SqlHelper.Batch(dbName, db =>
+                DataRow head = lines.Rows[0];
+                foreach (DataRow row in lines.Rows)
                 {
-                    foreach (DataRow row in lines.Rows)
-                        foreach (string c in t.Zero)
-                            if (lines.Columns.Contains(c) && row[c].ToString() == "") row[c] = "0";
-                    DataRow head = lines.Rows[0];
-                    var values = new Dictionary<string, object>();
-                    foreach (var p in fixedValues.GetType().GetProperties()) values[p.Name] = p.GetValue(fixedValues, null);
-                    string[] mainCols = Present(t.MainCols, lines, values);
-                    long id;
-                    int no;
-                    if (update)
-                    {
-                        object found = db.Scalar("SELECT " + t.MainId + " FROM " + t.Main + " WHERE DelFlag = 1 AND " + t.No + " = @" + t.InputNo
-                            + (t.InputSeries == null ? "" : " AND " + t.Series + " = @" + t.InputSeries), head);
-                        if (found == null) throw new InvalidOperationException("No live " + t.Main + " numbered " + head[t.InputNo]);
-                        id = Convert.ToInt64(found);
-                        no = Convert.ToInt32(Convert.ToDecimal(head[t.InputNo]));
-                        MoveLines(db, t, id, true);
-                        db.Run("DELETE FROM " + t.Sub + " WHERE " + t.MainId + " = @id; UPDATE " + t.Main + " SET "
-                            + string.Join(", ", mainCols.Select(c => Column(c) + " = @" + Param(c))) + " WHERE " + t.MainId + " = @id",
-                            head, values, new Dictionary<string, object> { { "id", id } });
-                    }
-                    else
-                    {
-                        int seriesId;
-                        no = StockLedger.NextNumber(db, t.InputSeries == null ? null : head[t.InputSeries], t.BillType, out seriesId);
-                        values[t.InputNo] = no;
-                        values[t.InputSeries ?? t.Series] = seriesId;
-                        if (!mainCols.Contains(t.Series)) mainCols = mainCols.Concat(new[] { t.Series }).ToArray();
-                        id = Convert.ToInt64(db.Scalar("INSERT INTO " + t.Main + " (" + string.Join(", ", mainCols.Select(Column)) + ") VALUES ("
-                            + string.Join(", ", mainCols.Select(c => "@" + Param(c))) + "); SELECT last_insert_rowid()", head, values));
-                    }
+                    foreach (string c in t.Zero)
+                        if (lines.Columns.Contains(c) && row[c].ToString() == "") row[c] = "0";
+                    if (Convert.ToDecimal(row["LocnId"]) == 0) row["LocnId"] = row["LocId"];
+                }
+                var values = new Dictionary<string, object>();
+                long id;
+                int no;
+                if (update)
+                {
+                    object found = db.Scalar("SELECT " + t.MainId + " FROM " + t.Main + " WHERE DelFlag = 1 AND " + t.No + " = @" + t.InputNo
+                        + (t.InputSeries == null ? "" : " AND " + t.Series + " = @" + t.InputSeries), head);
+                    if (found == null) throw new InvalidOperationException("No live " + t.Main + " numbered " + head[t.InputNo]);
+                    id = Convert.ToInt64(found);
+                    no = Convert.ToInt32(Convert.ToDecimal(head[t.InputNo]));
+                    MoveLines(db, t, id, true);
+                    db.Run("DELETE FROM " + t.Sub + " WHERE " + t.MainId + " = @id; UPDATE " + t.Main + " SET "
+                        + string.Join(", ", Present(t.MainCols, lines, values).Select(c => Column(c) + " = @" + Param(c))) + " WHERE " + t.MainId + " = @id",
+                        head, new Dictionary<string, object> { { "id", id } });
+                }
+                else
+                {
+                    foreach (var p in insertValues.GetType().GetProperties()) values[p.Name] = p.GetValue(insertValues, null);
+                    int seriesId;
+                    no = StockLedger.NextNumber(db, t.InputSeries == null ? null : head[t.InputSeries], t.BillType, out seriesId);
                     values[t.InputNo] = no;
-                    values[t.MainId] = id;
-                    string[] subCols = Present(t.SubCols, lines, values).Concat(new[] { t.MainId }).ToArray();
-                    string insertLine = "INSERT INTO " + t.Sub + " (" + string.Join(", ", subCols.Select(Column)) + ") VALUES ("
-                        + string.Join(", ", subCols.Select(c => "@" + Param(c))) + ")";
-                    foreach (DataRow row in lines.Rows) db.Run(insertLine, row, values);
-                    if (moveStock)
-                    {
-                        MoveLines(db, t, id, false);
-                        DataSet shortage = db.Run(@"SELECT 'Insufficient Stock' AS Status, 0 AS " + t.Result + @", MAX(s.ProductCode) AS ProductCode,
-                                MAX(s.ProductDescr) AS ProductDescr, st.Stock_OpeningQty + st.Stock_InQty - st.Stock_OutQty + SUM(s.ProdQty) AS TotalQty,
-                                IFNULL(MAX(l.LocationName), '') AS LocationName, datetime('now', 'localtime') AS CurrentTime
-                            FROM " + t.Sub + " s JOIN " + t.Main + " m ON m." + t.MainId + " = s." + t.MainId + @"
-                            JOIN Inv_Stock st ON st.Stock_Item_Id = s.ProductId AND st.Stock_deptId = " + Location + @"
-                            LEFT JOIN Mst_Location l ON l.LocationId = st.Stock_deptId
-                            WHERE m." + t.MainId + @" = @id GROUP BY st.StockId
-                            HAVING st.Stock_OpeningQty + st.Stock_InQty - st.Stock_OutQty < 0", new { id });
-                        if (shortage.Tables[0].Rows.Count > 0) throw new ShortOfStock { Answer = shortage };
-                    }
-                    return db.Run("SELECT @Status AS Status, @No AS " + t.Result + @", '' AS ProductCode, '' AS ProductDescr, 0 AS TotalQty,
-                        '' AS LocationName, datetime('now', 'localtime') AS CurrentTime", new { Status = update ? "Updated" : "Saved", No = no });
-                });
-            }
-            catch (ShortOfStock e)
-            {
-                return e.Answer;
-            }
+                    values[t.InputSeries ?? t.Series] = seriesId;
+                    string[] mainCols = Present(t.MainCols, lines, values);
+                    id = Convert.ToInt64(db.Scalar("INSERT INTO " + t.Main + " (" + string.Join(", ", mainCols.Select(Column)) + ") VALUES ("
+                        + string.Join(", ", mainCols.Select(c => "@" + Param(c))) + "); SELECT last_insert_rowid()", head, values));
+                }
+                values[t.InputNo] = no;
+                values[t.MainId] = id;
+                string[] subCols = Present(t.SubCols, lines, values).Concat(new[] { t.MainId }).ToArray();
+                string insertLine = "INSERT INTO " + t.Sub + " (" + string.Join(", ", subCols.Select(Column)) + ") VALUES ("
+                    + string.Join(", ", subCols.Select(c => "@" + Param(c))) + ")";
+                foreach (DataRow row in lines.Rows) db.Run(insertLine, row, values);
+                MoveLines(db, t, id, false);
+                return db.Run("SELECT @Status AS Status, @No AS " + t.Result + @", s.ProductCode, s.ProductDescr,
+                        IFNULL(k.Stock_OpeningQty + k.Stock_InQty - k.Stock_OutQty, 0) AS TotalQty, IFNULL(l.LocationName, '') AS LocationName,
+                        datetime('now', 'localtime') AS CurrentTime
+                    FROM " + t.Sub + @" s LEFT JOIN Inv_Stock k ON k.Stock_Item_Id = s.ProductId AND k.Stock_deptId = s.LocnId
+                    LEFT JOIN Mst_Location l ON l.LocationId = s.LocnId
+                    WHERE s." + t.MainId + " = @id ORDER BY s.rowid", new { Status = update ? "Updated" : "Saved", No = no, id });
+            });
         }
 
         const string Location = "CASE WHEN IFNULL(s.LocnId, 0) <> 0 THEN s.LocnId ELSE m.LocId END";
@@ -255,7 +248,7 @@ namespace RENRALIN.Models
         public static void MoveLines(SqlHelper db, DocumentTables t, long id, bool giveBack)
         {
             DataSet lines = db.Run("SELECT s.ProductId, " + Location + " AS Loc, s.ProdQty FROM " + t.Sub + " s JOIN " + t.Main + " m ON m."
-                + t.MainId + " = s." + t.MainId + " WHERE m." + t.MainId + " = @id AND " + t.MovedWhen, new { id });
+                + t.MainId + " = s." + t.MainId + " WHERE m." + t.MainId + " = @id AND s.ProductId <> 0 AND " + t.MovedWhen, new { id });
             foreach (DataRow line in lines.Tables[0].Rows)
             {
                 decimal qty = Convert.ToDecimal(line["ProdQty"]);

@@ -93,7 +93,7 @@ namespace RENRALIN.Tests
         }
 
         [Fact]
-        public void GasTradingInvoiceMovesStockOnSaveAndUpdateAndRefusesShortStock()
+        public void GasTradingInvoiceMovesStockOnSaveAndUpdateAndAnswersTheStockLeft()
         {
             Items();
             var c = new SalesInvoiceController();
@@ -106,12 +106,10 @@ namespace RENRALIN.Tests
             Assert.Equal(8m, Stock(1));
             Assert.Equal(2m, Convert.ToDecimal(Sql("SELECT ProdQty FROM Inv_SalesSub").Tables[0].Rows.Cast<System.Data.DataRow>().Single()[0]));
 
-            var shortage = Saved(c.SalesGasTradingInsertandUpdate(new List<SalesInvoiceModel> { Line(1, 9) }), "lstSalesInvoiceModel").Single();
-            Assert.Equal("Insufficient Stock", shortage.Status);
-            Assert.Equal(8m, shortage.ProdQty);
-            Assert.Equal("Main Store", shortage.LocnName);
-            Assert.Equal(8m, Stock(1));
-            Assert.Equal(1L, Sql("SELECT COUNT(*) FROM Inv_SalesMain").Tables[0].Rows[0][0]);
+            var second = Saved(c.SalesGasTradingInsertandUpdate(new List<SalesInvoiceModel> { Line(1, 3), Line(2, 1) }), "lstSalesInvoiceModel");
+            Assert.Equal(new[] { 2, 2 }, second.Select(l => l.BillSlNo));
+            Assert.Equal(new[] { 5m, 2m }, second.Select(l => l.ProdQty));
+            Assert.Equal("Main Store", second[0].LocnName);
         }
 
         [Fact]
@@ -151,7 +149,9 @@ namespace RENRALIN.Tests
             var line = new DeliveryOrderModel { ProductId = 1, ProductCode = "GAS", ProdQty = 3, LocId = 1, CustId = 7, CustName = "Khalid", InvDate = "2024-03-05" };
             var saved = ((List<DeliveryOrderModel>)Json(c.DeliveryOrderGasTradingInsertandUpdate(new List<DeliveryOrderModel> { line }), "data")).Single();
             Assert.Equal("Saved", saved.Status);
-            Assert.Equal(7L, Sql("SELECT CustId FROM Inv_DeliveryOrderMain").Tables[0].Rows[0][0]);
+            var saved0 = Sql("SELECT m.CustId, s.LocnId FROM Inv_DeliveryOrderMain m JOIN Inv_DeliveryOrderSub s USING (DeliveryOrderMainId)").Tables[0].Rows[0];
+            Assert.Equal(7L, saved0["CustId"]);
+            Assert.Equal(1L, saved0["LocnId"]);
             Assert.Equal(7m, Stock(1));
 
             line.DeliveryOrderNo = saved.DeliveryOrderNo; line.ProdQty = 5;
