@@ -7,7 +7,7 @@ namespace RENRALIN.Models
 {
     public partial class DeliveryOrderModel
     {
-        static readonly DocumentTables Order = new DocumentTables
+        static readonly DocumentTables OrderTables = new DocumentTables
         {
             Main = "Inv_DeliveryOrderMain", Sub = "Inv_DeliveryOrderSub", MainId = "DeliveryOrderMainId", No = "DeliveryOrderNo",
             Series = "DoSeriesId", InputNo = "DeliveryOrderNo", BillType = "DeliveryOrder", Result = "DeliveryOrderNo",
@@ -31,7 +31,7 @@ namespace RENRALIN.Models
             {
                 object id = db.Scalar("SELECT DeliveryOrderMainId FROM Inv_DeliveryOrderMain WHERE DelFlag = 1 AND DeliveryOrderNo = @DeliveryOrderNo", model);
                 if (id == null) return db.Run("SELECT 'Not Found' AS Status, @DeliveryOrderNo AS DeliveryOrderNo", model);
-                DocumentStore.MoveLines(db, Order, Convert.ToInt64(id), true);
+                DocumentStore.MoveLines(db, OrderTables, Convert.ToInt64(id), true);
                 return db.Run(@"UPDATE Inv_SalesOrderSub SET DOStatus = 0 WHERE SalesOrderSubId IN
                         (SELECT SordSubId FROM Inv_DeliveryOrderSub WHERE DeliveryOrderMainId = @id);
                     UPDATE Inv_DeliveryOrderSub SET DelFlag = 0 WHERE DeliveryOrderMainId = @id;
@@ -43,13 +43,13 @@ namespace RENRALIN.Models
         /// <summary>Saves a gas-trading delivery order (DeliveryOrderNo 0) or updates the one of that number; its lines take stock out.</summary>
         public DataSet DeliveryOrderGasTradingInsertandUpdate(DataTable model, string dbName)
         {
-            return DocumentStore.Save(dbName, model, Order, Convert.ToDecimal(model.Rows[0]["DeliveryOrderNo"]) != 0, new { });
+            return DocumentStore.Save(dbName, model, OrderTables, Convert.ToDecimal(model.Rows[0]["DeliveryOrderNo"]) != 0, new { });
         }
 
         /// <summary>Updates the gas-trading delivery order numbered DeliveryOrderNo, moving its stock again.</summary>
         public DataSet DeliveryOrderGasTradingUpdate(DataTable model, string dbName)
         {
-            return DocumentStore.Save(dbName, model, Order, true, new { });
+            return DocumentStore.Save(dbName, model, OrderTables, true, new { });
         }
 
         /// <summary>

@@ -8,7 +8,7 @@ namespace RENRALIN.Models
 {
     public partial class SalesInvoiceModel
     {
-        static readonly DocumentTables Invoice = new DocumentTables
+        static readonly DocumentTables InvoiceTables = new DocumentTables
         {
             Main = "Inv_SalesMain", Sub = "Inv_SalesSub", MainId = "SalesMainId", No = "BillSlNo", Series = "BillSeriesId",
             InputNo = "BillSlNo", InputSeries = "BillSeriesId", BillType = "Sales", Result = "BillSrlNo", MovedWhen = "m.StockFlag = 1",
@@ -68,25 +68,25 @@ namespace RENRALIN.Models
         /// <summary>Updates a saved invoice from the mobile screen (lines with IMEI numbers), moving its stock again.</summary>
         public DataSet MobileSalesInvoiceUpdate(DataTable model, string dbName)
         {
-            return DocumentStore.Save(dbName, model, Invoice, true, new { });
+            return DocumentStore.Save(dbName, model, InvoiceTables, true, new { });
         }
 
         /// <summary>Saves a non-inventory invoice (its lines move no stock).</summary>
         public DataSet NonInvSalesInsert(DataTable model, string dbName)
         {
-            return DocumentStore.Save(dbName, model, Invoice, false, NewInvoice("NonInventory", 0));
+            return DocumentStore.Save(dbName, model, InvoiceTables, false, NewInvoice("NonInventory", 0));
         }
 
         /// <summary>Updates a non-inventory invoice (its lines replaced; no stock moves).</summary>
         public DataSet NonInvSalesUpdate(DataTable model, string dbName)
         {
-            return DocumentStore.Save(dbName, model, Invoice, true, new { });
+            return DocumentStore.Save(dbName, model, InvoiceTables, true, new { });
         }
 
         /// <summary>Saves a gas-trading invoice (BillSlNo 0) or updates the one numbered BillSlNo.</summary>
         public DataSet SalesGasTradingInsertandUpdate(DataTable model, string dbName)
         {
-            return DocumentStore.Save(dbName, model, Invoice, Number(model, "BillSlNo") != 0, NewInvoice("GasTrading", 1));
+            return DocumentStore.Save(dbName, model, InvoiceTables, Number(model, "BillSlNo") != 0, NewInvoice("GasTrading", 1));
         }
 
         /// <summary>Marks an attached file deleted (PFileId); answers Status 'Deleted'.</summary>
@@ -119,13 +119,13 @@ namespace RENRALIN.Models
         /// <summary>Updates a gas-trading invoice, moving its stock again.</summary>
         public DataSet SalesInvoiceGasTradingUpdate(DataTable model, string dbName)
         {
-            return DocumentStore.Save(dbName, model, Invoice, true, new { });
+            return DocumentStore.Save(dbName, model, InvoiceTables, true, new { });
         }
 
         /// <summary>Saves a rent-car invoice (BillSlNo 0) or updates the one numbered BillSlNo.</summary>
         public DataSet SalesRentCarInsertandUpdate(DataTable model, string dbName)
         {
-            return DocumentStore.Save(dbName, model, Invoice, Number(model, "BillSlNo") != 0, NewInvoice("RentCar", 1));
+            return DocumentStore.Save(dbName, model, InvoiceTables, Number(model, "BillSlNo") != 0, NewInvoice("RentCar", 1));
         }
 
         /// <summary>
