@@ -7,10 +7,10 @@ namespace RENRALIN.Models
 {
     public partial class SalesOrderModel
     {
-        /// <summary>Called by SalesInvoiceController.15.cs.</summary>
+        /// <summary>Live sales orders, one row each, newest first, narrowed by period (InvDate..DueDate), customer, department and location.</summary>
         public DataSet SalesOrderGetList(SalesOrderModel model, string dbName)
         {
-            throw new NotImplementedException();
+            return IListSql.Fill(dbName, "Inv_SalesOrderMain", "m.OrderNo, IFNULL(m.LPONumber, '') AS LPONumber", "BillSeriesId", "LocId", "", "", model);
         }
     }
 }
