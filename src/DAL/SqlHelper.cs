@@ -38,13 +38,9 @@ namespace RENRALIN.DAL
             {
                 if (!File.Exists(path))
                 {
-                    string schema = "";
-                    var assembly = typeof(SqlHelper).Assembly;
-                    var names = new System.Collections.Generic.List<string>(assembly.GetManifestResourceNames());
-                    names.RemoveAll(n => !n.StartsWith("RENRALIN.DAL.Schema", StringComparison.Ordinal));
-                    names.Sort((a, b) => a == "RENRALIN.DAL.Schema.sql" ? -1 : b == "RENRALIN.DAL.Schema.sql" ? 1 : string.CompareOrdinal(a, b));
-                    foreach (string name in names)
-                        using (var reader = new StreamReader(assembly.GetManifestResourceStream(name))) schema += reader.ReadToEnd() + "\n";
+                    string schema;
+                    using (var s = typeof(SqlHelper).Assembly.GetManifestResourceStream("RENRALIN.DAL.Schema.sql"))
+                    using (var reader = new StreamReader(s)) schema = reader.ReadToEnd();
                     string temp = path + ".new";
                     File.Delete(temp);
                     using (var c = new SqliteConnection("Data Source=" + temp))

@@ -1,8 +1,12 @@
 using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using RENRALIN.DAL;
 
 namespace RENRALIN.Models
 {
-    public partial class AreaMaster
+    public class AreaMaster
     {
         public string Address { get; set; }
         public string AreaCode { get; set; }
@@ -19,5 +23,70 @@ namespace RENRALIN.Models
         public string PhoneNumber { get; set; }
         public string Status { get; set; }
         public string UserId { get; set; }
+
+
+        const string LiveFlag = "DelFlag=COALESCE(NULLIF(@DelFlag, ''), 1)";
+
+        /// <summary>Live areas with their group's name; AreaId and AreaGrpId narrow (0 = all).</summary>
+        public DataSet AreaGetandGets(AreaMaster model, string dbName)
+        {
+            return SqlHelper.Fill(dbName, @"SELECT a.AreaId, a.Name, a.Code, a.Description, COALESCE(g.Name, '') AS GroupName,
+                    COALESCE(a.AreaGrpId, 0) AS AreaGrpId, COALESCE(a.DeafultArea, 0) AS DeafultArea
+                FROM Mst_Area a LEFT JOIN Mst_AreaGroup g ON g.AreaGrpId = a.AreaGrpId
+                WHERE a.DelFlag = 1 AND (@AreaId = 0 OR a.AreaId = @AreaId) AND (@AreaGrpId = 0 OR a.AreaGrpId = @AreaGrpId)
+                ORDER BY a.Name", model);
+        }
+
+        /// <summary>Live area groups; AreaGrpId narrows (0 = all).</summary>
+        public DataSet AreaGroupGetandGets(AreaMaster model, string dbName)
+        {
+            return SqlHelper.Fill(dbName, @"SELECT AreaGrpId, Name, Code, Description FROM Mst_AreaGroup
+                WHERE DelFlag = 1 AND (@AreaGrpId = 0 OR AreaGrpId = @AreaGrpId) ORDER BY Name", model);
+        }
+
+        /// <summary>Saves an area group (new when AreaGrpId is 0; DelFlag 0 deletes); answers Status and ArgrpId.</summary>
+        public DataSet AreaGroupInsertandUpdate(AreaMaster model, string dbName)
+        {
+            return SavedRow.Save(dbName, "Mst_AreaGroup", "AreaGrpId", model.AreaGrpId, "ArgrpId",
+                "Code=AreaCode; Name=AreaName; Description; " + LiveFlag, model);
+        }
+
+        /// <summary>Saves an area (new when AreaId is 0; DelFlag 0 deletes); answers Status and ArId.</summary>
+        public DataSet AreaInsertandUpdate(AreaMaster model, string dbName)
+        {
+            return SavedRow.Save(dbName, "Mst_Area", "AreaId", model.AreaId, "ArId",
+                "Code=AreaCode; Name=AreaName; Description; AreaGrpId; DeafultArea=DefaultArea; " + LiveFlag, model);
+        }
+
+        /// <summary>
+        /// Adds each line's user (UserID) to its chat group (GroupName), or takes the user out of it when
+        /// the line's Flag is 0; answers one Status row.
+        /// </summary>
+        public DataSet CharGroupCreation(DataTable model, string dbName)
+        {
+            return SqlHelper.Batch(dbName, db =>
+            {
+                foreach (DataRow row in model.Rows)
+                    db.Run(@"UPDATE Mst_ChatGroup SET DelFlag = COALESCE(NULLIF(@Flag, ''), 1) WHERE GroupName = @GroupName AND UserId = @UserID;
+                        INSERT INTO Mst_ChatGroup (GroupName, UserId, DelFlag) SELECT @GroupName, @UserID, COALESCE(NULLIF(@Flag, ''), 1)
+                        WHERE changes() = 0", row);
+                return db.Run("SELECT 'Saved' AS Status");
+            });
+        }
+
+        /// <summary>Saves a driver (new when DriverId is 0; DelFlag 0 deletes); answers Status and DriverId.</summary>
+        public DataSet DriverMasterInsertandUpdate(AreaMaster model, string dbName)
+        {
+            return SavedRow.Save(dbName, "Mst_Driver", "DriverId", model.DriverId, "DriverId",
+                "DriverName; Address; PhoneNumber; LicenceNumber; " + LiveFlag, model);
+        }
+
+        /// <summary>Live drivers; DriverId narrows (0 = all).</summary>
+        public DataSet DrivereGetsandGets(AreaMaster model, string dbName)
+        {
+            return SqlHelper.Fill(dbName, @"SELECT DriverId, DriverName, Address, PhoneNumber, LicenceNumber FROM Mst_Driver
+                WHERE DelFlag = 1 AND (@DriverId = 0 OR DriverId = @DriverId) ORDER BY DriverName", model);
+        }
+
     }
 }

@@ -1,8 +1,11 @@
 using System;
+using System.Collections.Generic;
+using System.Data;
+using RENRALIN.DAL;
 
 namespace RENRALIN.Models
 {
-    public partial class BranchMaster
+    public class BranchMaster
     {
         public string BrnchAddress1 { get; set; }
         public string BrnchAddress2 { get; set; }
@@ -15,5 +18,27 @@ namespace RENRALIN.Models
         public string BrnchMobileNo { get; set; }
         public string BrnchName { get; set; }
         public string Status { get; set; }
+
+
+        /// <summary>Live branches, narrowed by BrnchId.</summary>
+        public DataSet BranchGetandGets(BranchMaster model, string dbName)
+        {
+            return SqlHelper.Fill(dbName,
+                @"SELECT BrnchId, BrnchName, BrnchCode, BrnchDescription, BrnchAddress1, BrnchAddress2, BrnchAddress3, BrnchContactNo,
+                    BrnchMobileNo, BrnchEmail FROM Mst_Branch WHERE DelFlag = 1 AND (@BrnchId = 0 OR BrnchId = @BrnchId) ORDER BY BrnchId", model);
+        }
+
+        /// <summary>Saves a branch: inserts when BrnchId is 0, updates otherwise; answers Status.</summary>
+        public DataSet BranchInsertandUpdate(BranchMaster model, string dbName)
+        {
+            return MasterRows.Save(dbName, model.BrnchId, "BrnchId",
+                @"INSERT INTO Mst_Branch (BrnchName, BrnchCode, BrnchDescription, BrnchAddress1, BrnchAddress2, BrnchAddress3, BrnchContactNo,
+                    BrnchMobileNo, BrnchEmail) VALUES (@BrnchName, @BrnchCode, @BrnchDescription, @BrnchAddress1, @BrnchAddress2,
+                    @BrnchAddress3, @BrnchContactNo, @BrnchMobileNo, @BrnchEmail)",
+                @"UPDATE Mst_Branch SET BrnchName = @BrnchName, BrnchCode = @BrnchCode, BrnchDescription = @BrnchDescription,
+                    BrnchAddress1 = @BrnchAddress1, BrnchAddress2 = @BrnchAddress2, BrnchAddress3 = @BrnchAddress3,
+                    BrnchContactNo = @BrnchContactNo, BrnchMobileNo = @BrnchMobileNo, BrnchEmail = @BrnchEmail WHERE BrnchId = @BrnchId", model);
+        }
+
     }
 }

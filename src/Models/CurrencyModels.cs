@@ -1,8 +1,11 @@
 using System;
+using System.Collections.Generic;
+using System.Data;
+using RENRALIN.DAL;
 
 namespace RENRALIN.Models
 {
-    public partial class CurrencyModels
+    public class CurrencyModels
     {
         public int BaseCurrencyId { get; set; }
         public string CurrencyCode { get; set; }
@@ -11,5 +14,25 @@ namespace RENRALIN.Models
         public int Id { get; set; }
         public string Remarks { get; set; }
         public string Status { get; set; }
+
+
+        /// <summary>Live currencies, narrowed by Id.</summary>
+        public DataSet CurrencyGetandGets(CurrencyModels model, string dbName)
+        {
+            return SqlHelper.Fill(dbName,
+                @"SELECT Id, CurrencyCode, CurrencyName, CurrencyRate, Remarks, BaseCurrency FROM Mst_Currency
+                  WHERE DelFlag = 1 AND (@Id = 0 OR Id = @Id) ORDER BY Id", model);
+        }
+
+        /// <summary>Saves a currency: inserts when Id is 0, updates otherwise; answers Status and CurrencyId.</summary>
+        public DataSet CurrencyInsertandUpdate(CurrencyModels model, string dbName)
+        {
+            return MasterRows.Save(dbName, model.Id, "CurrencyId",
+                @"INSERT INTO Mst_Currency (CurrencyCode, CurrencyName, CurrencyRate, Remarks, BaseCurrency)
+                  VALUES (@CurrencyCode, @CurrencyName, @CurrencyRate, @Remarks, @BaseCurrencyId)",
+                @"UPDATE Mst_Currency SET CurrencyCode = @CurrencyCode, CurrencyName = @CurrencyName, CurrencyRate = @CurrencyRate,
+                    Remarks = @Remarks, BaseCurrency = @BaseCurrencyId WHERE Id = @Id", model);
+        }
+
     }
 }

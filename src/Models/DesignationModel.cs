@@ -1,12 +1,34 @@
 using System;
+using System.Collections.Generic;
+using System.Data;
+using RENRALIN.DAL;
 
 namespace RENRALIN.Models
 {
-    public partial class DesignationModel
+    public class DesignationModel
     {
         public string DesignationCode { get; set; }
         public string DesignationDescription { get; set; }
         public int DesignationId { get; set; }
         public string Status { get; set; }
+
+
+        /// <summary>Live designations, narrowed by DesignationId.</summary>
+        public DataSet DesignationGetandGets(DesignationModel model, string dbName)
+        {
+            return SqlHelper.Fill(dbName,
+                @"SELECT DesignationId, DesignationCode, DesignationDescription FROM Mst_Designation
+                  WHERE DelFlag = 1 AND (@DesignationId = 0 OR DesignationId = @DesignationId) ORDER BY DesignationId", model);
+        }
+
+        /// <summary>Saves a designation: inserts when DesignationId is 0, updates otherwise; answers Status and DesignationId.</summary>
+        public DataSet DesignationInsertandUpdate(DesignationModel model, string dbName)
+        {
+            return MasterRows.Save(dbName, model.DesignationId, "DesignationId",
+                "INSERT INTO Mst_Designation (DesignationCode, DesignationDescription) VALUES (@DesignationCode, @DesignationDescription)",
+                @"UPDATE Mst_Designation SET DesignationCode = @DesignationCode, DesignationDescription = @DesignationDescription
+                  WHERE DesignationId = @DesignationId", model);
+        }
+
     }
 }

@@ -1,8 +1,11 @@
 using System;
+using System.Collections.Generic;
+using System.Data;
+using RENRALIN.DAL;
 
 namespace RENRALIN.Models
 {
-    public partial class GroupMaster
+    public class GroupMaster
     {
         public string Format { get; set; }
         public string GrpCode { get; set; }
@@ -11,5 +14,33 @@ namespace RENRALIN.Models
         public string GrpName { get; set; }
         public string Prefix { get; set; }
         public string Status { get; set; }
+
+
+        /// <summary>Id and name (as GroupId, GroupName) of the live groups, narrowed by GrpId.</summary>
+        public DataSet AutomobileGroupGetandGets(GroupMaster model, string dbName)
+        {
+            return SqlHelper.Fill(dbName,
+                "SELECT GrpId AS GroupId, GrpName AS GroupName FROM Mst_GroupMain WHERE DelFlag = 1 AND (@GrpId = 0 OR GrpId = @GrpId) ORDER BY GrpName",
+                model);
+        }
+
+        /// <summary>Live groups, narrowed by GrpId.</summary>
+        public DataSet GroupGetandGets(GroupMaster model, string dbName)
+        {
+            return SqlHelper.Fill(dbName,
+                @"SELECT GrpId, GrpName, GrpCode, GrpDescription, Format, Prefix FROM Mst_GroupMain
+                  WHERE DelFlag = 1 AND (@GrpId = 0 OR GrpId = @GrpId) ORDER BY GrpId", model);
+        }
+
+        /// <summary>Saves a group: inserts when GrpId is 0, updates otherwise; answers Status and GrpId.</summary>
+        public DataSet GroupInsertandUpdate(GroupMaster model, string dbName)
+        {
+            return MasterRows.Save(dbName, model.GrpId, "GrpId",
+                @"INSERT INTO Mst_GroupMain (GrpName, GrpCode, GrpDescription, Format, Prefix)
+                  VALUES (@GrpName, @GrpCode, @GrpDescription, @Format, @Prefix)",
+                @"UPDATE Mst_GroupMain SET GrpName = @GrpName, GrpCode = @GrpCode, GrpDescription = @GrpDescription, Format = @Format,
+                    Prefix = @Prefix WHERE GrpId = @GrpId", model);
+        }
+
     }
 }

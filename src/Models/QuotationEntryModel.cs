@@ -1,8 +1,11 @@
 using System;
+using System.Collections.Generic;
+using System.Data;
+using RENRALIN.DAL;
 
 namespace RENRALIN.Models
 {
-    public partial class QuotationEntryModel
+    public class QuotationEntryModel
     {
         public decimal Amount { get; set; }
         public int AreaId { get; set; }
@@ -75,5 +78,105 @@ namespace RENRALIN.Models
         public int UnitId { get; set; }
         public string UnitName { get; set; }
         public int UserId { get; set; }
+
+
+        const string Heads = @"SELECT m.*, " + OrderDocument.Names + " FROM Inv_QuotationMain m " + OrderDocument.Joins + @"
+            WHERE (@QuotationNo = 0 OR m.QuotationNo = @QuotationNo) AND (@CustId = 0 OR m.CustId = @CustId)";
+        const string Live = Heads + " AND m.DelFlag = 1";
+
+        /// <summary>Cancels the live quotation of QuotationNo and frees its enquiry lines; Status 1, or 0 if there is none.</summary>
+        public DataSet QuotationEntryDelete(QuotationEntryModel model, string dbName)
+        {
+            return OrderDocument.Cancel(dbName, OrderDocument.Quotation, model.QuotationNo);
+        }
+
+        /// <summary>
+        /// Lines of the live quotations (or, with QuotationCount, of that revision of QuotationNo), each repeating its
+        /// header, with the item's cost and bins.
+        /// </summary>
+        public DataSet QuotationEntryGetandGets(QuotationEntryModel model, string dbName)
+        {
+            return SqlHelper.Fill(dbName, @"SELECT h.*, s.*, s.EnqSubId AS EnquirySubIds, IFNULL(i.AvgCost, 0) AS AvgCost, '' AS LOTNo,
+                    IFNULL(i.BinA, '') AS BinA, IFNULL(i.BinB, '') AS BinB, IFNULL(i.BinC, '') AS BinC, IFNULL(i.BinD, '') AS BinD,
+                    IFNULL(i.BinE, '') AS BinE, IFNULL(i.BinF, '') AS BinF, IFNULL(i.BinG, '') AS BinG, IFNULL(i.BinH, '') AS BinH,
+                    IFNULL(i.BelowCostFlag, 0) AS BelowCostFlag, IFNULL(h.EntryDate, h.InvDate) AS QtnDate, '' AS DesignationCode,
+                    IFNULL(c.CustContactNo1, '') AS ContactNo
+                FROM (" + Heads + @" AND (m.DelFlag = 1 AND @QuotationCount = 0 OR m.QuotationCount = @QuotationCount AND (m.DelFlag = 1 OR m.Revised = 1))) h
+                JOIN Inv_QuotationSub s ON s.QuotationEntryMainId = h.QuotationEntryMainId
+                LEFT JOIN Mst_Item i ON i.ItemId = s.ProductId LEFT JOIN Mst_Customer c ON c.CustId = h.CustId
+                ORDER BY h.QuotationNo, s.QuotationEntrySubId", model);
+        }
+
+        /// <summary>Saves a quotation (QuotationNo 0: new, numbered from the Quotation series; else replaces it); Status, QuotationNo.</summary>
+        public DataSet QuotationEntryInsertandUpdate(DataTable model, string dbName)
+        {
+            return OrderDocument.Save(dbName, model, OrderDocument.Quotation, false);
+        }
+
+        /// <summary>Live quotations, one row each, to recall one, narrowed by quotation number and customer.</summary>
+        public DataSet QuotationEntryRecall(QuotationEntryModel model, string dbName)
+        {
+            return SqlHelper.Fill(dbName, Live + " ORDER BY m.QuotationNo DESC", model);
+        }
+
+        /// <summary>Saves the quotation QuotationNo as a new revision (QuotationCount + 1), keeping the old one; Status, QuotationNo.</summary>
+        public DataSet QuotationEntryUpdate(DataTable model, string dbName)
+        {
+            return OrderDocument.Save(dbName, model, OrderDocument.Quotation, true);
+        }
+
+        /// <summary>All revisions of the quotation QuotationNo, oldest first.</summary>
+        public DataSet QuotationGetRevision(QuotationEntryModel model, string dbName)
+        {
+            return SqlHelper.Fill(dbName, Heads + " AND (m.DelFlag = 1 OR m.Revised = 1) ORDER BY m.QuotationNo, m.QuotationCount", model);
+        }
+
+        /// <summary>Live quotations, one row each, for the quotation number popup.</summary>
+        public DataSet QuotationNoSearch(QuotationEntryModel model, string dbName)
+        {
+            return SqlHelper.Fill(dbName, Live + " ORDER BY m.QuotationNo DESC", model);
+        }
+
+
+        /// <summary>
+        /// Live (current revision, not cancelled) quotations narrowed by QuotationNo and CustId (0 = all): one row
+        /// per quotation, or with lines one row per line carrying its header.
+        /// </summary>
+        DataSet Quotations(QuotationEntryModel model, string dbName, bool lines)
+        {
+            return SqlHelper.Fill(dbName, @"SELECT m.QuotationEntryMainId, m.QuotationNo, m.QuotationCount, IFNULL(m.EnquiryNo, '') AS EnquiryNo,
+                m.PhoneNumber, m.DocNumber, m.Subjects, m.Attention, m.Location, m.QDays, " + SalesOrderModel.TotalColumns + ", " +
+                SalesOrderModel.Names("Salesman", "AreaName") +
+                (lines ? ", s.QuotationEntrySubId, " + SalesOrderModel.AmountColumns + ", " + SalesOrderModel.ItemColumns : "") +
+                " FROM Inv_QuotationMain m" + SalesOrderModel.NameJoins +
+                (lines ? " JOIN Inv_QuotationSub s ON s.QuotationEntryMainId = m.QuotationEntryMainId" + SalesOrderModel.ItemJoin : "") +
+                @" WHERE m.DelFlag = 1 AND (@QuotationNo = 0 OR m.QuotationNo = @QuotationNo) AND (@CustId = 0 OR m.CustId = @CustId)
+                ORDER BY m.QuotationNo" + (lines ? ", s.QuotationEntrySubId" : ""), model);
+        }
+
+        /// <summary>Lines of the live quotations (filters QuotationNo, CustId) with item cost, bins and below-cost flag.</summary>
+        public DataSet QuotationEntryGetProducts(QuotationEntryModel model, string dbName)
+        {
+            return Quotations(model, dbName, true);
+        }
+
+        /// <summary>Lines of the live quotations for pulling into a sales order.</summary>
+        public DataSet QuotationEntryGetProductsSalesOrder(QuotationEntryModel model, string dbName)
+        {
+            return Quotations(model, dbName, true);
+        }
+
+        /// <summary>Live quotations with their lines, one row per line, for a sales order.</summary>
+        public DataSet QuotationEntryGetandGetsSalesOrder(QuotationEntryModel model, string dbName)
+        {
+            return Quotations(model, dbName, true);
+        }
+
+        /// <summary>Headers of the quotations that can still be taken into a sales order (live ones).</summary>
+        public DataSet QuotationEntryRecallSalesOrder(QuotationEntryModel model, string dbName)
+        {
+            return Quotations(model, dbName, false);
+        }
+
     }
 }

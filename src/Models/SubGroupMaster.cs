@@ -1,8 +1,11 @@
 using System;
+using System.Collections.Generic;
+using System.Data;
+using RENRALIN.DAL;
 
 namespace RENRALIN.Models
 {
-    public partial class SubGroupMaster
+    public class SubGroupMaster
     {
         public int GroupId { get; set; }
         public string GrpNames { get; set; }
@@ -10,5 +13,26 @@ namespace RENRALIN.Models
         public int SbgrpId { get; set; }
         public string SbgrpName { get; set; }
         public string Status { get; set; }
+
+
+        /// <summary>Live sub-groups with their group's name, narrowed by SbgrpId and GroupId.</summary>
+        public DataSet SubGroupGetandGets(SubGroupMaster model, string dbName)
+        {
+            return SqlHelper.Fill(dbName,
+                @"SELECT s.SbgrpId, IFNULL(s.GrpId, 0) AS GroupId, g.GrpName, s.SbgrpName, s.SbgrpDescription
+                  FROM Mst_SubGroupMain s LEFT JOIN Mst_GroupMain g ON g.GrpId = s.GrpId
+                  WHERE s.DelFlag = 1 AND (@SbgrpId = 0 OR s.SbgrpId = @SbgrpId) AND (@GroupId = 0 OR s.GrpId = @GroupId)
+                  ORDER BY s.SbgrpId", model);
+        }
+
+        /// <summary>Saves a sub-group: inserts when SbgrpId is 0, updates otherwise; answers Status, SbgrpId and GroupId.</summary>
+        public DataSet SubGroupInsertandUpdate(SubGroupMaster model, string dbName)
+        {
+            return MasterRows.Save(dbName, model.SbgrpId, "SbgrpId, @GroupId AS GroupId",
+                "INSERT INTO Mst_SubGroupMain (SbgrpName, GrpId, SbgrpDescription) VALUES (@SbgrpName, @GroupId, @SbgrpDescription)",
+                @"UPDATE Mst_SubGroupMain SET SbgrpName = @SbgrpName, GrpId = @GroupId, SbgrpDescription = @SbgrpDescription
+                  WHERE SbgrpId = @SbgrpId", model);
+        }
+
     }
 }

@@ -5,7 +5,7 @@ using RENRALIN.DAL;
 
 namespace RENRALIN.Models
 {
-    public partial class InvReportModel
+    public class InvReportModel
     {
         /// <summary>The live areas (sub-areas) of an area group; AreaGrpId 0 gives all areas.</summary>
         public DataSet SubAreaGetforArea(AreaMaster model, string dbName)
@@ -13,5 +13,6 @@ namespace RENRALIN.Models
             return SqlHelper.Fill(dbName, @"SELECT AreaId, Name FROM Mst_Area
                 WHERE DelFlag = 1 AND (@AreaGrpId = 0 OR AreaGrpId = @AreaGrpId) ORDER BY Name", model);
         }
+
     }
 }

@@ -5,7 +5,7 @@ using RENRALIN.DAL;
 
 namespace RENRALIN.Models
 {
-    public partial class ABItemList
+    public class ABItemList
     {
         public int ItemId { get; set; }
         public string ItemCode { get; set; }
@@ -37,5 +37,6 @@ namespace RENRALIN.Models
                 });
             return list;
         }
+
     }
 }

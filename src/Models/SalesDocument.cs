@@ -2,96 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Globalization;
+using System.Linq;
 using RENRALIN.DAL;
 
 namespace RENRALIN.Models
 {
-    public partial class SalesInvoiceModel
-    {
-        static readonly SalesDocument Invoice = new SalesDocument("Inv_SalesMain", "Inv_SalesSub", "SalesMainId", "BillSeriesId", "BillSlNo", "Sales", "SalesType", -1);
-
-        /// <summary>The answer of an invoice save: per line the Status, the number, and the stock left at its location.</summary>
-        const string SavedLines = @"SELECT @Status AS Status, s.BillSlNo AS BillSrlNo, s.ProductCode, s.ProductDescr,
-            IFNULL(k.Stock_OpeningQty + k.Stock_InQty - k.Stock_OutQty, 0) AS TotalQty, IFNULL(l.LocationName, '') AS LocationName,
-            @Now AS CurrentTime
-            FROM Inv_SalesSub s LEFT JOIN Inv_Stock k ON k.Stock_Item_Id = s.ProductId AND k.Stock_deptId = s.LocnId
-            LEFT JOIN Mst_Location l ON l.LocationId = s.LocnId WHERE s.SalesMainId = @MainId ORDER BY s.SalesSubId";
-
-        /// <summary>Saves a sales invoice (new when BillSlNo is 0, else replaces it) and takes its stock out.</summary>
-        public DataSet SalesInsertandUpdate(DataTable model, string dbName)
-        {
-            return Invoice.Save(model, dbName, "Sales", SavedLines);
-        }
-
-        /// <summary>Saves a press sales invoice (lines carry DesignRate).</summary>
-        public DataSet PressSalesInsertandUpdate(DataTable model, string dbName)
-        {
-            return Invoice.Save(model, dbName, "Press", SavedLines);
-        }
-
-        /// <summary>Saves a mobile sales invoice (lines carry ImeiNo).</summary>
-        public DataSet MobileSalesInsertandUpdate(DataTable model, string dbName)
-        {
-            return Invoice.Save(model, dbName, "Mobile", SavedLines);
-        }
-
-        /// <summary>Saves a used-car sales invoice (garage, chassis and variables on the header).</summary>
-        public DataSet UsedCarSalesInsertandUpdate(DataTable model, string dbName)
-        {
-            return Invoice.Save(model, dbName, "UsedCar", SavedLines);
-        }
-
-        /// <summary>Updates a saved invoice: replaces its lines, giving back their stock and taking the new lines' out.</summary>
-        public DataSet SalesInvoiceUpdate(DataTable model, string dbName)
-        {
-            return Invoice.Save(model, dbName, "Sales", SavedLines);
-        }
-
-        /// <summary>Updates a saved press invoice.</summary>
-        public DataSet PressSalesInvoiceUpdate(DataTable model, string dbName)
-        {
-            return Invoice.Save(model, dbName, "Press", SavedLines);
-        }
-
-        /// <summary>Updates a saved used-car invoice.</summary>
-        public DataSet UsedCarSalesInvoiceUpdate(DataTable model, string dbName)
-        {
-            return Invoice.Save(model, dbName, "UsedCar", SavedLines);
-        }
-
-        /// <summary>Updates a saved rent-car invoice (Email, AgreementNo, FractionQty, CalcQty).</summary>
-        public DataSet SalesInvoiceRentCarUpdate(DataTable model, string dbName)
-        {
-            return Invoice.Save(model, dbName, "RentCar", SavedLines);
-        }
-
-        /// <summary>Cancels the live invoice BillSeriesId/BillSlNo and gives its stock back.</summary>
-        public DataSet SalesInvoiceCancel(SalesInvoiceModel model, string dbName)
-        {
-            return Invoice.Drop(model.BillSeriesId, model.BillSlNo, dbName, "Cancelled");
-        }
-
-        /// <summary>Deletes the live rent-car invoice BillSeriesId/BillSlNo and gives its stock back.</summary>
-        public DataSet SalesInvoiceRentCarDelete(SalesInvoiceModel model, string dbName)
-        {
-            return Invoice.Drop(model.BillSeriesId, model.BillSlNo, dbName, "Deleted");
-        }
-
-        /// <summary>Holds an unsaved sale: replaces the held lines of the customer (CustId, DeptId) with these; no stock moves.</summary>
-        public DataSet TemporarySalesInsertandUpdate(DataTable model, string dbName)
-        {
-            return SqlHelper.Batch(dbName, db =>
-            {
-                DataRow head = model.Rows[0];
-                db.Run("DELETE FROM Inv_TempSales WHERE CustId = @CustId AND DeptId = @DeptId",
-                    new { CustId = SalesDocument.Int(head["CustId"]), DeptId = SalesDocument.Int(head["DeptId"]) });
-                foreach (DataRow line in model.Rows)
-                    SalesDocument.Insert(db, "Inv_TempSales", line, new { AvgCost = line["AverageCost"], CreatedAt = SalesDocument.Now(), DelFlag = 1 });
-                return db.Run("SELECT 'Saved' AS Status");
-            });
-        }
-    }
-
     /// <summary>
     /// A numbered document of lines with stock (sales invoice, sales return): header table, line table, id, series and
     /// number columns, bill type, and the way its lines move stock (-1 out, +1 in).

@@ -6,24 +6,7 @@ using RENRALIN.DAL;
 
 namespace RENRALIN.Models
 {
-    public partial class CostCenterModel
-    {
-        /// <summary>Live cost centres; CostCenterId narrows to one (0 = all).</summary>
-        public DataSet CostCenterGetandGets(CostCenterModel model, string dbName)
-        {
-            return SqlHelper.Fill(dbName, @"SELECT CostCenterId, CostCenterName, CostCenterCode, CostCenterDescription FROM Mst_CostCenter
-                WHERE DelFlag = 1 AND (@CostCenterId = 0 OR CostCenterId = @CostCenterId) ORDER BY CostCenterName", model);
-        }
-
-        /// <summary>Saves a cost centre (new when CostCenterId is 0); answers Status and CostCenterId.</summary>
-        public DataSet CostCenterInsertandUpdate(CostCenterModel model, string dbName)
-        {
-            return MasterRow.Save(dbName, "Mst_CostCenter", "CostCenterId", model.CostCenterId,
-                "CostCenterCode, CostCenterName, CostCenterDescription", model);
-        }
-    }
-
-    /// <summary>The insert-or-update shared by the masters of helper B.</summary>
+    /// <summary>The insert-or-update shared by the employee, location and register masters.</summary>
     internal static class MasterRow
     {
         /// <summary>

@@ -5,39 +5,6 @@ using RENRALIN.DAL;
 
 namespace RENRALIN.Models
 {
-    public partial class SalesOrderModel
-    {
-        const string OrderHeads = @"SELECT m.*, " + OrderDocument.Names + @", IFNULL(j.JobCode, '') AS JobCode
-            FROM Inv_SalesOrderMain m " + OrderDocument.Joins + @" LEFT JOIN Mst_ProjectJob j ON j.ProjectJobId = m.JobNumber
-            WHERE m.DelFlag = 1 AND (@OrderNo = 0 OR m.OrderNo = @OrderNo) AND (@CustId = 0 OR m.CustId = @CustId)";
-
-        /// <summary>Live sales orders (one row each) for the order number popup, narrowed by order number and customer.</summary>
-        public DataSet OrderNoSearch(SalesOrderModel model, string dbName)
-        {
-            return SqlHelper.Fill(dbName, OrderHeads + " ORDER BY m.OrderNo DESC", model);
-        }
-
-        /// <summary>Lines of the live sales orders, each repeating its header, narrowed by order number and customer.</summary>
-        public DataSet SalesOrderGetandGets(SalesOrderModel model, string dbName)
-        {
-            return SqlHelper.Fill(dbName, "SELECT h.*, s.* FROM (" + OrderHeads + @") h
-                JOIN Inv_SalesOrderSub s ON s.SalesOrderMainId = h.SalesOrderMainId AND s.DelFlag = 1
-                ORDER BY h.OrderNo, s.SalesOrderSubId", model);
-        }
-
-        /// <summary>Saves a sales order (OrderNo 0: new, numbered from the SalesOrder series; else replaces it); Status, OrderNo.</summary>
-        public DataSet SalesOrderInsertandUpdate(DataTable model, string dbName)
-        {
-            return OrderDocument.Save(dbName, model, OrderDocument.Order, false);
-        }
-
-        /// <summary>Saves a press sales order: a sales order whose lines also carry start and end time and design rate.</summary>
-        public DataSet SalesOrderPressInsertandUpdate(DataTable model, string dbName)
-        {
-            return OrderDocument.Save(dbName, model, OrderDocument.Order, false);
-        }
-    }
-
     /// <summary>
     /// Saving of the documents that move no stock (enquiries, quotations, sales orders): a header row and its
     /// lines from a DataTable whose rows each repeat the header, and the taken-on mark on the lines they came from.
