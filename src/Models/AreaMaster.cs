@@ -47,15 +47,15 @@ namespace RENRALIN.Models
         /// <summary>Saves an area group (new when AreaGrpId is 0; DelFlag 0 deletes); answers Status and ArgrpId.</summary>
         public DataSet AreaGroupInsertandUpdate(AreaMaster model, string dbName)
         {
-            return SavedRow.Save(dbName, "Mst_AreaGroup", "AreaGrpId", model.AreaGrpId, "ArgrpId",
-                "Code=AreaCode; Name=AreaName; Description; " + LiveFlag, model);
+            return MasterRow.Save(dbName, "Mst_AreaGroup", "AreaGrpId", model.AreaGrpId,
+                "Code=AreaCode, Name=AreaName, Description, " + LiveFlag, model, "ArgrpId", "Saved");
         }
 
         /// <summary>Saves an area (new when AreaId is 0; DelFlag 0 deletes); answers Status and ArId.</summary>
         public DataSet AreaInsertandUpdate(AreaMaster model, string dbName)
         {
-            return SavedRow.Save(dbName, "Mst_Area", "AreaId", model.AreaId, "ArId",
-                "Code=AreaCode; Name=AreaName; Description; AreaGrpId; DeafultArea=DefaultArea; " + LiveFlag, model);
+            return MasterRow.Save(dbName, "Mst_Area", "AreaId", model.AreaId,
+                "Code=AreaCode, Name=AreaName, Description, AreaGrpId, DeafultArea=DefaultArea, " + LiveFlag, model, "ArId", "Saved");
         }
 
         /// <summary>
@@ -77,8 +77,8 @@ namespace RENRALIN.Models
         /// <summary>Saves a driver (new when DriverId is 0; DelFlag 0 deletes); answers Status and DriverId.</summary>
         public DataSet DriverMasterInsertandUpdate(AreaMaster model, string dbName)
         {
-            return SavedRow.Save(dbName, "Mst_Driver", "DriverId", model.DriverId, "DriverId",
-                "DriverName; Address; PhoneNumber; LicenceNumber; " + LiveFlag, model);
+            return MasterRow.Save(dbName, "Mst_Driver", "DriverId", model.DriverId,
+                "DriverName, Address, PhoneNumber, LicenceNumber, " + LiveFlag, model, "DriverId", "Saved");
         }
 
         /// <summary>Live drivers; DriverId narrows (0 = all).</summary>

@@ -82,10 +82,10 @@ namespace RENRALIN.Models
         /// <summary>Saves a project job (new when ProjectJobId is 0); answers Status and ProjectJobId.</summary>
         public DataSet ProjectJobInsertandUpdate(ProjectJobModel model, string dbName)
         {
-            return SavedRow.Save(dbName, "Mst_ProjectJob", "ProjectJobId", model.ProjectJobId, "ProjectJobId",
-                "JobCode; Description; CustId; EstAmount; ProjectValue; Id; JobNature; LPO; StartDate; EndDate; JobGroup; Address1; Address2; Address3; "
-                + "BOQ; JobStatus; JobDetails; RetensionAccount; Status; Stage; SubContractorId_1; SubContractorId_2; SubContractorId_3; "
-                + "SubContractorAmt_1; SubContractorAmt_2; SubContractorAmt_3; QuotNo=Quotono", model);
+            return MasterRow.Save(dbName, "Mst_ProjectJob", "ProjectJobId", model.ProjectJobId,
+                "JobCode, Description, CustId, EstAmount, ProjectValue, Id, JobNature, LPO, StartDate, EndDate, JobGroup, Address1, Address2, Address3, "
+                + "BOQ, JobStatus, JobDetails, RetensionAccount, Status, Stage, SubContractorId_1, SubContractorId_2, SubContractorId_3, "
+                + "SubContractorAmt_1, SubContractorAmt_2, SubContractorAmt_3, QuotNo=Quotono", model, "ProjectJobId", "Saved");
         }
 
 

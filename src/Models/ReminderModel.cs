@@ -33,8 +33,8 @@ namespace RENRALIN.Models
         /// <summary>Saves a reminder (new when ReminderId is 0); answers Status.</summary>
         public DataSet ReminderInsertandUpdate(ReminderModel model, string dbName)
         {
-            return SavedRow.Save(dbName, "Mst_Reminder", "ReminderId", model.ReminderId, "ReminderId",
-                "UserId; TaskId; [Date]=Date; [Time]=Time; Subject; TaskStatus; ReminderMessage", model);
+            return MasterRow.Save(dbName, "Mst_Reminder", "ReminderId", model.ReminderId,
+                "UserId, TaskId, [Date]=Date, [Time]=Time, Subject, TaskStatus, ReminderMessage", model, "ReminderId", "Saved");
         }
 
     }
