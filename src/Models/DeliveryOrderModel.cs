@@ -109,6 +109,15 @@ namespace RENRALIN.Models
         /// </summary>
         public DataSet DeliveryOrderInsertandUpdate(DataTable model, string dbName)
         {
+            return Save(model, dbName, "SELECT @status AS Status, @no AS DeliveryOrderNo", false);
+        }
+
+        /// <summary>
+        /// The delivery order save above, answering with answerSql (@status, @no, @mainId); with mustExist a
+        /// DeliveryOrderNo of 0 throws instead of numbering a new order.
+        /// </summary>
+        static DataSet Save(DataTable model, string dbName, string answerSql, bool mustExist)
+        {
             return SqlHelper.Batch(dbName, db =>
             {
                 DataRow head = model.Rows[0];
@@ -118,6 +127,7 @@ namespace RENRALIN.Models
                 int no = Convert.ToInt32(head["DeliveryOrderNo"]);
                 string status = "Updated";
                 object mainId;
+                if (no == 0 && mustExist) throw new InvalidOperationException("No delivery order number to update");
                 if (no == 0)
                 {
                     int seriesId;
@@ -167,7 +177,7 @@ namespace RENRALIN.Models
                         (SELECT SordSubId FROM Inv_DeliveryOrderSub WHERE DeliveryOrderMainId = @mainId);
                     UPDATE Inv_SalesOrderMain SET DOStatus = EXISTS (SELECT 1 FROM Inv_SalesOrderSub o
                         WHERE o.SalesOrderMainId = Inv_SalesOrderMain.SalesOrderMainId AND o.DOStatus = 1);
-                    SELECT @status AS Status, @no AS DeliveryOrderNo", new { mainId, status, no });
+                    " + answerSql, new { mainId, status, no });
             });
         }
 
@@ -222,20 +232,6 @@ namespace RENRALIN.Models
         }
 
 
-        static readonly DocumentTables OrderTables = new DocumentTables
-        {
-            Main = "Inv_DeliveryOrderMain", Sub = "Inv_DeliveryOrderSub", MainId = "DeliveryOrderMainId", No = "DeliveryOrderNo",
-            Series = "DoSeriesId", InputNo = "DeliveryOrderNo", BillType = "DeliveryOrder", Result = "DeliveryOrderNo",
-            Zero = new[] { "SalesNo", "SaleSubId", "SordSubId", "RoundGrandTotal", "RoundFCGrandTotal" },
-            MainCols = new[] { "DeliveryOrderNo", "DoSeriesId", "PayType", "LPONumber", "CustId", "CustName", "CustAddress", "InvDate", "VehicleId",
-                "ExpectedDate", "LocId", "SalesManId", "AreaId", "CurrencyId", "CurrencyRate", "DriverId", "GrandTotal", "RoundGrandTotal",
-                "FCGrandTotal", "RoundFCGrandTotal", "TotalDiscount", "FCTotalDiscount", "TotalTaxable", "FCTotTaxable", "TotalTax", "FCTotTax",
-                "Remarks", "DeptId", "UserId", "QtnNo", "OrderNo", "SalesNo", "SalesSeriesId=BillSeriesId" },
-            SubCols = new[] { "DeliveryOrderNo", "ProductId", "ProductCode", "ProductDescr", "UnitId", "UnitName", "ProdQty", "ProdRate", "FcProdRate",
-                "ProdDisc", "FcProdDisc", "TaxableAmount", "FCTaxableAmount", "TaxId", "TaxPercent", "TaxAmount", "FCTaxAmount", "Amount",
-                "FCAmount", "LocnId", "SaleSubId", "SordSubId" }
-        };
-
         /// <summary>
         /// Cancels the live delivery order numbered DeliveryOrderNo: marks it and its lines DelFlag 0, gives their stock
         /// back and frees the sales order lines it delivered. Answers Status 'Cancelled' and DeliveryOrderNo.
@@ -246,7 +242,9 @@ namespace RENRALIN.Models
             {
                 object id = db.Scalar("SELECT DeliveryOrderMainId FROM Inv_DeliveryOrderMain WHERE DelFlag = 1 AND DeliveryOrderNo = @DeliveryOrderNo", model);
                 if (id == null) return db.Run("SELECT 'Not Found' AS Status, @DeliveryOrderNo AS DeliveryOrderNo", model);
-                DocumentStore.MoveLines(db, OrderTables, Convert.ToInt64(id), true);
+                foreach (DataRow line in db.Run("SELECT ProductId, LocnId, ProdQty FROM Inv_DeliveryOrderSub WHERE DeliveryOrderMainId = @id",
+                    new { id }).Tables[0].Rows)
+                    StockLedger.Move(db, line["ProductId"], line["LocnId"], Convert.ToDecimal(line["ProdQty"]), 0);
                 return db.Run(@"UPDATE Inv_SalesOrderSub SET DOStatus = 0 WHERE SalesOrderSubId IN
                         (SELECT SordSubId FROM Inv_DeliveryOrderSub WHERE DeliveryOrderMainId = @id);
                     UPDATE Inv_DeliveryOrderSub SET DelFlag = 0 WHERE DeliveryOrderMainId = @id;
@@ -255,16 +253,22 @@ namespace RENRALIN.Models
             });
         }
 
+        /// <summary>The answer of a gas-trading delivery order save: per line the Status, the number, and the stock left at its location.</summary>
+        const string GasTradingAnswer = @"SELECT @status AS Status, @no AS DeliveryOrderNo, s.ProductCode, s.ProductDescr,
+            IFNULL(k.Stock_OpeningQty + k.Stock_InQty - k.Stock_OutQty, 0) AS TotalQty, IFNULL(l.LocationName, '') AS LocationName
+            FROM Inv_DeliveryOrderSub s LEFT JOIN Inv_Stock k ON k.Stock_Item_Id = s.ProductId AND k.Stock_deptId = s.LocnId
+            LEFT JOIN Mst_Location l ON l.LocationId = s.LocnId WHERE s.DeliveryOrderMainId = @mainId ORDER BY s.DeliveryOrderSubId";
+
         /// <summary>Saves a gas-trading delivery order (DeliveryOrderNo 0) or updates the one of that number; its lines take stock out.</summary>
         public DataSet DeliveryOrderGasTradingInsertandUpdate(DataTable model, string dbName)
         {
-            return DocumentStore.Save(dbName, model, OrderTables, Convert.ToDecimal(model.Rows[0]["DeliveryOrderNo"]) != 0, new { });
+            return Save(model, dbName, GasTradingAnswer, false);
         }
 
         /// <summary>Updates the gas-trading delivery order numbered DeliveryOrderNo, moving its stock again.</summary>
         public DataSet DeliveryOrderGasTradingUpdate(DataTable model, string dbName)
         {
-            return DocumentStore.Save(dbName, model, OrderTables, true, new { });
+            return Save(model, dbName, GasTradingAnswer, true);
         }
 
         /// <summary>

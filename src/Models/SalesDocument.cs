@@ -25,33 +25,44 @@ namespace RENRALIN.Models
         /// <summary>
         /// Saves lines (each repeating the header) in one transaction: a new document numbered from the series when the
         /// number is 0, else replaces the live one (keeping its id and kind, its stock given back first); moves each line's
-        /// stock at its location (LocnId, else LocId); answers with answerSql (@Status, @MainId, @Number, @Now).
-        /// Throws (rolled back) when the document to update is not live.
+        /// stock at its location (LocnId, else LocId) when its StockFlag (stockFlag for a new one) is 1; answers with
+        /// answerSql (@Status, @MainId, @Number, @Now). Throws (rolled back) when the document to update is not live, or,
+        /// with mustExist, when the number is 0.
         /// </summary>
-        public DataSet Save(DataTable lines, string dbName, string type, string answerSql)
+        public DataSet Save(DataTable lines, string dbName, string type, string answerSql, int stockFlag = 1, bool mustExist = false)
         {
             return SqlHelper.Batch(dbName, db =>
             {
                 DataRow head = lines.Rows[0];
                 int seriesId = Int(head[series]), no = Int(head[number]);
                 object mainId = null;
-                int stockFlag = 1;
                 string status = "Saved";
+                var header = new Dictionary<string, object>();
+                if (no == 0 && mustExist) throw new InvalidOperationException(billType + " to update has no number");
                 if (no == 0) no = StockLedger.NextNumber(db, seriesId, billType, out seriesId);
                 else
                 {
-                    DataTable old = db.Run("SELECT " + id + ", " + kind + ", StockFlag FROM " + main + " WHERE " + series + " = @seriesId AND "
+                    DataTable old = db.Run("SELECT * FROM " + main + " WHERE " + series + " = @seriesId AND "
                         + number + " = @no AND DelFlag = 1", new { seriesId, no }).Tables[0];
                     if (old.Rows.Count == 0) throw new InvalidOperationException(billType + " " + no + " not found");
-                    mainId = old.Rows[0][0];
-                    type = old.Rows[0][1].ToString();
-                    stockFlag = Int(old.Rows[0][2]);
+                    DataRow was = old.Rows[0];
+                    // Header fields that this screen's lines do not carry keep their saved values.
+                    foreach (DataColumn column in old.Columns)
+                        if (!lines.Columns.Contains(column.ColumnName)) header[column.ColumnName] = was[column];
+                    mainId = was[id];
+                    type = was[kind].ToString();
+                    stockFlag = Int(was["StockFlag"]);
                     GiveBack(db, mainId);
                     db.Run("DELETE FROM " + sub + " WHERE " + id + " = @mainId; DELETE FROM " + main + " WHERE " + id + " = @mainId", new { mainId });
                     status = "Updated";
                 }
-                var header = new Dictionary<string, object> { { id, mainId }, { series, seriesId }, { number, no }, { kind, type },
-                    { "StockFlag", stockFlag }, { "CreatedAt", Now() }, { "DelFlag", 1 } };
+                header[id] = mainId;
+                header[series] = seriesId;
+                header[number] = no;
+                header[kind] = type;
+                header["StockFlag"] = stockFlag;
+                header["CreatedAt"] = Now();
+                header["DelFlag"] = 1;
                 mainId = Insert(db, main, head, header);
                 foreach (DataRow line in lines.Rows)
                 {

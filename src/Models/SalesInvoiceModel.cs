@@ -492,23 +492,6 @@ namespace RENRALIN.Models
         }
 
 
-        static readonly DocumentTables InvoiceTables = new DocumentTables
-        {
-            Main = "Inv_SalesMain", Sub = "Inv_SalesSub", MainId = "SalesMainId", No = "BillSlNo", Series = "BillSeriesId",
-            InputNo = "BillSlNo", InputSeries = "BillSeriesId", BillType = "Sales", Result = "BillSrlNo", MovedWhen = "m.StockFlag = 1",
-            Zero = new[] { "Taxable0", "Tax0", "Taxable5", "Tax5", "Taxable12", "Tax12", "Taxable18", "Tax18", "Taxable28", "Tax28" },
-            MainCols = new[] { "BillSeriesId", "BillSlNo", "PayType", "LPONumber", "CustId", "CustName", "CustAddress", "InvDate", "InvTerms",
-                "DueDate", "LocId", "SalesManId", "AreaId", "CurrencyId", "CurrencyRate", "JobNumber", "GrandTotal", "RoundGrandTotal",
-                "FCGrandTotal", "RoundFCGrandTotal", "TotalDiscount", "FCTotalDiscount", "TotalTaxable", "FCTotTaxable", "TotalTax", "FCTotTax",
-                "Remarks", "DeptId", "UserId", "EnquiryNo", "QuotationNo", "OrderNo", "DeliveryOrderNo", "BillDiscount", "FcBillDiscount",
-                "TotalCost", "Taxable0", "Tax0", "Taxable5", "Tax5", "Taxable12", "Tax12", "Taxable18", "Tax18", "Taxable28", "Tax28",
-                "TaxId1", "TaxId2", "TaxId3", "TaxId4", "TaxId5", "CashAdvance", "GarageName", "GaragePhone", "CashAmount", "CreditCard",
-                "BalanceAmt", "NewValues", "Email", "AgreementNo", "CsDONumber", "SalesType", "StockFlag", "CreatedAt" },
-            SubCols = new[] { "BillSeriesId", "BillSlNo", "ProductId", "ProductCode", "ProductDescr", "UnitId", "UnitName", "ProdQty", "ProdRate",
-                "FcProdRate", "ProdDisc", "FcProdDisc", "TaxableAmount", "FCTaxableAmount", "TaxId", "TaxPercent", "TaxAmount", "FCTaxAmount",
-                "Amount", "FCAmount", "LocnId", "BatchSNo", "Batch", "AvgCost=AverageCost", "SOSubId", "DOrdSubId", "ImeiNo", "FractionQty", "CalcQty" }
-        };
-
         /// <summary>The bills of a customer: BillSeriesId, BillSlNo, CustId, DeptId; CustId, DeptId and BillSeriesId narrow them.</summary>
         public DataSet CustomerSalesGetandGets(SalesInvoiceModel model, string dbName)
         {
@@ -552,25 +535,25 @@ namespace RENRALIN.Models
         /// <summary>Updates a saved invoice from the mobile screen (lines with IMEI numbers), moving its stock again.</summary>
         public DataSet MobileSalesInvoiceUpdate(DataTable model, string dbName)
         {
-            return DocumentStore.Save(dbName, model, InvoiceTables, true, new { });
+            return Invoice.Save(model, dbName, "Mobile", SavedLines, mustExist: true);
         }
 
         /// <summary>Saves a non-inventory invoice (its lines move no stock).</summary>
         public DataSet NonInvSalesInsert(DataTable model, string dbName)
         {
-            return DocumentStore.Save(dbName, model, InvoiceTables, false, NewInvoice("NonInventory", 0));
+            return Invoice.Save(model, dbName, "NonInventory", SavedLines, 0);
         }
 
         /// <summary>Updates a non-inventory invoice (its lines replaced; no stock moves).</summary>
         public DataSet NonInvSalesUpdate(DataTable model, string dbName)
         {
-            return DocumentStore.Save(dbName, model, InvoiceTables, true, new { });
+            return Invoice.Save(model, dbName, "NonInventory", SavedLines, 0, true);
         }
 
         /// <summary>Saves a gas-trading invoice (BillSlNo 0) or updates the one numbered BillSlNo.</summary>
         public DataSet SalesGasTradingInsertandUpdate(DataTable model, string dbName)
         {
-            return DocumentStore.Save(dbName, model, InvoiceTables, Number(model, "BillSlNo") != 0, NewInvoice("GasTrading", 1));
+            return Invoice.Save(model, dbName, "GasTrading", SavedLines);
         }
 
         /// <summary>Marks an attached file deleted (PFileId); answers Status 'Deleted'.</summary>
@@ -603,13 +586,13 @@ namespace RENRALIN.Models
         /// <summary>Updates a gas-trading invoice, moving its stock again.</summary>
         public DataSet SalesInvoiceGasTradingUpdate(DataTable model, string dbName)
         {
-            return DocumentStore.Save(dbName, model, InvoiceTables, true, new { });
+            return Invoice.Save(model, dbName, "GasTrading", SavedLines, mustExist: true);
         }
 
         /// <summary>Saves a rent-car invoice (BillSlNo 0) or updates the one numbered BillSlNo.</summary>
         public DataSet SalesRentCarInsertandUpdate(DataTable model, string dbName)
         {
-            return DocumentStore.Save(dbName, model, InvoiceTables, Number(model, "BillSlNo") != 0, NewInvoice("RentCar", 1));
+            return Invoice.Save(model, dbName, "RentCar", SavedLines);
         }
 
         /// <summary>
@@ -642,15 +625,7 @@ namespace RENRALIN.Models
         }
 
         /// <summary>Header values of a new invoice: the screen that saved it and whether its lines move stock.</summary>
-        static object NewInvoice(string salesType, int stockFlag)
-        {
-            return new { SalesType = salesType, StockFlag = stockFlag, CreatedAt = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") };
-        }
 
-        static decimal Number(DataTable lines, string column)
-        {
-            return Convert.ToDecimal(lines.Rows[0][column]);
-        }
 
 
         /// <summary>
