@@ -7,7 +7,7 @@ using RENRALIN.DAL;
 
 namespace RENRALIN.Models
 {
-    /// <summary>SQL pieces and writing shared by the document lists, dashboards and return update.</summary>
+    /// <summary>SQL pieces shared by the document lists and dashboards.</summary>
     internal static class IListSql
     {
         /// <summary>Names of a document header m's customer, series, location, department, salesman and user (joined by Joins).</summary>
@@ -44,41 +44,6 @@ namespace RENRALIN.Models
             if (tail == "") sql += " ORDER BY m.rowid DESC";
             sql = sql.Replace("m.BillSeriesId", "m." + seriesCol).Replace("m.LocId", "m." + locCol);
             return SqlHelper.Fill(dbName, sql, new { DueDate = "" }, model);
-        }
-
-        /// <summary>
-        /// Writes row into table (the columns both have; number columns left empty get 0), values overriding row's;
-        /// inserts when key is null, else updates the row whose first column is key.
-        /// </summary>
-        public static void Write(SqlHelper db, string table, DataRow row, Dictionary<string, object> values, object key)
-        {
-            var names = new List<string>();
-            var exprs = new List<string>();
-            DataTable columns = db.Run("PRAGMA table_info(" + table + ")").Tables[0];
-            foreach (DataRow column in columns.Rows)
-            {
-                string name = column["name"].ToString();
-                if (column["pk"].ToString() != "0" || !(values.ContainsKey(name) || row.Table.Columns.Contains(name))) continue;
-                names.Add(name);
-                exprs.Add(column["type"].ToString() == "TEXT" ? "@" + name : "IFNULL(NULLIF(@" + name + ", ''), 0)");
-            }
-            values["Key"] = key;
-            db.Run(key == null
-                ? "INSERT INTO " + table + " (" + string.Join(", ", names) + ") VALUES (" + string.Join(", ", exprs) + ")"
-                : "UPDATE " + table + " SET " + string.Join(", ", names.ConvertAll(n => n + " = " + exprs[names.IndexOf(n)]))
-                    + " WHERE " + columns.Rows[0]["name"] + " = @Key", row, values);
-        }
-
-        public static int Int(object value)
-        {
-            return (int)Dec(value);
-        }
-
-        public static decimal Dec(object value)
-        {
-            decimal d;
-            decimal.TryParse(Convert.ToString(value, CultureInfo.InvariantCulture), NumberStyles.Any, CultureInfo.InvariantCulture, out d);
-            return d;
         }
     }
 }

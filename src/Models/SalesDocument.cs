@@ -82,15 +82,17 @@ namespace RENRALIN.Models
         }
 
         /// <summary>Marks the live document seriesId/no (any series when seriesId is 0) and its lines DelFlag 0 and undoes
-        /// their stock; answers BillSeriesId, BillSlNo, Status (status, or 'Not Found').</summary>
+        /// their stock; answers its series and number as BillSeriesId, BillSlNo, and Status (status, or 'Not Found').</summary>
         public DataSet Drop(int seriesId, int no, string dbName, string status)
         {
             return SqlHelper.Batch(dbName, db =>
             {
-                object mainId = db.Scalar("SELECT " + id + " FROM " + main + " WHERE (@seriesId = 0 OR " + series + " = @seriesId) AND "
-                    + number + " = @no AND DelFlag = 1", new { seriesId, no });
+                DataTable found = db.Run("SELECT " + id + ", " + series + " FROM " + main + " WHERE (@seriesId = 0 OR " + series + " = @seriesId) AND "
+                    + number + " = @no AND DelFlag = 1", new { seriesId, no }).Tables[0];
+                object mainId = found.Rows.Count == 0 ? null : found.Rows[0][0];
                 if (mainId != null)
                 {
+                    seriesId = Int(found.Rows[0][1]);
                     GiveBack(db, mainId);
                     db.Run("UPDATE " + main + " SET DelFlag = 0 WHERE " + id + " = @mainId; UPDATE " + sub + " SET DelFlag = 0 WHERE " + id + " = @mainId", new { mainId });
                 }

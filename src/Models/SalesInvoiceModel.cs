@@ -667,8 +667,7 @@ namespace RENRALIN.Models
             return SqlHelper.Batch(dbName, db =>
             {
                 foreach (DataRow line in model.Rows)
-                    IListSql.Write(db, "Inv_OrderBouncing", line, new Dictionary<string, object>
-                        { { "BounceDate", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture) }, { "DelFlag", 1 } }, null);
+                    SalesDocument.Insert(db, "Inv_OrderBouncing", line, new { BounceDate = SalesDocument.Now(), DelFlag = 1 });
                 return db.Run("SELECT 'Saved' AS Status");
             });
         }
