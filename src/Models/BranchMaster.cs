@@ -31,13 +31,9 @@ namespace RENRALIN.Models
         /// <summary>Saves a branch: inserts when BrnchId is 0, updates otherwise; answers Status.</summary>
         public DataSet BranchInsertandUpdate(BranchMaster model, string dbName)
         {
-            return MasterRows.Save(dbName, model.BrnchId, "BrnchId",
-                @"INSERT INTO Mst_Branch (BrnchName, BrnchCode, BrnchDescription, BrnchAddress1, BrnchAddress2, BrnchAddress3, BrnchContactNo,
-                    BrnchMobileNo, BrnchEmail) VALUES (@BrnchName, @BrnchCode, @BrnchDescription, @BrnchAddress1, @BrnchAddress2,
-                    @BrnchAddress3, @BrnchContactNo, @BrnchMobileNo, @BrnchEmail)",
-                @"UPDATE Mst_Branch SET BrnchName = @BrnchName, BrnchCode = @BrnchCode, BrnchDescription = @BrnchDescription,
-                    BrnchAddress1 = @BrnchAddress1, BrnchAddress2 = @BrnchAddress2, BrnchAddress3 = @BrnchAddress3,
-                    BrnchContactNo = @BrnchContactNo, BrnchMobileNo = @BrnchMobileNo, BrnchEmail = @BrnchEmail WHERE BrnchId = @BrnchId", model);
+            return MasterRow.Save(dbName, "Mst_Branch", "BrnchId", model.BrnchId,
+                "BrnchName, BrnchCode, BrnchDescription, BrnchAddress1, BrnchAddress2, BrnchAddress3, BrnchContactNo, BrnchMobileNo, BrnchEmail",
+                model, null, "Saved");
         }
 
     }

@@ -27,11 +27,8 @@ namespace RENRALIN.Models
         /// <summary>Saves a currency: inserts when Id is 0, updates otherwise; answers Status and CurrencyId.</summary>
         public DataSet CurrencyInsertandUpdate(CurrencyModels model, string dbName)
         {
-            return MasterRows.Save(dbName, model.Id, "CurrencyId",
-                @"INSERT INTO Mst_Currency (CurrencyCode, CurrencyName, CurrencyRate, Remarks, BaseCurrency)
-                  VALUES (@CurrencyCode, @CurrencyName, @CurrencyRate, @Remarks, @BaseCurrencyId)",
-                @"UPDATE Mst_Currency SET CurrencyCode = @CurrencyCode, CurrencyName = @CurrencyName, CurrencyRate = @CurrencyRate,
-                    Remarks = @Remarks, BaseCurrency = @BaseCurrencyId WHERE Id = @Id", model);
+            return MasterRow.Save(dbName, "Mst_Currency", "Id", model.Id,
+                "CurrencyCode, CurrencyName, CurrencyRate, Remarks, BaseCurrency=BaseCurrencyId", model, "CurrencyId", "Saved");
         }
 
     }

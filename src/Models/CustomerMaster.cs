@@ -77,25 +77,11 @@ namespace RENRALIN.Models
         /// <summary>Saves a customer (or supplier): inserts when CustId is 0, updates otherwise; answers Status and CustId.</summary>
         public DataSet CustomerInsertandUpdate(CustomerMaster model, string dbName)
         {
-            return MasterRows.Save(dbName, model.CustId, "CustId",
-                @"INSERT INTO Mst_Customer (AccountType, CustAccount, CustName, OpenBalance, DueDays, CreditLimit, CustTermsId, TRNNumber,
-                    SalesmanId, PriceGroupId, CurrencyId, CustStatusId, CustStreet1, CustStreet2, CustCity1, CustCity2, CustState1, CustState2,
-                    CustPin1, CustPin2, CustCountry1, CustCountry2, CustNotes, CustContactName1, CustContactNo1, CustContactName2,
-                    CustContactNo2, CustContactName3, CustContactNo3, AreaId, ContactEmailId, EmailId, MapId, PhoneNumber)
-                  VALUES (@AccountType, @CustAccount, @CustName, @OpenBalance, @DueDays, @CreditLimit, @CustTermsId, @TRNNumber,
-                    @SalesmanId, @PriceGroupId, @CurrencyId, @CustStatusId, @CustStreet1, @CustStreet2, @CustCity1, @CustCity2, @CustState1,
-                    @CustState2, @CustPin1, @CustPin2, @CustCountry1, @CustCountry2, @CustNotes, @CustContactName1, @CustContactNo1,
-                    @CustContactName2, @CustContactNo2, @CustContactName3, @CustContactNo3, @AreaId, @CustEmailId, @EmailId, @MapId, @PhoneNumber)",
-                @"UPDATE Mst_Customer SET AccountType = @AccountType, CustAccount = @CustAccount, CustName = @CustName,
-                    OpenBalance = @OpenBalance, DueDays = @DueDays, CreditLimit = @CreditLimit, CustTermsId = @CustTermsId,
-                    TRNNumber = @TRNNumber, SalesmanId = @SalesmanId, PriceGroupId = @PriceGroupId, CurrencyId = @CurrencyId,
-                    CustStatusId = @CustStatusId, CustStreet1 = @CustStreet1, CustStreet2 = @CustStreet2, CustCity1 = @CustCity1,
-                    CustCity2 = @CustCity2, CustState1 = @CustState1, CustState2 = @CustState2, CustPin1 = @CustPin1, CustPin2 = @CustPin2,
-                    CustCountry1 = @CustCountry1, CustCountry2 = @CustCountry2, CustNotes = @CustNotes, CustContactName1 = @CustContactName1,
-                    CustContactNo1 = @CustContactNo1, CustContactName2 = @CustContactName2, CustContactNo2 = @CustContactNo2,
-                    CustContactName3 = @CustContactName3, CustContactNo3 = @CustContactNo3, AreaId = @AreaId, ContactEmailId = @CustEmailId,
-                    EmailId = @EmailId, MapId = @MapId, PhoneNumber = @PhoneNumber
-                  WHERE CustId = @CustId", model);
+            return MasterRow.Save(dbName, "Mst_Customer", "CustId", model.CustId,
+                @"AccountType, CustAccount, CustName, OpenBalance, DueDays, CreditLimit, CustTermsId, TRNNumber, SalesmanId, PriceGroupId,
+                CurrencyId, CustStatusId, CustStreet1, CustStreet2, CustCity1, CustCity2, CustState1, CustState2, CustPin1, CustPin2,
+                CustCountry1, CustCountry2, CustNotes, CustContactName1, CustContactNo1, CustContactName2, CustContactNo2, CustContactName3,
+                CustContactNo3, AreaId, ContactEmailId=CustEmailId, EmailId, MapId, PhoneNumber", model, null, "Saved");
         }
 
         /// <summary>Links the customer CustId to the supplier supplierid; answers Status.</summary>

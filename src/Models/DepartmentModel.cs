@@ -58,17 +58,14 @@ namespace RENRALIN.Models
         public DataSet ResourceGetandGets(DepartmentModel model, string dbName)
         {
             return SqlHelper.Fill(dbName, ResourceSelect + "AND (@Id = 0 OR ResourceId = @Id) ORDER BY ResourceId",
-                model, new { Id = MasterRows.Id(model.ResourceId) });
+                model, new { Id = MasterRow.Id(model.ResourceId) });
         }
 
         /// <summary>Saves a resource (Code, Account, Description, Notes): inserts when ResourceId is empty or 0, updates otherwise; answers Status and ResourceId.</summary>
         public DataSet ResourceInsertandUpdate(DepartmentModel model, string dbName)
         {
-            long id = MasterRows.Id(model.ResourceId);
-            return MasterRows.Save(dbName, id, "ResourceId",
-                "INSERT INTO Mst_Resource (ResourceCode, Account, AccountDescription, Notes) VALUES (@Code, @Account, @Description, @Notes)",
-                @"UPDATE Mst_Resource SET ResourceCode = @Code, Account = @Account, AccountDescription = @Description, Notes = @Notes
-                  WHERE ResourceId = @Id", model, new { Id = id });
+            return MasterRow.Save(dbName, "Mst_Resource", "ResourceId", MasterRow.Id(model.ResourceId),
+                "ResourceCode=Code, Account, AccountDescription=Description, Notes", model, null, "Saved");
         }
 
         /// <summary>Departments each user works in, with the user's name, narrowed by UserId and DepartmentId.</summary>
@@ -78,7 +75,7 @@ namespace RENRALIN.Models
                 @"SELECT d.DepartmentId, d.DepartmentName, u.UserName, ud.UserId
                   FROM Mst_UserDept ud JOIN Mst_Department d ON d.DepartmentId = ud.DeptId LEFT JOIN Mst_Users u ON u.UserId = ud.UserId
                   WHERE (@ForUser = 0 OR ud.UserId = @ForUser) AND (@DepartmentId = 0 OR ud.DeptId = @DepartmentId)
-                  ORDER BY ud.UserId, d.DepartmentName", model, new { ForUser = MasterRows.Id(model.UserId) });
+                  ORDER BY ud.UserId, d.DepartmentName", model, new { ForUser = MasterRow.Id(model.UserId) });
         }
 
     }

@@ -24,10 +24,8 @@ namespace RENRALIN.Models
         /// <summary>Saves a designation: inserts when DesignationId is 0, updates otherwise; answers Status and DesignationId.</summary>
         public DataSet DesignationInsertandUpdate(DesignationModel model, string dbName)
         {
-            return MasterRows.Save(dbName, model.DesignationId, "DesignationId",
-                "INSERT INTO Mst_Designation (DesignationCode, DesignationDescription) VALUES (@DesignationCode, @DesignationDescription)",
-                @"UPDATE Mst_Designation SET DesignationCode = @DesignationCode, DesignationDescription = @DesignationDescription
-                  WHERE DesignationId = @DesignationId", model);
+            return MasterRow.Save(dbName, "Mst_Designation", "DesignationId", model.DesignationId,
+                "DesignationCode, DesignationDescription", model, null, "Saved");
         }
 
     }

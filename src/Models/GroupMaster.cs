@@ -35,11 +35,8 @@ namespace RENRALIN.Models
         /// <summary>Saves a group: inserts when GrpId is 0, updates otherwise; answers Status and GrpId.</summary>
         public DataSet GroupInsertandUpdate(GroupMaster model, string dbName)
         {
-            return MasterRows.Save(dbName, model.GrpId, "GrpId",
-                @"INSERT INTO Mst_GroupMain (GrpName, GrpCode, GrpDescription, Format, Prefix)
-                  VALUES (@GrpName, @GrpCode, @GrpDescription, @Format, @Prefix)",
-                @"UPDATE Mst_GroupMain SET GrpName = @GrpName, GrpCode = @GrpCode, GrpDescription = @GrpDescription, Format = @Format,
-                    Prefix = @Prefix WHERE GrpId = @GrpId", model);
+            return MasterRow.Save(dbName, "Mst_GroupMain", "GrpId", model.GrpId,
+                "GrpName, GrpCode, GrpDescription, Format, Prefix", model, null, "Saved");
         }
 
     }

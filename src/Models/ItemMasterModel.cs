@@ -229,7 +229,7 @@ namespace RENRALIN.Models
                         IFNULL(i.BelowCostFlag, 0) AS BelowCostFlag, i.ItemId IS NOT NULL AS isSelect
                       FROM Import x LEFT JOIN Mst_Item i ON i.ItemId = (SELECT ItemId FROM Mst_Item WHERE DelFlag = 1
                         AND x.Model IN (ItemCode, Model1, Model2, Model3) ORDER BY ItemId LIMIT 1)
-                      ORDER BY x.RowNo", new { LocId = MasterRows.Id(locationId) });
+                      ORDER BY x.RowNo", new { LocId = MasterRow.Id(locationId) });
             });
         }
 
@@ -260,7 +260,7 @@ namespace RENRALIN.Models
         public DataSet ItemInsertandUpdate(ItemMasterModel model, string dbName)
         {
             var fields = ItemFields.Split((char[])null, StringSplitOptions.RemoveEmptyEntries).Select(f => f.Split(':')).ToList();
-            long location = model.LocId != 0 ? model.LocId : MasterRows.Id(model.LocationId);
+            long location = model.LocId != 0 ? model.LocId : MasterRow.Id(model.LocationId);
             return SqlHelper.Batch(dbName, db =>
             {
                 long id = model.ItemId;
@@ -292,7 +292,7 @@ namespace RENRALIN.Models
         /// (DelFlag 0 takes it out); answers Status.</summary>
         public DataSet MultiUnitInsertandUpdate(DataTable model, string dbName)
         {
-            return SaveEachRow(dbName, model, (db, row) => db.Run(MasterRows.Id(row["MultiUnitId"]) == 0
+            return SaveEachRow(dbName, model, (db, row) => db.Run(MasterRow.Id(row["MultiUnitId"]) == 0
                 ? @"INSERT INTO Mst_MultiUnit (ProductId, UnitId, Fraction, UnitPrice, DelFlag)
                     VALUES (@ItemId, @Unit, @Fraction, @UnitPrice, IFNULL(NULLIF(@DelFlag, ''), 1))"
                 : @"UPDATE Mst_MultiUnit SET ProductId = @ItemId, UnitId = @Unit, Fraction = @Fraction, UnitPrice = @UnitPrice,

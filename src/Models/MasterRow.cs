@@ -16,7 +16,7 @@ namespace RENRALIN.Models
         /// Answers one row: Status (insertedStatus or 'Updated') and the row's id, named idName (default: the id
         /// column's name).
         /// </summary>
-        public static DataSet Save(string dbName, string table, string idColumn, int id, string columns, object model,
+        public static DataSet Save(string dbName, string table, string idColumn, long id, string columns, object model,
             string idName = null, string insertedStatus = "Inserted")
         {
             idName = idName ?? idColumn;
@@ -29,6 +29,13 @@ namespace RENRALIN.Models
                 : "UPDATE " + table + " SET " + string.Join(", ", pairs.Select(p => p.Column + " = " + p.Parameter))
                   + " WHERE " + idColumn + " = @SavedId; SELECT 'Updated' AS Status, @SavedId AS " + idName;
             return SqlHelper.Fill(dbName, sql, model, new { SavedId = id });
+        }
+
+        /// <summary>A number sent as text; empty or not a number is 0.</summary>
+        public static long Id(object value)
+        {
+            long id;
+            return long.TryParse(Convert.ToString(value), out id) ? id : 0;
         }
     }
 }

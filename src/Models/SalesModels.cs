@@ -33,12 +33,8 @@ namespace RENRALIN.Models
         /// <summary>Saves a salesman: inserts when Id is 0, updates otherwise; answers Status and SmId.</summary>
         public DataSet SalesmanInsertandUpdate(SalesModels model, string dbName)
         {
-            return MasterRows.Save(dbName, model.Id, "SmId",
-                @"INSERT INTO Mst_Salesman (Code, FirstName, LastName, TargetAmount, Image, ContactNumber, Address1, Address2, Address3, UserId)
-                  VALUES (@Code, @FirstName, @LastName, @TargetAmount, @Image, @ContactNumber, @Address1, @Address2, @Address3, @UserId)",
-                @"UPDATE Mst_Salesman SET Code = @Code, FirstName = @FirstName, LastName = @LastName, TargetAmount = @TargetAmount,
-                    Image = @Image, ContactNumber = @ContactNumber, Address1 = @Address1, Address2 = @Address2, Address3 = @Address3,
-                    UserId = @UserId WHERE Id = @Id", model);
+            return MasterRow.Save(dbName, "Mst_Salesman", "Id", model.Id,
+                "Code, FirstName, LastName, TargetAmount, Image, ContactNumber, Address1, Address2, Address3, UserId", model, "SmId", "Saved");
         }
 
         /// <summary>Id and first name of the live salesmen of the user UserId (all when 0).</summary>

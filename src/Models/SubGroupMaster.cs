@@ -28,10 +28,8 @@ namespace RENRALIN.Models
         /// <summary>Saves a sub-group: inserts when SbgrpId is 0, updates otherwise; answers Status, SbgrpId and GroupId.</summary>
         public DataSet SubGroupInsertandUpdate(SubGroupMaster model, string dbName)
         {
-            return MasterRows.Save(dbName, model.SbgrpId, "SbgrpId, @GroupId AS GroupId",
-                "INSERT INTO Mst_SubGroupMain (SbgrpName, GrpId, SbgrpDescription) VALUES (@SbgrpName, @GroupId, @SbgrpDescription)",
-                @"UPDATE Mst_SubGroupMain SET SbgrpName = @SbgrpName, GrpId = @GroupId, SbgrpDescription = @SbgrpDescription
-                  WHERE SbgrpId = @SbgrpId", model);
+            return MasterRow.Save(dbName, "Mst_SubGroupMain", "SbgrpId", model.SbgrpId,
+                "SbgrpName, GrpId=GroupId, SbgrpDescription", model, "SbgrpId, @GroupId AS GroupId", "Saved");
         }
 
     }

@@ -24,9 +24,7 @@ namespace RENRALIN.Models
         /// <summary>Saves a unit: inserts when UnitId is 0, updates otherwise; answers Status and UnitId.</summary>
         public DataSet UnitInsertandUpdate(UnitMaster model, string dbName)
         {
-            return MasterRows.Save(dbName, model.UnitId, "UnitId",
-                "INSERT INTO Mst_UnitMain (UnitName, UnitDescription) VALUES (@UnitName, @UnitDescription)",
-                "UPDATE Mst_UnitMain SET UnitName = @UnitName, UnitDescription = @UnitDescription WHERE UnitId = @UnitId", model);
+            return MasterRow.Save(dbName, "Mst_UnitMain", "UnitId", model.UnitId, "UnitName, UnitDescription", model, null, "Saved");
         }
 
     }
