@@ -41,7 +41,7 @@ namespace RENRALIN.Models
             return SqlHelper.Batch(dbName, db =>
             {
                 DataRow head = lines.Rows[0];
-                int no = ToInt(head[kind.No]);
+                int no = SalesDocument.Int(head[kind.No]);
                 var keys = new Dictionary<string, object>();
                 string status = "Saved";
                 long id = 0;
@@ -63,7 +63,7 @@ namespace RENRALIN.Models
                     status = "Updated";
                     if (revise)
                     {
-                        keys["QuotationCount"] = ToInt(cur.Rows[0]["QuotationCount"]) + 1;
+                        keys["QuotationCount"] = SalesDocument.Int(cur.Rows[0]["QuotationCount"]) + 1;
                         db.Run("UPDATE " + kind.Main + " SET Revised = 1, DelFlag = 0 WHERE " + kind.MainId + " = @id", new { id });
                     }
                     else
@@ -136,12 +136,6 @@ namespace RENRALIN.Models
                 else if (lines.Columns.Contains(name) && name != "DelFlag") cols[name] = "IFNULL(NULLIF(@" + name + ", ''), " + c["dflt_value"] + ")";
             }
             return cols;
-        }
-
-        internal static int ToInt(object value)
-        {
-            decimal d;
-            return decimal.TryParse(Convert.ToString(value), out d) ? (int)d : 0;
         }
     }
 }
