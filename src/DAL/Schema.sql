@@ -213,7 +213,8 @@ CREATE TABLE Mst_Vehicle (VehicleId INTEGER PRIMARY KEY AUTOINCREMENT, Registrat
 -- BillSeriesId is the 'Sales' bill series that numbered it, BillSlNo its number; both repeat on the lines.
 -- SalesType tells the screen that saved it ('Sales', 'Press', 'Mobile', 'UsedCar', 'RentCar', ...);
 -- StockFlag 1 when its lines took stock out of Inv_Stock at the line's LocnId (saved as the line's location, else the
--- header's LocId), 0 when not (e.g. non-inventory sales).
+-- header's LocId), 0 when not (e.g. non-inventory sales). A line taken from a delivery order line (DOrdSubId) moves none:
+-- the delivery order did.
 CREATE TABLE Inv_SalesMain (SalesMainId INTEGER PRIMARY KEY AUTOINCREMENT, BillSeriesId INTEGER DEFAULT 0, BillSlNo INTEGER DEFAULT 0,
     SalesType TEXT DEFAULT 'Sales', StockFlag INTEGER DEFAULT 1, PayType TEXT, LPONumber TEXT, CustId INTEGER DEFAULT 0, CustName TEXT,
     CustAddress TEXT, CustPhnNew TEXT, InvDate TEXT, InvTerms TEXT, DueDate TEXT, LocId INTEGER DEFAULT 0, SalesManId INTEGER DEFAULT 0,
@@ -348,7 +349,8 @@ CREATE TABLE Inv_PackingHistory (PackingHistoryId INTEGER PRIMARY KEY AUTOINCREM
 -- Delivery orders: header and lines. DelFlag 1 marks a live (not cancelled) order.
 -- DoSeriesId is the DeliveryOrder bill series that numbered the order; SalesSeriesId/SalesNo and the
 -- lines' SaleSubId point at the sales invoice it was recalled from, OrderNo/SordSubId at the sales order.
--- A line's LocnId is the location whose stock it took out (the line's own, else the header's LocId); a saved line
+-- A line's LocnId is the location whose stock it took out (the line's own, else the header's LocId; none is taken for
+-- a line from an invoice line, whose invoice did); a saved line
 -- sets its sales order line's DOStatus = 1.
 CREATE TABLE Inv_DeliveryOrderMain (DeliveryOrderMainId INTEGER PRIMARY KEY AUTOINCREMENT, DeliveryOrderNo INTEGER NOT NULL,
     DoSeriesId INTEGER DEFAULT 0, PayType TEXT, LPONumber TEXT, CustId INTEGER DEFAULT 0, CustName TEXT, CustAddress TEXT,

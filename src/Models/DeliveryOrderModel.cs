@@ -104,8 +104,9 @@ namespace RENRALIN.Models
         /// <summary>
         /// Saves a delivery order (header repeated on each line): DeliveryOrderNo 0 numbers a new one from the
         /// DeliveryOrder series, otherwise the live order of that number is updated and its old lines' stock given
-        /// back. Each line takes its quantity out of stock at its location (LocnId, else the header's LocId) and
-        /// marks the sales order line it came from as delivered. Answers Status and DeliveryOrderNo.
+        /// back. Each line not taken from an invoice line (SaleSubId 0; the invoice moved its stock) takes its quantity
+        /// out of stock at its location (LocnId, else the header's LocId); each marks the sales order line it came from
+        /// as delivered. Answers Status and DeliveryOrderNo.
         /// </summary>
         public DataSet DeliveryOrderInsertandUpdate(DataTable model, string dbName)
         {
@@ -147,7 +148,7 @@ namespace RENRALIN.Models
                 {
                     mainId = db.Scalar("SELECT DeliveryOrderMainId FROM Inv_DeliveryOrderMain WHERE DeliveryOrderNo = @no AND DelFlag = 1", new { no });
                     if (mainId == null) throw new InvalidOperationException("No live delivery order " + no);
-                    foreach (DataRow old in db.Run("SELECT ProductId, LocnId, ProdQty FROM Inv_DeliveryOrderSub WHERE DeliveryOrderMainId = @mainId",
+                    foreach (DataRow old in db.Run("SELECT ProductId, LocnId, ProdQty FROM Inv_DeliveryOrderSub WHERE DeliveryOrderMainId = @mainId AND SaleSubId = 0",
                         new { mainId }).Tables[0].Rows)
                         StockLedger.Move(db, old["ProductId"], old["LocnId"], Convert.ToDecimal(old["ProdQty"]), 0);
                     db.Run(@"UPDATE Inv_SalesOrderSub SET DOStatus = 0 WHERE SalesOrderSubId IN
@@ -171,7 +172,7 @@ namespace RENRALIN.Models
                         VALUES (@mainId, @no, @ProductId, @ProductCode, @ProductDescr, @UnitId, @UnitName, @ProdQty, @ProdRate, @FcProdRate,
                         @ProdDisc, @FcProdDisc, @TaxableAmount, @FCTaxableAmount, @TaxId, @TaxPercent, @TaxAmount, @FCTaxAmount, @Amount,
                         @FCAmount, @loc, @SaleSubId, @SordSubId)", line, new { mainId, no, loc });
-                    StockLedger.Move(db, line["ProductId"], loc, 0, Convert.ToDecimal(line["ProdQty"]));
+                    if (Convert.ToInt32(line["SaleSubId"]) == 0) StockLedger.Move(db, line["ProductId"], loc, 0, Convert.ToDecimal(line["ProdQty"]));
                 }
                 return db.Run(@"UPDATE Inv_SalesOrderSub SET DOStatus = 1 WHERE SalesOrderSubId IN
                         (SELECT SordSubId FROM Inv_DeliveryOrderSub WHERE DeliveryOrderMainId = @mainId);
@@ -233,8 +234,8 @@ namespace RENRALIN.Models
 
 
         /// <summary>
-        /// Cancels the live delivery order numbered DeliveryOrderNo: marks it and its lines DelFlag 0, gives their stock
-        /// back and frees the sales order lines it delivered. Answers Status 'Cancelled' and DeliveryOrderNo.
+        /// Cancels the live delivery order numbered DeliveryOrderNo: marks it and its lines DelFlag 0, gives back the stock
+        /// of the lines not taken from an invoice line, and frees the sales order lines it delivered. Answers Status 'Cancelled' and DeliveryOrderNo.
         /// </summary>
         public DataSet DeliveryOrderCancel(DeliveryOrderModel model, string dbName)
         {
@@ -242,7 +243,7 @@ namespace RENRALIN.Models
             {
                 object id = db.Scalar("SELECT DeliveryOrderMainId FROM Inv_DeliveryOrderMain WHERE DelFlag = 1 AND DeliveryOrderNo = @DeliveryOrderNo", model);
                 if (id == null) return db.Run("SELECT 'Not Found' AS Status, @DeliveryOrderNo AS DeliveryOrderNo", model);
-                foreach (DataRow line in db.Run("SELECT ProductId, LocnId, ProdQty FROM Inv_DeliveryOrderSub WHERE DeliveryOrderMainId = @id",
+                foreach (DataRow line in db.Run("SELECT ProductId, LocnId, ProdQty FROM Inv_DeliveryOrderSub WHERE DeliveryOrderMainId = @id AND SaleSubId = 0",
                     new { id }).Tables[0].Rows)
                     StockLedger.Move(db, line["ProductId"], line["LocnId"], Convert.ToDecimal(line["ProdQty"]), 0);
                 return db.Run(@"UPDATE Inv_SalesOrderSub SET DOStatus = 0 WHERE SalesOrderSubId IN

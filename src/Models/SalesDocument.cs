@@ -9,23 +9,25 @@ namespace RENRALIN.Models
 {
     /// <summary>
     /// A numbered document of lines with stock (sales invoice, sales return): header table, line table, id, series and
-    /// number columns, bill type, and the way its lines move stock (-1 out, +1 in).
+    /// number columns, bill type, the way its lines move stock (-1 out, +1 in), and the SQL of the quantity of its line s
+    /// that live returns took back ("0" when nothing returns it).
     /// </summary>
     internal sealed class SalesDocument
     {
-        readonly string main, sub, id, series, number, billType, kind;
+        readonly string main, sub, id, series, number, billType, kind, returned;
         readonly int direction;
 
-        public SalesDocument(string main, string sub, string id, string series, string number, string billType, string kind, int direction)
+        public SalesDocument(string main, string sub, string id, string series, string number, string billType, string kind, int direction, string returned = "0")
         {
             this.main = main; this.sub = sub; this.id = id; this.series = series; this.number = number;
-            this.billType = billType; this.kind = kind; this.direction = direction;
+            this.billType = billType; this.kind = kind; this.direction = direction; this.returned = returned;
         }
 
         /// <summary>
         /// Saves lines (each repeating the header) in one transaction: a new document numbered from the series when the
-        /// number is 0, else replaces the live one (keeping its id and kind, its stock given back first); moves each line's
-        /// stock at its location (LocnId, else LocId) when its StockFlag (stockFlag for a new one) is 1; answers with
+        /// number is 0, else replaces the live one (keeping its id and kind, its stock given back first, and the line ids of its
+        /// items for the returns that point at them); moves each line's stock at its location (LocnId, else LocId) when its
+        /// StockFlag (stockFlag for a new one) is 1, unless the line was taken from a delivery order line; answers with
         /// answerSql (@Status, @MainId, @Number, @Now). Throws (rolled back) when the document to update is not live, or,
         /// with mustExist, when the number is 0.
         /// </summary>
@@ -34,6 +36,7 @@ namespace RENRALIN.Models
             return SqlHelper.Batch(dbName, db =>
             {
                 DataRow head = lines.Rows[0];
+                DataTable kept = null;
                 int seriesId = Int(head[series]), no = Int(head[number]);
                 object mainId = null;
                 string status = "Saved";
@@ -53,6 +56,7 @@ namespace RENRALIN.Models
                     type = was[kind].ToString();
                     stockFlag = Int(was["StockFlag"]);
                     GiveBack(db, mainId);
+                    kept = db.Run("SELECT rowid AS LineId, ProductId FROM " + sub + " WHERE " + id + " = @mainId ORDER BY rowid", new { mainId }).Tables[0];
                     db.Run("DELETE FROM " + sub + " WHERE " + id + " = @mainId; DELETE FROM " + main + " WHERE " + id + " = @mainId", new { mainId });
                     status = "Updated";
                 }
@@ -70,8 +74,14 @@ namespace RENRALIN.Models
                     var values = new Dictionary<string, object> { { id, mainId }, { series, seriesId }, { number, no }, { "LocnId", loc },
                         { "AvgCost", line["AverageCost"] }, { "DelFlag", 1 } };
                     if (line.Table.Columns.Contains("Salesubid")) values["SalesSubId"] = line["Salesubid"];
-                    Insert(db, sub, line, values);
-                    if (stockFlag == 1 && Int(line["ProductId"]) != 0)
+                    long lineId = Insert(db, sub, line, values);
+                    DataRow same = kept?.Rows.Cast<DataRow>().FirstOrDefault(r => Int(r["ProductId"]) == Int(line["ProductId"]));
+                    if (same != null)
+                    {
+                        db.Run("UPDATE " + sub + " SET rowid = @was WHERE rowid = @lineId", new { was = same["LineId"], lineId });
+                        kept.Rows.Remove(same);
+                    }
+                    if (stockFlag == 1 && Moves(line))
                     {
                         decimal qty = Dec(line["ProdQty"]);
                         StockLedger.Move(db, line["ProductId"], loc, direction > 0 ? qty : 0, direction < 0 ? qty : 0);
@@ -81,8 +91,9 @@ namespace RENRALIN.Models
             });
         }
 
-        /// <summary>Marks the live document seriesId/no (any series when seriesId is 0) and its lines DelFlag 0 and undoes
-        /// their stock; answers its series and number as BillSeriesId, BillSlNo, and Status (status, or 'Not Found').</summary>
+        /// <summary>Marks the live document seriesId/no (any series when seriesId is 0) and its lines DelFlag 0 and gives
+        /// back the stock still out (less what live returns took back); answers its series and number as BillSeriesId, BillSlNo,
+        /// and Status (status, or 'Not Found').</summary>
         public DataSet Drop(int seriesId, int no, string dbName, string status)
         {
             return SqlHelper.Batch(dbName, db =>
@@ -93,7 +104,7 @@ namespace RENRALIN.Models
                 if (mainId != null)
                 {
                     seriesId = Int(found.Rows[0][1]);
-                    GiveBack(db, mainId);
+                    GiveBack(db, mainId, true);
                     db.Run("UPDATE " + main + " SET DelFlag = 0 WHERE " + id + " = @mainId; UPDATE " + sub + " SET DelFlag = 0 WHERE " + id + " = @mainId", new { mainId });
                 }
                 return db.Run("SELECT @seriesId AS BillSeriesId, @no AS BillSlNo, @status AS Status",
@@ -101,15 +112,22 @@ namespace RENRALIN.Models
             });
         }
 
-        /// <summary>Undoes the stock moved by the live lines of a document.</summary>
-        void GiveBack(SqlHelper db, object mainId)
+        /// <summary>Undoes the stock moved by the live lines of a document (with lessReturned, less what returns took back).</summary>
+        void GiveBack(SqlHelper db, object mainId, bool lessReturned = false)
         {
-            foreach (DataRow line in db.Run("SELECT s.ProductId, s.LocnId, s.ProdQty FROM " + sub + " s JOIN " + main + " m ON m." + id + " = s." + id
-                + " WHERE s." + id + " = @mainId AND m.StockFlag = 1 AND s.DelFlag = 1 AND s.ProductId <> 0", new { mainId }).Tables[0].Rows)
+            foreach (DataRow line in db.Run("SELECT s.*, " + (lessReturned ? returned : "0") + " AS Returned FROM " + sub + " s JOIN " + main + " m ON m." + id + " = s." + id
+                + " WHERE s." + id + " = @mainId AND m.StockFlag = 1 AND s.DelFlag = 1", new { mainId }).Tables[0].Rows)
             {
-                decimal qty = Dec(line["ProdQty"]);
+                if (!Moves(line)) continue;
+                decimal qty = Dec(line["ProdQty"]) - Dec(line["Returned"]);
                 StockLedger.Move(db, line["ProductId"], line["LocnId"], direction < 0 ? qty : 0, direction > 0 ? qty : 0);
             }
+        }
+
+        /// <summary>Whether a line moves stock: it has an item and was not taken from a delivery order line (which moved it).</summary>
+        static bool Moves(DataRow line)
+        {
+            return Int(line["ProductId"]) != 0 && !(line.Table.Columns.Contains("DOrdSubId") && Int(line["DOrdSubId"]) != 0);
         }
 
         /// <summary>

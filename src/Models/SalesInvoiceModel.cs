@@ -175,7 +175,7 @@ namespace RENRALIN.Models
         public string WPrice { get; set; }
 
 
-        static readonly SalesDocument Invoice = new SalesDocument("Inv_SalesMain", "Inv_SalesSub", "SalesMainId", "BillSeriesId", "BillSlNo", "Sales", "SalesType", -1);
+        static readonly SalesDocument Invoice = new SalesDocument("Inv_SalesMain", "Inv_SalesSub", "SalesMainId", "BillSeriesId", "BillSlNo", "Sales", "SalesType", -1, IListSql.Returned);
 
         /// <summary>The answer of an invoice save: per line the Status, the number, and the stock left at its location.</summary>
         const string SavedLines = @"SELECT @Status AS Status, s.BillSlNo AS BillSrlNo, s.ProductCode, s.ProductDescr,

@@ -57,7 +57,7 @@ namespace RENRALIN.Tests
             return new DeliveryOrderModel { DeliveryOrderNo = no, ProductId = 1, ProductCode = "HAM", ProductDescr = "Hammer", ProdQty = qty,
                 ProdRate = 10, FcProdRate = 10, Amount = 10 * qty, FCAmount = 10 * qty, LocnId = locn, CustId = 1, CustName = "Acme",
                 InvDate = "2024-03-01", LPONumber = "LPO9", LocId = 1, SalesManId = 1, AreaId = 1, CurrencyId = 1, CurrencyRate = 1,
-                GrandTotal = 10 * qty, OrderNo = 1, SordSubId = "1", SalesNo = "1", BillSeriesId = 1, SaleSubId = "1" };
+                GrandTotal = 10 * qty, OrderNo = 1, SordSubId = "1", SalesNo = "1", BillSeriesId = 1, SaleSubId = "" };
         }
 
         DeliveryOrderModel Save(params DeliveryOrderModel[] lines)
@@ -141,7 +141,7 @@ namespace RENRALIN.Tests
             Assert.Equal(1L, Sql("SELECT DOStatus FROM Inv_SalesOrderSub WHERE SalesOrderSubId = 1").Tables[0].Rows[0][0]);
 
             var got = One<DeliveryOrderModel>(Json(c.DeliveryOrderGetandGets(new DeliveryOrderModel { DeliveryOrderNo = 1 }), "records"));
-            Assert.Equal(new object[] { "Acme", 3m, 1, 1, 1, "1", 1, 1 },
+            Assert.Equal(new object[] { "Acme", 3m, 1, 1, 1, "0", 1, 1 },
                 new object[] { got.CustName, got.ProdQty, got.LocnId, got.OrderNo, got.SalesOrderSubId, got.SaleSubId, got.BillSeriesId, got.BillSlNo });
             var found = One<DeliveryOrderModel>(Data(c.DeliveryOrderNoSearch(new DeliveryOrderModel { CustId = 1 })));
             Assert.Equal(new object[] { 1, "2024-03-01" }, new object[] { found.DeliveryOrderNo, found.InvDate });
@@ -173,6 +173,20 @@ namespace RENRALIN.Tests
 
             Sql("INSERT INTO Inv_SalesSub (SalesMainId, ProductId, ProdQty, DOrdSubId) VALUES (1, 1, 2, 2)");
             Assert.Equal(2, All<DeliveryOrderModel>(Json(c.DeliveryOrderGetandGets(new DeliveryOrderModel { DeliveryOrderNo = 1 }), "records"))[0].BelowCostFlag);
+        }
+
+        [Fact]
+        public void DeliveryOrderLinesTakenFromAnInvoiceLineMoveNoStock()
+        {
+            Seed();
+            var fromInvoice = Line(0, 3); fromInvoice.SaleSubId = "1";
+            Save(fromInvoice, Line(0, 2));
+            Assert.Equal(8m, Stock(1));
+            fromInvoice.DeliveryOrderNo = 1; fromInvoice.ProdQty = 5;
+            Save(fromInvoice);
+            Assert.Equal(10m, Stock(1));
+            new SalesInvoiceController().DeliveryOrderCancel(new DeliveryOrderModel { DeliveryOrderNo = 1 });
+            Assert.Equal(10m, Stock(1));
         }
 
         [Fact]

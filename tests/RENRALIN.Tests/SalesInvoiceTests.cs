@@ -130,6 +130,42 @@ namespace RENRALIN.Tests
         }
 
         [Fact]
+        public void InvoiceLinesTakenFromADeliveryOrderLineMoveNoStock()
+        {
+            var c = new SalesInvoiceController();
+            var fromOrder = Line(1, 3); fromOrder.DeliveryOrderNo = 1; fromOrder.DOrdSubId = 4;
+            c.SalesInsertandUpdate(new List<SalesInvoiceModel> { fromOrder, Line(2, 1) });
+            Assert.Equal("10|9", Stock(1) + "|" + Stock(2));
+            fromOrder.BillSlNo = 1; fromOrder.ProdQty = 5;
+            c.SalesInvoiceUpdate(new List<SalesInvoiceModel> { fromOrder });
+            Assert.Equal("10|10", Stock(1) + "|" + Stock(2));
+            c.SalesInvoiceCancel(new SalesInvoiceModel { BillSeriesId = 1, BillSlNo = 1 });
+            Assert.Equal(10m, Stock(1));
+        }
+
+        [Fact]
+        public void InvoiceUpdateKeepsTheLinesThatReturnsPointAt()
+        {
+            var c = new SalesInvoiceController();
+            c.SalesInsertandUpdate(new List<SalesInvoiceModel> { Line(2, 1), Line(1, 2) });
+            var back = ReturnLine(1, 1); back.Salesubid = "2";
+            c.SalesReturnInsertandUpdate(new List<SalesReturnModel> { back });
+            c.UsedCarSalesInvoiceUpdate(new List<SalesInvoiceModel> { Line(1, 2, 1), Line(2, 1, 1) });
+            var open = Rows(Json(c.SalesGetandGetsSalesretun(new SalesInvoiceModel()), "data")).Single(l => l.ProductId == 1);
+            Assert.Equal("2|1", open.SalesSubId + "|" + open.ProdQty);
+        }
+
+        [Fact]
+        public void CancelGivesBackOnlyWhatReturnsDidNot()
+        {
+            var c = new SalesInvoiceController();
+            c.SalesInsertandUpdate(new List<SalesInvoiceModel> { Line(1, 2) });
+            c.SalesReturnInsertandUpdate(new List<SalesReturnModel> { ReturnLine(1, 1) });
+            c.SalesInvoiceCancel(new SalesInvoiceModel { BillSeriesId = 1, BillSlNo = 1 });
+            Assert.Equal(10m, Stock(1));
+        }
+
+        [Fact]
         public void SalesReturnsSaveGetSearchAndUpdateWithStockBackIn()
         {
             var c = new SalesInvoiceController();
