@@ -393,13 +393,14 @@ namespace RENRALIN.Models
                     IFNULL(l.LocationName, '') AS LocationName, IFNULL(sm.FirstName, '') AS SalesMan, IFNULL(u.UserName, '') AS UserName,
                     IFNULL(j.JobCode, '') AS JobCode, s.SOSubId AS SoSubId, s.DOrdSubId AS DoSubId, IFNULL(i.HsnCode, '') AS hsncode,
                     IFNULL(i.Width, 0) AS width, IFNULL(i.Length, 0) AS length, IFNULL(i.Otherdescription, '') AS Otherdescription,
-                    IFNULL(c.TRNNumber, '') AS TRNNumber, 0 AS PdtCashAdvance, '' AS LOTNo, IFNULL(c.PhoneNumber, '') AS PhoneNumber, 0 AS ExcessAmt,
+                    IFNULL(c.TRNNumber, '') AS TRNNumber, IFNULL(m.CashAdvance, 0) AS PdtCashAdvance, IFNULL(s.Batch, '') AS LOTNo, IFNULL(c.PhoneNumber, '') AS PhoneNumber, 0 AS ExcessAmt,
                     IFNULL(c.CreditLimit, 0) AS CreditLimit, IFNULL(m.CreatedAt, '') AS CurrentTime, IFNULL(i.BelowCostFlag, 0) AS BelowCostFlag,
-                    '' AS Deldate, IFNULL(c.CustAccount, '') AS CustAccount, IFNULL(o.LPONumber, '') AS DoLPONumber, '' AS DailyPrice,
+                    IFNULL(o.InvDate, '') AS Deldate, IFNULL(c.CustAccount, '') AS CustAccount, IFNULL(o.LPONumber, '') AS DoLPONumber, '' AS DailyPrice,
                     '' AS WeeklyPrice, '' AS MonthlyPrice1, '' AS AnnualPrice, IFNULL(i.Weight, 0) AS IWeight, IFNULL(m.CustPhnNew, '') AS CustPhnNoNew,
-                    IFNULL(m.ChassisNo, '') AS ChassisNumber, '' AS ExportStatus" + InvoiceLines.Replace("WHERE", @"LEFT JOIN Mst_Item i ON i.ItemId = s.ProductId
+                    IFNULL(m.ChassisNo, '') AS ChassisNumber, IFNULL(e.Status, '') AS ExportStatus" + InvoiceLines.Replace("WHERE", @"LEFT JOIN Mst_Item i ON i.ItemId = s.ProductId
                 LEFT JOIN Mst_Users u ON u.UserId = m.UserId LEFT JOIN Mst_ProjectJob j ON j.ProjectJobId = m.JobNumber
-                LEFT JOIN Inv_DeliveryOrderMain o ON o.DeliveryOrderNo = m.DeliveryOrderNo AND m.DeliveryOrderNo <> 0 AND o.DelFlag = 1 WHERE") + @"
+                LEFT JOIN Inv_DeliveryOrderMain o ON o.DeliveryOrderNo = m.DeliveryOrderNo AND m.DeliveryOrderNo <> 0 AND o.DelFlag = 1
+                LEFT JOIN Inv_ExportSalesDoc e ON e.BillSeriesId = m.BillSeriesId AND e.BillSlNo = m.BillSlNo WHERE") + @"
                 AND (@SalesMainId = 0 OR m.SalesMainId = @SalesMainId) AND (@BillSeriesId = 0 OR m.BillSeriesId = @BillSeriesId)
                 AND (@BillSlNo = 0 OR m.BillSlNo = @BillSlNo) AND (@CustId = 0 OR m.CustId = @CustId) ORDER BY m.SalesMainId, s.SalesSubId", model);
         }
@@ -445,7 +446,7 @@ namespace RENRALIN.Models
                 m.PayType, m.LPONumber, m.InvTerms, m.DueDate, m.LocId, IFNULL(l.LocationName, '') AS LocationName, m.JobNumber,
                 IFNULL(pj.JobCode, '') AS JobCode, m.CashAdvance AS PdtCashAdvance, m.BillDiscount AS bildisc, " +
                 SalesOrderModel.TotalColumns + ", " + SalesOrderModel.NameColumns +
-                (lines ? ", s.SalesSubId, s.LocnId, IFNULL(i.Weight, 0) AS IWeight, " + SalesOrderModel.AmountColumns + ", " + SalesOrderModel.ItemColumns : "") +
+                (lines ? ", s.SalesSubId, s.LocnId, IFNULL(i.Weight, 0) AS IWeight, " + SalesOrderModel.AmountColumns + ", " + SalesOrderModel.LotItemColumns : "") +
                 " FROM Inv_SalesMain m LEFT JOIN Mst_BillSeries b ON b.id = m.BillSeriesId" + SalesOrderModel.NameJoins + SalesOrderModel.PlaceJoins +
                 (lines ? " JOIN Inv_SalesSub s ON s.SalesMainId = m.SalesMainId" + SalesOrderModel.ItemJoin : "") +
                 @" WHERE m.DelFlag = 1 AND (@BillSeriesId = 0 OR m.BillSeriesId = @BillSeriesId) AND (@BillSlNo = 0 OR m.BillSlNo = @BillSlNo)
@@ -639,7 +640,7 @@ namespace RENRALIN.Models
                 s.ProductDescr, s.UnitId, s.UnitName, s.ProdQty - " + IListSql.Returned + @" AS ProdQty, s.ProdRate, s.FcProdRate,
                 s.ProdDisc, s.FcProdDisc, s.TaxableAmount, s.FCTaxableAmount, s.TaxPercent, s.TaxId, s.TaxAmount, s.FCTaxAmount, s.Amount,
                 s.FCAmount, s.LocnId, s.AvgCost, s.SOSubId AS SoSubId, s.DOrdSubId AS DoSubId, IFNULL(s.ImeiNo, '') AS ImeiNo, s.DesignRate,
-                IFNULL(s.Batch, '') AS LOTNo, 0 AS PdtCashAdvance, m.BillDiscount AS bildisc, 0 AS ExcessAmt, IFNULL(i.HsnCode, '') AS hsncode,
+                IFNULL(s.Batch, '') AS LOTNo, IFNULL(m.CashAdvance, 0) AS PdtCashAdvance, m.BillDiscount AS bildisc, 0 AS ExcessAmt, IFNULL(i.HsnCode, '') AS hsncode,
                 IFNULL(i.Width, 0) AS width, IFNULL(i.Length, 0) AS length, IFNULL(i.Otherdescription, '') AS Otherdescription,
                 IFNULL(c.TRNNumber, '') AS TRNNumber, IFNULL(c.PhoneNumber, '') AS PhoneNumber, IFNULL(c.CreditLimit, 0) AS CreditLimit, " + IListSql.Bins + @"
             FROM Inv_SalesMain m JOIN Inv_SalesSub s ON s.SalesMainId = m.SalesMainId AND s.DelFlag = 1
@@ -680,7 +681,7 @@ namespace RENRALIN.Models
                     t.ProdRate, t.FcProdRate, t.ProdDisc, t.FcProdDisc, t.TaxableAmount, t.FCTaxableAmount, t.TaxPercent, t.TaxId, t.TaxAmount,
                     t.FCTaxAmount, t.Amount, t.FCAmount, t.LocnId, t.AvgCost, t.OrderNo, t.DeliveryOrderNo, t.SOSubId AS SoSubId,
                     t.DOrdSubId AS DoSubId, IFNULL(i.Otherdescription, '') AS Otherdescription, IFNULL(t.Batch, '') AS LOTNo,
-                    IFNULL(k.Stock_OpeningQty + k.Stock_InQty - k.Stock_OutQty, 0) AS Stock_Qty, 0 AS PdtCashAdvance, " + IListSql.Bins + @",
+                    IFNULL(k.Stock_OpeningQty + k.Stock_InQty - k.Stock_OutQty, 0) AS Stock_Qty, IFNULL(t.CashAdvance, 0) AS PdtCashAdvance, " + IListSql.Bins + @",
                     IFNULL(i.BelowCostFlag, 0) AS BelowCostFlag
                 FROM Inv_TempSales t LEFT JOIN Mst_Item i ON i.ItemId = t.ProductId
                 LEFT JOIN Inv_Stock k ON k.Stock_Item_Id = t.ProductId AND k.Stock_deptId = IFNULL(NULLIF(t.LocnId, 0), t.LocId)

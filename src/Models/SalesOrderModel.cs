@@ -130,6 +130,9 @@ namespace RENRALIN.Models
         internal const string ItemColumns = @"IFNULL(i.AvgCost, 0) AS AvgCost, '' AS LOTNo, i.BinA, i.BinB, i.BinC, i.BinD, i.BinE, i.BinF,
             i.BinG, i.BinH, i.Model2, IFNULL(i.BelowCostFlag, 0) AS BelowCostFlag, 0 AS InclTax";
 
+        /// <summary>ItemColumns for lines s that keep their lot (Batch): the lot read from the line.</summary>
+        internal static readonly string LotItemColumns = ItemColumns.Replace("'' AS LOTNo", "IFNULL(s.Batch, '') AS LOTNo");
+
         internal const string ItemJoin = " LEFT JOIN Mst_Item i ON i.ItemId = s.ProductId";
 
         /// <summary>Amount columns of the line s.</summary>
@@ -168,7 +171,7 @@ namespace RENRALIN.Models
             return SqlHelper.Fill(dbName, "SELECT m.SalesOrderMainId, m.OrderNo, m.PayType, m.LPONumber, m.InvTerms, m.ExpectedDate, m.LocId, " +
                 @"IFNULL(l.LocationName, '') AS LocationName, m.JobNumber, IFNULL(pj.JobCode, '') AS JobCode, m.Attention, m.Subject,
                 m.Comments, m.Delivery, " + TotalColumns + ", " + NameColumns +
-                (lines ? ", s.SalesOrderSubId, s.LocnId, s.DesignRate, " + AmountColumns + ", " + ItemColumns + ", " + PhoneColumn : "") +
+                (lines ? ", s.SalesOrderSubId, s.LocnId, s.DesignRate, " + AmountColumns + ", " + LotItemColumns + ", " + PhoneColumn : "") +
                 " FROM Inv_SalesOrderMain m" + NameJoins + PlaceJoins +
                 (lines ? " JOIN Inv_SalesOrderSub s ON s.SalesOrderMainId = m.SalesOrderMainId" + ItemJoin + PhoneJoin : "") +
                 @" WHERE m.DelFlag = 1 AND (@OrderNo = 0 OR m.OrderNo = @OrderNo) AND (@CustId = 0 OR m.CustId = @CustId)

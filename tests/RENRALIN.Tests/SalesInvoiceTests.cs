@@ -167,6 +167,26 @@ namespace RENRALIN.Tests
         }
 
         [Fact]
+        public void InvoiceReadsGiveBackTheSavedLotCashAdvanceExportStatusAndDeliveryDate()
+        {
+            var c = new SalesInvoiceController();
+            c.DeliveryOrderInsertandUpdate(new List<DeliveryOrderModel> { new DeliveryOrderModel { ProductId = 2, ProdQty = 1, LocId = 1, CustId = 5, InvDate = "2024-04-20" } });
+            var line = Line(1, 3); line.Batch = "LOT-77"; line.CashAdvance = 7; line.DeliveryOrderNo = 1;
+            c.SalesInsertandUpdate(new List<SalesInvoiceModel> { line });
+            c.ExportSalesDocsSave(new List<SalesInvoiceModel> { new SalesInvoiceModel { BillSeriesId = 1, BillSlNo = 1, Status = "Shipped" } });
+            var read = Rows(Json(c.SalesGetandGets(new SalesInvoiceModel { BillSlNo = 1 }), "SalesGetandGets")).Single();
+            Assert.Equal("LOT-77|Shipped|2024-04-20", read.LOTNo + "|" + read.Variable1 + "|" + read.Deldate);
+            Assert.Equal(7m, read.PdtCashAdvance);
+            Assert.Equal(7m, Rows(Json(c.SalesGetandGetsSalesretun(new SalesInvoiceModel { BillSlNo = 1 }), "data")).Single().PdtCashAdvance);
+            Assert.Equal(7m, Rows(Json(c.SalesInvoiceGetProductsSalesReturn(new SalesInvoiceModel { BillSlNo = 1 }), "data")).Single().TotalDiscount);
+            Assert.Equal("LOT-77", Rows(Json(c.SalesInvoiceGetProducts(new SalesInvoiceModel { BillSlNo = 1 }), "SalesInvoiceProducts")).Single().LOTNo);
+            c.TemporarySalesInsertandUpdate(new List<SalesInvoiceModel> { line });
+            Assert.Equal(7m, Rows(c.PrevoiusUnsavedProductofCustomer(new SalesInvoiceModel { CustId = 5 })).Single().PdtCashAdvance);
+            c.SalesOrderInsertandUpdate(new List<SalesOrderModel> { new SalesOrderModel { ProductId = 1, ProdQty = 1, Batch = "LOT-8", CustId = 5, LocId = 1 } });
+            Assert.Equal("LOT-8", Rows<SalesOrderModel>(Json(c.SalesOrderGetProductsSalesInv(new SalesOrderModel { OrderNo = 1 }), "data")).Single().LOTNo);
+        }
+
+        [Fact]
         public void DriversAreTheEmployeesWithADriverDesignation()
         {
             Sql(@"INSERT INTO Mst_Designation (DesignationId, DesignationCode, DesignationDescription) VALUES (1, 'DRV', 'Driver'), (2, 'ACC', 'Accountant');
