@@ -148,12 +148,8 @@ namespace RENRALIN.Models
                 {
                     mainId = db.Scalar("SELECT DeliveryOrderMainId FROM Inv_DeliveryOrderMain WHERE DeliveryOrderNo = @no AND DelFlag = 1", new { no });
                     if (mainId == null) throw new InvalidOperationException("No live delivery order " + no);
-                    foreach (DataRow old in db.Run("SELECT ProductId, LocnId, ProdQty FROM Inv_DeliveryOrderSub WHERE DeliveryOrderMainId = @mainId AND SaleSubId = 0",
-                        new { mainId }).Tables[0].Rows)
-                        StockLedger.Move(db, old["ProductId"], old["LocnId"], Convert.ToDecimal(old["ProdQty"]), 0);
-                    db.Run(@"UPDATE Inv_SalesOrderSub SET DOStatus = 0 WHERE SalesOrderSubId IN
-                            (SELECT SordSubId FROM Inv_DeliveryOrderSub WHERE DeliveryOrderMainId = @mainId);
-                        DELETE FROM Inv_DeliveryOrderSub WHERE DeliveryOrderMainId = @mainId;
+                    Undo(db, mainId);
+                    db.Run(@"DELETE FROM Inv_DeliveryOrderSub WHERE DeliveryOrderMainId = @mainId;
                         UPDATE Inv_DeliveryOrderMain SET PayType = @PayType, LPONumber = @LPONumber, CustId = @CustId, CustName = @CustName,
                         CustAddress = @CustAddress, InvDate = @InvDate, VehicleId = @VehicleId, ExpectedDate = @ExpectedDate, LocId = @LocId,
                         SalesManId = @SalesManId, AreaId = @AreaId, CurrencyId = @CurrencyId, CurrencyRate = @CurrencyRate, DriverId = @DriverId,
@@ -243,15 +239,24 @@ namespace RENRALIN.Models
             {
                 object id = db.Scalar("SELECT DeliveryOrderMainId FROM Inv_DeliveryOrderMain WHERE DelFlag = 1 AND DeliveryOrderNo = @DeliveryOrderNo", model);
                 if (id == null) return db.Run("SELECT 'Not Found' AS Status, @DeliveryOrderNo AS DeliveryOrderNo", model);
-                foreach (DataRow line in db.Run("SELECT ProductId, LocnId, ProdQty FROM Inv_DeliveryOrderSub WHERE DeliveryOrderMainId = @id AND SaleSubId = 0",
-                    new { id }).Tables[0].Rows)
-                    StockLedger.Move(db, line["ProductId"], line["LocnId"], Convert.ToDecimal(line["ProdQty"]), 0);
-                return db.Run(@"UPDATE Inv_SalesOrderSub SET DOStatus = 0 WHERE SalesOrderSubId IN
-                        (SELECT SordSubId FROM Inv_DeliveryOrderSub WHERE DeliveryOrderMainId = @id);
-                    UPDATE Inv_DeliveryOrderSub SET DelFlag = 0 WHERE DeliveryOrderMainId = @id;
+                Undo(db, id);
+                return db.Run(@"UPDATE Inv_DeliveryOrderSub SET DelFlag = 0 WHERE DeliveryOrderMainId = @id;
                     UPDATE Inv_DeliveryOrderMain SET DelFlag = 0 WHERE DeliveryOrderMainId = @id;
                     SELECT 'Cancelled' AS Status, @DeliveryOrderNo AS DeliveryOrderNo", model, new { id });
             });
+        }
+
+        /// <summary>
+        /// Undoes what the lines of delivery order mainId did: gives back the stock of those not taken from an invoice line,
+        /// and frees the sales order lines they delivered.
+        /// </summary>
+        static void Undo(SqlHelper db, object mainId)
+        {
+            foreach (DataRow line in db.Run("SELECT ProductId, LocnId, ProdQty FROM Inv_DeliveryOrderSub WHERE DeliveryOrderMainId = @mainId AND SaleSubId = 0",
+                new { mainId }).Tables[0].Rows)
+                StockLedger.Move(db, line["ProductId"], line["LocnId"], Convert.ToDecimal(line["ProdQty"]), 0);
+            db.Run(@"UPDATE Inv_SalesOrderSub SET DOStatus = 0 WHERE SalesOrderSubId IN
+                (SELECT SordSubId FROM Inv_DeliveryOrderSub WHERE DeliveryOrderMainId = @mainId)", new { mainId });
         }
 
         /// <summary>The answer of a gas-trading delivery order save: per line the Status, the number, and the stock left at its location.</summary>
