@@ -54,6 +54,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                return Json(new { json = lstloc, success = false }, JsonRequestBehavior.AllowGet);
             }
             return Json(new { json = lstloc, success = true }, JsonRequestBehavior.AllowGet);
         }
@@ -81,6 +82,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                return Json(new { json = lstloc, success = false }, JsonRequestBehavior.AllowGet);
             }
             return Json(new { json = lstloc, success = true }, JsonRequestBehavior.AllowGet);
         }
@@ -109,6 +111,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                return Json(new { json = lstloc, success = false }, JsonRequestBehavior.AllowGet);
             }
             return Json(new { json = lstloc, success = true }, JsonRequestBehavior.AllowGet);
         }
@@ -133,6 +136,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                return Json(new { json = lstLoc, success = false }, JsonRequestBehavior.AllowGet);
             }
 
             return Json(new { json = lstLoc, success = true }, JsonRequestBehavior.AllowGet);
@@ -161,6 +165,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                return Json(new { json = lstEM, success = false }, JsonRequestBehavior.AllowGet);
             }
             return Json(new { json = lstEM, success = true }, JsonRequestBehavior.AllowGet);
 
@@ -179,7 +184,7 @@ namespace RENRALIN.Controllers
                 if (imageName.Contains("EMPIMG"))
                     path = System.IO.Path.Combine(Server.MapPath("~/ProjectImages/Employee/" + empId + "/"), imageName + ".png");
                 else
-                    path = System.IO.Path.Combine(Server.MapPath("~/ProjectImages/Employee/" + empId + "/"), imageName + "." + Ext);
+                    path = System.IO.Path.Combine(Server.MapPath("~/ProjectImages/Employee/" + empId + "/"), imageName + UploadType("." + Ext));
                 path = EnsureUnder("~/ProjectImages/Employee/", path);
                 Request.Files[file].SaveAs(path);
             }
@@ -207,6 +212,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                return Json(new { json = lstEM, success = false }, JsonRequestBehavior.AllowGet);
             }
             return Json(new { json = lstEM, success = true }, JsonRequestBehavior.AllowGet);
 
@@ -346,6 +352,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                return Json(new { json = lstlocEmp, success = false }, JsonRequestBehavior.AllowGet);
             }
             return Json(new { json = lstlocEmp, success = true }, JsonRequestBehavior.AllowGet);
         }
@@ -375,6 +382,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                return Json(new { json = lstloc, success = false }, JsonRequestBehavior.AllowGet);
             }
             return Json(new { json = lstloc, success = true }, JsonRequestBehavior.AllowGet);
         }
@@ -404,6 +412,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                return Json(new { json = lstlocEmp, success = false }, JsonRequestBehavior.AllowGet);
             }
             return Json(new { json = lstlocEmp, success = true }, JsonRequestBehavior.AllowGet);
         }
@@ -415,7 +424,7 @@ namespace RENRALIN.Controllers
             {
                 var fileName = System.IO.Path.GetFileName(Request.Files[file].FileName);
                 string imageName = Request.Form["imageName"];
-                string Ext = System.IO.Path.GetExtension(fileName);
+                string Ext = UploadType(System.IO.Path.GetExtension(fileName));
                 string path = System.IO.Path.Combine(Server.MapPath("~/ProjectImages/Employee/" + Request.Form["UniqueId"] + "/"), imageName + Ext);
                 path = EnsureUnder("~/ProjectImages/Employee/", path);
                 Request.Files[file].SaveAs(path);
@@ -514,6 +523,14 @@ namespace RENRALIN.Controllers
             return full;
         }
 
+        private static string UploadType(string ext)
+        {
+            string[] allowed = { ".png", ".jpg", ".jpeg", ".gif", ".bmp", ".pdf", ".doc", ".docx", ".xls", ".xlsx", ".txt", ".csv" };
+            if (!allowed.Contains(ext, StringComparer.OrdinalIgnoreCase))
+                throw new HttpException(400, "Invalid file type.");
+            return ext;
+        }
+
         private void EmptyFolder(DirectoryInfo directory)
         {
             foreach (FileInfo file in directory.GetFiles()) file.Delete();
@@ -558,7 +575,7 @@ namespace RENRALIN.Controllers
             {
                 var fileName = System.IO.Path.GetFileName(Request.Files[file].FileName);
                 string imageName = Request.Form["imageName"];
-                string Ext = System.IO.Path.GetExtension(fileName);
+                string Ext = UploadType(System.IO.Path.GetExtension(fileName));
                 string path = System.IO.Path.Combine(Server.MapPath("~/ProjectImages/DocumentUploads/"+ Request.Form["UniqueId"] + "/"), imageName + Ext);
                 path = EnsureUnder("~/ProjectImages/DocumentUploads/", path);
                 Request.Files[file].SaveAs(path);
@@ -618,6 +635,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                return Json(new { json = lstDM, success = false }, JsonRequestBehavior.AllowGet);
             }
             return Json(new { json = lstDM, success = true }, JsonRequestBehavior.AllowGet);
 
@@ -645,6 +663,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                return Json(new {json = lstdv, success = false }, JsonRequestBehavior.AllowGet);
             }
             return Json(new {json = lstdv, success = true }, JsonRequestBehavior.AllowGet);
         }

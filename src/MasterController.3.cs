@@ -27,14 +27,14 @@ namespace RENRALIN.Controllers
 
                 // Only Tables[0] is read, so any further result sets are ignored. If the data
                 // layer returns no tables, the Tables[0] lookup throws and the catch below answers
-                // with an empty Data list.
+                // with an empty Data list and jsonstatus false.
                 foreach (DataRow dr in dslist.Tables[0].Rows)
                 {
                     CostCenterModel list1 = new CostCenterModel();
                     list1.Status = dr["Status"].ToString();
                     // The value goes through ToString before parsing. A DBNull column becomes an
                     // empty string, and Convert.ToInt32 throws FormatException on it. That aborts
-                    // the loop, and only the rows already added are sent back.
+                    // the loop, and the rows already added are sent back with jsonstatus false.
                     list1.CostCenterId = Convert.ToInt32(dr["CostCenterId"].ToString());
                     data.Add(list1);
                 }
@@ -42,10 +42,9 @@ namespace RENRALIN.Controllers
             catch (Exception e)
             {
                 Console.WriteLine("Message  :" + e.Message + "+" + e.StackTrace);
+                return Json(new { Data = data, jsonstatus = false }, JsonRequestBehavior.AllowGet);
             }
-            // jsonstatus is always true, even after an exception, so the browser can only tell
-            // success from failure by Status or by an empty Data list. AllowGet lets the JSON go
-            // out on a GET request as well.
+            // AllowGet lets the JSON go out on a GET request as well.
             return Json(new { Data = data, jsonstatus = true }, JsonRequestBehavior.AllowGet);
         }
 
@@ -78,6 +77,7 @@ namespace RENRALIN.Controllers
             catch (Exception e)
             {
                 Console.WriteLine("Message  :" + e.Message + "+" + e.StackTrace);
+                return Json(new { Data = data, jsonstatus = false }, JsonRequestBehavior.AllowGet);
             }
             return Json(new { Data = data, jsonstatus = true }, JsonRequestBehavior.AllowGet);
         }
@@ -107,6 +107,7 @@ namespace RENRALIN.Controllers
             catch (Exception e)
             {
                 Console.WriteLine("Message  :" + e.Message + "+" + e.StackTrace);
+                return Json(new { Data = data, jsonstatus = false }, JsonRequestBehavior.AllowGet);
             }
             return Json(new { Data = data, jsonstatus = true }, JsonRequestBehavior.AllowGet);
         }
@@ -114,7 +115,7 @@ namespace RENRALIN.Controllers
         /// <summary>
         /// Lists uploaded documents. The column names differ from the property names (Doc_RefNo to
         /// ReferenceNo, FileName to Filename), so a renamed column throws ArgumentException. The
-        /// catch then returns an empty list.
+        /// catch then returns an empty list with jsonstatus false.
         /// </summary>
         [HttpPost]
         public ActionResult DocumentUploadGetandGets(ItemMasterModel ItemMasterModel)
@@ -142,6 +143,7 @@ namespace RENRALIN.Controllers
             catch (Exception e)
             {
                 Console.WriteLine("Message  :" + e.Message + "+" + e.StackTrace);
+                return Json(new { Data = data, jsonstatus = false }, JsonRequestBehavior.AllowGet);
             }
             return Json(new { Data = data, jsonstatus = true }, JsonRequestBehavior.AllowGet);
         }
@@ -170,6 +172,7 @@ namespace RENRALIN.Controllers
             catch (Exception e)
             {
                 Console.WriteLine("Message  :" + e.Message + "+" + e.StackTrace);
+                return Json(new { Data = data, jsonstatus = false }, JsonRequestBehavior.AllowGet);
             }
             return Json(new { Data = data, jsonstatus = true }, JsonRequestBehavior.AllowGet);
         }
@@ -198,6 +201,7 @@ namespace RENRALIN.Controllers
             catch (Exception e)
             {
                 Console.WriteLine("Message  :" + e.Message + "+" + e.StackTrace);
+                return Json(new { Data = data, jsonstatus = false }, JsonRequestBehavior.AllowGet);
             }
             return Json(new { Data = data, jsonstatus = true }, JsonRequestBehavior.AllowGet);
         }
@@ -227,6 +231,7 @@ namespace RENRALIN.Controllers
             catch (Exception e)
             {
                 Console.WriteLine("Message  :" + e.Message + "+" + e.StackTrace);
+                return Json(new { Data = data, jsonstatus = false }, JsonRequestBehavior.AllowGet);
             }
             return Json(new { Data = data, jsonstatus = true }, JsonRequestBehavior.AllowGet);
         }
@@ -255,6 +260,7 @@ namespace RENRALIN.Controllers
             catch (Exception e)
             {
                 Console.WriteLine("Message  :" + e.Message + "+" + e.StackTrace);
+                return Json(new { Data = data, jsonstatus = false }, JsonRequestBehavior.AllowGet);
             }
             return Json(new { Data = data, jsonstatus = true }, JsonRequestBehavior.AllowGet);
         }
@@ -283,6 +289,7 @@ namespace RENRALIN.Controllers
             catch (Exception e)
             {
                 Console.WriteLine("Message  :" + e.Message + "+" + e.StackTrace);
+                return Json(new { Data = data, jsonstatus = false }, JsonRequestBehavior.AllowGet);
             }
             return Json(new { Data = data, jsonstatus = true }, JsonRequestBehavior.AllowGet);
         }
@@ -313,6 +320,7 @@ namespace RENRALIN.Controllers
             catch (Exception e)
             {
                 Console.WriteLine("Message  :" + e.Message + "+" + e.StackTrace);
+                return Json(new { Data = data, jsonstatus = false }, JsonRequestBehavior.AllowGet);
             }
             return Json(new { Data = data, jsonstatus = true }, JsonRequestBehavior.AllowGet);
         }
@@ -356,6 +364,7 @@ namespace RENRALIN.Controllers
             catch (Exception e)
             {
                 Console.WriteLine("Message  :" + e.Message + "+" + e.StackTrace);
+                return Json(new { Data = data, jsonstatus = false }, JsonRequestBehavior.AllowGet);
             }
             return Json(new { Data = data, jsonstatus = true }, JsonRequestBehavior.AllowGet);
         }
@@ -417,6 +426,7 @@ namespace RENRALIN.Controllers
             catch (Exception e)
             {
                 Console.WriteLine("Message  :" + e.Message + "+" + e.StackTrace);
+                return Json(new { Data = data, jsonstatus = false }, JsonRequestBehavior.AllowGet);
             }
             return Json(new { Data = data, jsonstatus = true }, JsonRequestBehavior.AllowGet);
         }
@@ -446,6 +456,7 @@ namespace RENRALIN.Controllers
             catch (Exception e)
             {
                 Console.WriteLine("Message  :" + e.Message + "+" + e.StackTrace);
+                return Json(new { Data = data, jsonstatus = false }, JsonRequestBehavior.AllowGet);
             }
             return Json(new { Data = data, jsonstatus = true }, JsonRequestBehavior.AllowGet);
         }
@@ -473,6 +484,7 @@ namespace RENRALIN.Controllers
             catch (Exception e)
             {
                 Console.WriteLine("Message  :" + e.Message + "+" + e.StackTrace);
+                return Json(new { Data = data, jsonstatus = false }, JsonRequestBehavior.AllowGet);
             }
             return Json(new { Data = data, jsonstatus = true }, JsonRequestBehavior.AllowGet);
         }
@@ -505,6 +517,7 @@ namespace RENRALIN.Controllers
             catch (Exception e)
             {
                 Console.WriteLine("Message  :" + e.Message + "+" + e.StackTrace);
+                return Json(new { Data = data, jsonstatus = false }, JsonRequestBehavior.AllowGet);
             }
             return Json(new { Data = data, jsonstatus = true }, JsonRequestBehavior.AllowGet);
         }
@@ -541,6 +554,7 @@ namespace RENRALIN.Controllers
             catch (Exception e)
             {
                 Console.WriteLine("Message  :" + e.Message + "+" + e.StackTrace);
+                return Json(new { Data = data, jsonstatus = false }, JsonRequestBehavior.AllowGet);
             }
             return Json(new { Data = data, jsonstatus = true }, JsonRequestBehavior.AllowGet);
         }
@@ -569,6 +583,7 @@ namespace RENRALIN.Controllers
             catch (Exception e)
             {
                 Console.WriteLine("Message  :" + e.Message + "+" + e.StackTrace);
+                return Json(new { Data = data, jsonstatus = false }, JsonRequestBehavior.AllowGet);
             }
             return Json(new { Data = data, jsonstatus = true }, JsonRequestBehavior.AllowGet);
         }
@@ -608,6 +623,7 @@ namespace RENRALIN.Controllers
             catch (Exception e)
             {
                 Console.WriteLine("Message  :" + e.Message + "+" + e.StackTrace);
+                return Json(new { Data = data, jsonstatus = false }, JsonRequestBehavior.AllowGet);
             }
             return Json(new { Data = data, jsonstatus = true }, JsonRequestBehavior.AllowGet);
         }
@@ -637,6 +653,7 @@ namespace RENRALIN.Controllers
             catch (Exception e)
             {
                 Console.WriteLine("Message  :" + e.Message + "+" + e.StackTrace);
+                return Json(new { Data = data, jsonstatus = false }, JsonRequestBehavior.AllowGet);
             }
             return Json(new { Data = data, jsonstatus = true }, JsonRequestBehavior.AllowGet);
         }
@@ -666,6 +683,7 @@ namespace RENRALIN.Controllers
             catch (Exception e)
             {
                 Console.WriteLine("Message  :" + e.Message + "+" + e.StackTrace);
+                return Json(new { Data = data, jsonstatus = false }, JsonRequestBehavior.AllowGet);
             }
             return Json(new { Data = data, jsonstatus = true }, JsonRequestBehavior.AllowGet);
         }
@@ -697,6 +715,7 @@ namespace RENRALIN.Controllers
             catch (Exception e)
             {
                 Console.WriteLine("Message  :" + e.Message + "+" + e.StackTrace);
+                return Json(new { Data = data, jsonstatus = false }, JsonRequestBehavior.AllowGet);
             }
             return Json(new { Data = data, jsonstatus = true }, JsonRequestBehavior.AllowGet);
         }

@@ -116,10 +116,8 @@ namespace RENRALIN.Controllers
 
             {
 
-                // Status is true on every path. When the stored procedure or the mapping throws,
-                // the message only goes to the console, and the client gets the rows mapped before
-                // the failure, which may be none.
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                return Json(new { data = _lstCustomerMaster, status = false }, JsonRequestBehavior.AllowGet);
 
             }
             return Json(new { data = _lstCustomerMaster, status = true }, JsonRequestBehavior.AllowGet);
@@ -152,6 +150,7 @@ namespace RENRALIN.Controllers
             {
 
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                return Json(new { data = _lstCustomerMaster, status = false }, JsonRequestBehavior.AllowGet);
 
             }
             return Json(new { data = _lstCustomerMaster, status = true }, JsonRequestBehavior.AllowGet);
@@ -194,6 +193,7 @@ namespace RENRALIN.Controllers
             {
 
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                return Json(new { data = _lstProjectJobModel, status = false }, JsonRequestBehavior.AllowGet);
 
             }
             return Json(new { data = _lstProjectJobModel, status = true }, JsonRequestBehavior.AllowGet);
@@ -238,6 +238,7 @@ namespace RENRALIN.Controllers
             {
 
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                return Json(new { data = _lstCustomerMaster, status = false }, JsonRequestBehavior.AllowGet);
 
             }
             return Json(new { data = _lstCustomerMaster, status = true }, JsonRequestBehavior.AllowGet);
@@ -433,8 +434,7 @@ namespace RENRALIN.Controllers
                     objItemMasterModel.PendingName = _DataRow["Completed"].ToString();
                     // A DBNull cell becomes an empty string through ToString, and Convert.ToInt32
                     // of an empty string throws a FormatException. The catch below then ends the
-                    // loop. For example, with three rows where the second has a null Pending, only
-                    // the first row is returned.
+                    // loop and fails the request, so no partial list is returned.
                     objItemMasterModel.PendingQty = Convert.ToInt32(_DataRow["Pending"].ToString());
                     objItemMasterModel.DocTypeId = Convert.ToInt32(_DataRow["upcomming"].ToString());
                     _lstItemMasterModel.Add(objItemMasterModel);
@@ -448,6 +448,7 @@ namespace RENRALIN.Controllers
             {
 
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                throw;
 
             }
             JsonResult result = new JsonResult();
@@ -493,6 +494,7 @@ namespace RENRALIN.Controllers
             {
 
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                throw;
 
             }
             JsonResult result = new JsonResult();
@@ -522,8 +524,8 @@ namespace RENRALIN.Controllers
                 {
                     ItemMasterModel objItemMasterModel = new ItemMasterModel();
                     objItemMasterModel.PendingName = _DataRow["PendingName"].ToString();
-                    // If TotalPendingNo or TypeId is null, the conversion throws and the list is
-                    // cut off at that row.
+                    // If TotalPendingNo or TypeId is null, the conversion throws and the request
+                    // fails.
                     objItemMasterModel.PendingQty = Convert.ToInt32(_DataRow["TotalPendingNo"].ToString());
                     objItemMasterModel.DocTypeId = Convert.ToInt32(_DataRow["TypeId"].ToString());
                     _lstItemMasterModel.Add(objItemMasterModel);
@@ -537,6 +539,7 @@ namespace RENRALIN.Controllers
             {
 
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                throw;
 
             }
             JsonResult result = new JsonResult();
@@ -567,7 +570,7 @@ namespace RENRALIN.Controllers
                     objItemMasterModel.Bank = _DataRow["Bank"].ToString();
                     // Convert.ToDecimal on a string parses with the server's current culture. A
                     // value already turned to text by ToString round-trips in the same culture,
-                    // but a null Amount throws and stops the loop.
+                    // but a null Amount throws and fails the request.
                     objItemMasterModel.Amount = Convert.ToDecimal(_DataRow["Amount"].ToString());
                     objItemMasterModel.Name = _DataRow["Name"].ToString();
                     objItemMasterModel.TypeName = _DataRow["TypeName"].ToString();
@@ -585,6 +588,7 @@ namespace RENRALIN.Controllers
             {
 
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                throw;
 
             }
             JsonResult result = new JsonResult();
@@ -612,7 +616,7 @@ namespace RENRALIN.Controllers
                 // because values are placed by position, not by name.
                 _PODataTable = Common.CreateTable(new string[] { "UserID", "GroupName", "Flag" });
                 // A null list from model binding makes this foreach throw. The catch then returns
-                // an empty list with status true. An empty list sends a table with no rows.
+                // an empty list with status false. An empty list sends a table with no rows.
                 foreach (RENRALIN.Models.AreaMaster _AreaMasters in AreaMaster)
                 {
                     // DelFlag goes into the Flag column, so the one table carries both saves and
@@ -638,6 +642,7 @@ namespace RENRALIN.Controllers
             {
 
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                return Json(new { data = _lstAreaMaster, status = false }, JsonRequestBehavior.AllowGet);
 
             }
             return Json(new { data = _lstAreaMaster, status = true }, JsonRequestBehavior.AllowGet);
@@ -674,6 +679,7 @@ namespace RENRALIN.Controllers
             {
 
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                return Json(new { data = _lstUsersModel, status = false }, JsonRequestBehavior.AllowGet);
 
             }
             return Json(new { data = _lstUsersModel, status = true }, JsonRequestBehavior.AllowGet);
@@ -711,6 +717,7 @@ namespace RENRALIN.Controllers
             {
 
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                return Json(new { data = _lstAreaMaster, status = false }, JsonRequestBehavior.AllowGet);
 
             }
             return Json(new { data = _lstAreaMaster, status = true }, JsonRequestBehavior.AllowGet);
@@ -750,6 +757,7 @@ namespace RENRALIN.Controllers
             {
 
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                return Json(new { data = _lstAreaMaster, status = false }, JsonRequestBehavior.AllowGet);
 
             }
             return Json(new { data = _lstAreaMaster, status = true }, JsonRequestBehavior.AllowGet);
@@ -803,6 +811,7 @@ namespace RENRALIN.Controllers
             {
 
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                return Json(new { data = _lstUserLogin, status = false }, JsonRequestBehavior.AllowGet);
 
             }
             return Json(new { data = _lstUserLogin, status = true }, JsonRequestBehavior.AllowGet);
@@ -842,6 +851,7 @@ namespace RENRALIN.Controllers
             {
 
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                return Json(new { data = _lstUserLogin, status = false }, JsonRequestBehavior.AllowGet);
 
             }
             return Json(new { data = _lstUserLogin, status = true }, JsonRequestBehavior.AllowGet);
@@ -864,7 +874,7 @@ namespace RENRALIN.Controllers
                     AreaMaster objAreaMaster = new AreaMaster();
                     objAreaMaster.Status = _DataRow["Status"].ToString();
                     // A status row without an ArgrpId value throws here, and the client then
-                    // receives an empty list.
+                    // receives an empty list with status false.
                     objAreaMaster.AreaGrpId = Convert.ToInt32(_DataRow["ArgrpId"].ToString());
                     _lstAreaMaster.Add(objAreaMaster);
                 }
@@ -877,6 +887,7 @@ namespace RENRALIN.Controllers
             {
 
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                return Json(new { data = _lstAreaMaster, status = false }, JsonRequestBehavior.AllowGet);
 
             }
             return Json(new { data = _lstAreaMaster, status = true }, JsonRequestBehavior.AllowGet);
@@ -910,6 +921,7 @@ namespace RENRALIN.Controllers
             {
 
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                return Json(new { data = _lstAreaMaster, status = false }, JsonRequestBehavior.AllowGet);
 
             }
             return Json(new { data = _lstAreaMaster, status = true }, JsonRequestBehavior.AllowGet);
@@ -932,8 +944,7 @@ namespace RENRALIN.Controllers
                     objAreaMaster.AreaCode = _DataRow["Code"].ToString();
                     objAreaMaster.Description = _DataRow["Description"].ToString();
                     objAreaMaster.GroupName = _DataRow["GroupName"].ToString();
-                    // An area with no group, where AreaGrpId is null, throws here and drops it and
-                    // every row after it.
+                    // An area with no group comes back with AreaGrpId 0 from the model's SELECT.
                     objAreaMaster.AreaGrpId = Convert.ToInt32(_DataRow["AreaGrpId"].ToString());
                     // DeafultArea must be an integer column or text holding an integer. A bit
                     // column gives "True" or "False" through ToString, which Convert.ToInt32
@@ -950,6 +961,7 @@ namespace RENRALIN.Controllers
             {
 
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                return Json(new { data = _lstAreaMaster, status = false }, JsonRequestBehavior.AllowGet);
 
             }
             return Json(new { data = _lstAreaMaster, status = true }, JsonRequestBehavior.AllowGet);
@@ -982,6 +994,7 @@ namespace RENRALIN.Controllers
             {
 
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                return Json(new { data = _lstCompanyModel, status = false }, JsonRequestBehavior.AllowGet);
 
             }
             return Json(new { data = _lstCompanyModel, status = true }, JsonRequestBehavior.AllowGet);
@@ -1014,6 +1027,7 @@ namespace RENRALIN.Controllers
             {
 
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                return Json(new { data = _lstAreaMaster, status = false }, JsonRequestBehavior.AllowGet);
 
             }
             return Json(new { data = _lstAreaMaster, status = true }, JsonRequestBehavior.AllowGet);
@@ -1032,7 +1046,7 @@ namespace RENRALIN.Controllers
                 {
                     LocationModel objLocationModel = new LocationModel();
                     objLocationModel.Status = _DataRow["Status"].ToString();
-                    // A null LoId throws, and the client gets an empty list with status true.
+                    // A null LoId throws, and the client gets an empty list with status false.
                     objLocationModel.LocationId = Convert.ToInt32(_DataRow["LoId"].ToString());
                     _lstLocationModel.Add(objLocationModel);
                 }
@@ -1045,6 +1059,7 @@ namespace RENRALIN.Controllers
             {
 
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                return Json(new { data = _lstLocationModel, status = false }, JsonRequestBehavior.AllowGet);
 
             }
             return Json(new { data = _lstLocationModel, status = true }, JsonRequestBehavior.AllowGet);

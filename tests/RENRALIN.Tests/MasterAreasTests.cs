@@ -66,6 +66,7 @@ namespace RENRALIN.Tests
             master.CharGroupCreation(new List<AreaMaster> { new AreaMaster { UserId = "1", GroupName = "Team", DelFlag = "0" } });
             Assert.DoesNotContain(Data<UsersModel>(master.UsersGetandGetschat(new UsersModel { UserId = 1 })), u => u.UserId == 0);
             Assert.Empty(Data<AreaMaster>(master.CharGroupCreation(null)));
+            Assert.Equal(false, Json(master.CharGroupCreation(null), "status"));
         }
 
         [Fact]

@@ -85,6 +85,19 @@ namespace RENRALIN.Tests
         }
 
         [Fact]
+        public void UploadsOfAPageTypeAreRefused()
+        {
+            WithContext(new MasterController()).CreateEmployeeFolderNew(new EmployeeModel { EmployeeFolder = "Employee", EmpId = 4 });
+            Directory.CreateDirectory(Image("ProjectImages/DocumentUploads/8"));
+            Assert.Throws<System.Web.HttpException>(() => Upload(new NameValueCollection { { "FileName", "Visa" }, { "SlNo", "4" }, { "Extension", "aspx" } }).EmployeeFileUpload());
+            Assert.Throws<System.Web.HttpException>(() => Upload(new NameValueCollection { { "imageName", "EMPIMG" }, { "UniqueId", "4" } }, "me.aspx").UploadEmployeeImage());
+            Assert.Throws<System.Web.HttpException>(() => Upload(new NameValueCollection { { "imageName", "deed" }, { "UniqueId", "8" } }, "d.ASPX").UploadDocuments());
+            Assert.Empty(Directory.GetFiles(Image("ProjectImages"), "*", SearchOption.AllDirectories));
+            Upload(new NameValueCollection { { "imageName", "deed" }, { "UniqueId", "8" } }, "d.XLSX").UploadDocuments();
+            Assert.True(File.Exists(Image("ProjectImages/DocumentUploads/8/deed.XLSX")));
+        }
+
+        [Fact]
         public void UploadsGoWhereTheCodeSaysAndRemovesEmptyTheFolder()
         {
             var c = WithContext(new MasterController());
