@@ -53,9 +53,9 @@ namespace RENRALIN.Controllers
             }
             catch (Exception ex)
             {
-                // On any exception, the rows already read stay in the list and the response is
-                // still built from them. With no rows read, the client gets an empty list.
+                // On any exception, the response reports success = false.
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                return Json(new { DepartmentModelList = DepartmentModelList, success = false }, JsonRequestBehavior.AllowGet);
             }
 
             // JsonRequestBehavior.AllowGet has no effect on reachability here, because HttpPost
@@ -98,6 +98,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                return Json(new { DepartmentModelList = DepartmentModelList, success = false }, JsonRequestBehavior.AllowGet);
             }
 
             return Json(new
@@ -138,6 +139,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                throw;
             }
 
             // The list is serialized directly at the top level, so an empty result is sent as [].
@@ -167,7 +169,7 @@ namespace RENRALIN.Controllers
                     DepartmentModel DepartmentModel2 = new DepartmentModel();
                     // Convert.ToInt32 on the string form of a DBNull value receives an empty
                     // string and throws FormatException. Control then jumps to the catch block,
-                    // and only the rows before that one are returned.
+                    // and the response reports success = false.
                     DepartmentModel2.DepartmentId = Convert.ToInt32(dr["DepartmentId"].ToString());
                     DepartmentModel2.DepartmentName = dr["DepartmentName"].ToString();
                     DepartmentModel2.User = dr["UserName"].ToString();
@@ -178,6 +180,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                return Json(new { DepartmentModelList = DepartmentModelList, success = false }, JsonRequestBehavior.AllowGet);
             }
 
             return Json(new
@@ -208,7 +211,7 @@ namespace RENRALIN.Controllers
                 {
                     DepartmentModel DepartmentModel2 = new DepartmentModel();
                     // A non-numeric or null EmpId ends the loop through the catch block, and the
-                    // rows collected so far are returned.
+                    // response reports success = false.
                     DepartmentModel2.DepartmentId = Convert.ToInt32(dr["EmpId"].ToString());
                     DepartmentModel2.DepartmentName = dr["Name"].ToString();
                     DepartmentModel2.Code = dr["EmpCode"].ToString();
@@ -218,6 +221,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                return Json(new { DepartmentModelList = DepartmentModelList, success = false }, JsonRequestBehavior.AllowGet);
             }
 
             return Json(new
@@ -260,6 +264,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                return Json(new { CurrencyModelsList = CurrencyModelsList, success = false }, JsonRequestBehavior.AllowGet);
             }
 
             return Json(new
@@ -304,6 +309,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                return Json(new { CurrencyModelsList = CurrencyModelsList, success = false }, JsonRequestBehavior.AllowGet);
             }
 
             return Json(new
@@ -343,6 +349,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                return Json(new { SalesModelsList = SalesModelsList, success = false }, JsonRequestBehavior.AllowGet);
             }
 
             return Json(new
@@ -355,7 +362,7 @@ namespace RENRALIN.Controllers
 
         /// <summary>
         /// Returns full salesman rows. TargetAmount, Id and UserId must all be convertible, or the
-        /// list stops at the first row that fails.
+        /// response reports success = false.
         /// </summary>
         [HttpPost]
         public ActionResult SalesmanGetandGets(SalesModels SalesModels)
@@ -394,6 +401,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                return Json(new { SalesModelsList = SalesModelsList, success = false }, JsonRequestBehavior.AllowGet);
             }
 
             return Json(new
@@ -430,6 +438,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                return Json(new { SalesModelsList = SalesModelsList, success = false }, JsonRequestBehavior.AllowGet);
             }
 
             return Json(new
@@ -467,6 +476,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                return Json(new { BranchMasterList = BranchMasterList, success = false }, JsonRequestBehavior.AllowGet);
             }
 
             return Json(new
@@ -512,6 +522,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                return Json(new { BranchMasterList = BranchMasterList, success = false }, JsonRequestBehavior.AllowGet);
             }
 
             return Json(new
@@ -527,9 +538,9 @@ namespace RENRALIN.Controllers
         #region GROUP 
 
         /// <summary>
-        /// This action has no HttpPost attribute, so MVC routes any HTTP verb to it, including GET.
-        /// AllowGet lets the JSON be returned in that case.
+        /// Saves one group and returns Status with GrpId.
         /// </summary>
+        [HttpPost]
         public ActionResult GroupInsertandUpdate(GroupMaster GroupMaster)
         {
             GroupMaster GroupMaster1 = new GroupMaster();
@@ -553,6 +564,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                return Json(new { GroupMasterList = GroupMasterList, success = false }, JsonRequestBehavior.AllowGet);
             }
 
             return Json(new
@@ -593,6 +605,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                return Json(new { GroupMasterList = GroupMasterList, success = false }, JsonRequestBehavior.AllowGet);
             }
 
             return Json(new
@@ -630,6 +643,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                return Json(new { GroupMasterList = GroupMasterList, success = false }, JsonRequestBehavior.AllowGet);
             }
 
             return Json(new
@@ -644,9 +658,9 @@ namespace RENRALIN.Controllers
         #region SUB GROUP
 
         /// <summary>
-        /// Like GroupInsertandUpdate, this has no HttpPost attribute and therefore accepts any HTTP
-        /// verb.
+        /// Saves one subgroup and returns Status with SbgrpId and its GroupId.
         /// </summary>
+        [HttpPost]
         public ActionResult SubGroupInsertandUpdate(SubGroupMaster SubGroupMaster)
         {
             SubGroupMaster SubGroupMaster1 = new SubGroupMaster();
@@ -671,6 +685,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                return Json(new { SubGroupMasterList = SubGroupMasterList, success = false }, JsonRequestBehavior.AllowGet);
             }
 
             return Json(new
@@ -710,6 +725,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                return Json(new { SubGroupMasterList = SubGroupMasterList, success = false }, JsonRequestBehavior.AllowGet);
             }
 
             return Json(new
@@ -747,6 +763,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                return Json(new { DesignationModelList = DesignationModelList, success = false }, JsonRequestBehavior.AllowGet);
             }
 
             return Json(new
@@ -758,8 +775,8 @@ namespace RENRALIN.Controllers
         }
 
         /// <summary>
-        /// Returns designation id, code and description. A non-numeric DesignationId ends the list
-        /// at that row.
+        /// Returns designation id, code and description. A non-numeric DesignationId makes the
+        /// response report success = false.
         /// </summary>
         [HttpPost]
         public ActionResult DesignationGetandGets(DesignationModel DesignationModel)
@@ -784,6 +801,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                return Json(new { DesignationModelList = DesignationModelList, success = false }, JsonRequestBehavior.AllowGet);
             }
 
             return Json(new
@@ -822,6 +840,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                return Json(new { UnitMasterList = UnitMasterList, success = false }, JsonRequestBehavior.AllowGet);
             }
 
             return Json(new
@@ -858,6 +877,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                return Json(new { UnitMasterList = UnitMasterList, success = false }, JsonRequestBehavior.AllowGet);
             }
 
             return Json(new
@@ -899,6 +919,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                return Json(new { CustomerMasterList = CustomerMasterList, success = false }, JsonRequestBehavior.AllowGet);
             }
 
             return Json(new

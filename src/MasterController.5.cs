@@ -75,6 +75,7 @@ namespace RENRALIN.Controllers
             catch (Exception Ex)
             {
                 System.Console.WriteLine("Message  :" + Ex.Message + "+" + Ex.StackTrace);
+                return (Json(new { CustomerLstModel, success = false }, JsonRequestBehavior.AllowGet));
             }
             return (Json(new { CustomerLstModel, success = true }, JsonRequestBehavior.AllowGet));
          
@@ -116,6 +117,7 @@ namespace RENRALIN.Controllers
             catch (Exception Ex)
             {
                 System.Console.WriteLine("Message  :" + Ex.Message + "+" + Ex.StackTrace);
+                throw;
             }
             JsonResult obj_jr = new JsonResult();
             obj_jr.Data = CustomerLstModel;
@@ -150,9 +152,11 @@ namespace RENRALIN.Controllers
             catch (Exception Ex)
             {
                 System.Console.WriteLine("Message  :" + Ex.Message + "+" + Ex.StackTrace);
+                return (Json(new { AcntLstModel, success = false }, JsonRequestBehavior.AllowGet));
             }
             return (Json(new { AcntLstModel, success = true }, JsonRequestBehavior.AllowGet));
         }
+        [HttpPost]
         public ActionResult ItemInsertandUpdate(RENRALIN.Models.ItemMasterModel ItemMasterModel)
         {
           
@@ -176,6 +180,7 @@ namespace RENRALIN.Controllers
             catch (Exception Ex)
             {
                 System.Console.WriteLine("Message  :" + Ex.Message + "+" + Ex.StackTrace);
+                return (Json(new { ItemMasterModelLstModel, success = false }, JsonRequestBehavior.AllowGet));
             }
             return (Json(new { ItemMasterModelLstModel, success = true }, JsonRequestBehavior.AllowGet));
         }
@@ -259,6 +264,7 @@ namespace RENRALIN.Controllers
             catch (Exception Ex)
             {
                 System.Console.WriteLine("Message  :" + Ex.Message + "+" + Ex.StackTrace);
+                throw;
             }
             JsonResult obj_jr = new JsonResult();
             obj_jr.Data = ItemMasterModelLstModel;
@@ -329,6 +335,7 @@ namespace RENRALIN.Controllers
             catch (Exception Ex)
             {
                 System.Console.WriteLine("Message  :" + Ex.Message + "+" + Ex.StackTrace);
+                return Json(new { ItemMasterModelLstModel, success = false }, JsonRequestBehavior.AllowGet);
             }
             return Json(new { ItemMasterModelLstModel, success = true }, JsonRequestBehavior.AllowGet);
         }
@@ -370,6 +377,7 @@ namespace RENRALIN.Controllers
             catch (Exception Ex)
             {
                 System.Console.WriteLine("Message  :" + Ex.Message + "+" + Ex.StackTrace);
+                return (Json(new { ItemMasterModelLstModel, success = false }, JsonRequestBehavior.AllowGet));
             }
             return (Json(new { ItemMasterModelLstModel, success = true }, JsonRequestBehavior.AllowGet));
         }
@@ -410,6 +418,7 @@ namespace RENRALIN.Controllers
             catch (Exception Ex)
             {
                 System.Console.WriteLine("Message  :" + Ex.Message + "+" + Ex.StackTrace);
+                return (Json(new { AspectsInLstModel, success = false }, JsonRequestBehavior.AllowGet));
             }
             return (Json(new { AspectsInLstModel, success = true }, JsonRequestBehavior.AllowGet));
 
@@ -457,6 +466,7 @@ namespace RENRALIN.Controllers
             catch (Exception Ex)
             {
                 System.Console.WriteLine("Message  :" + Ex.Message + "+" + Ex.StackTrace);
+                return Json(new { OutModelLstModel, success = false }, JsonRequestBehavior.AllowGet);
             }
             return Json(new { OutModelLstModel, success = true }, JsonRequestBehavior.AllowGet);
         }
@@ -493,6 +503,7 @@ namespace RENRALIN.Controllers
             catch (Exception Ex)
             {
                 System.Console.WriteLine("Message  :" + Ex.Message + "+" + Ex.StackTrace);
+                return Json(new { ItemMasterModelLstModel, success = false }, JsonRequestBehavior.AllowGet);
             }
             return Json(new { ItemMasterModelLstModel, success = true }, JsonRequestBehavior.AllowGet);
         }
@@ -530,6 +541,7 @@ namespace RENRALIN.Controllers
             catch (Exception Ex)
             {
                 System.Console.WriteLine("Message  :" + Ex.Message + "+" + Ex.StackTrace);
+                return Json(new { ItemMasterModelLstModel, success = false }, JsonRequestBehavior.AllowGet);
             }
             return Json(new { ItemMasterModelLstModel, success = true }, JsonRequestBehavior.AllowGet);
         }
@@ -569,6 +581,7 @@ namespace RENRALIN.Controllers
             catch (Exception Ex)
             {
                 System.Console.WriteLine("Message  :" + Ex.Message + "+" + Ex.StackTrace);
+                return Json(new { ItemMasterModelLstModel, success = false }, JsonRequestBehavior.AllowGet);
             }
             return Json(new { ItemMasterModelLstModel, success = true }, JsonRequestBehavior.AllowGet);
 

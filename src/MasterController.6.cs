@@ -44,8 +44,7 @@ namespace RENRALIN.Controllers
                     };
                 dt = Common.CreateTable(TableHeader);
 
-                // A null list throws here and is caught below, so the caller still gets an empty
-                // list with success = true.
+                // A null list throws here and is caught below, so the caller gets success = false.
                 foreach (var ItemMasterModelobj in ItemMasterModel)
                 {
                     ItemMasterModels.ProductMultiPriceId = ItemMasterModelobj.ProductMultiPriceId;
@@ -72,10 +71,9 @@ namespace RENRALIN.Controllers
             }
             catch (Exception ex)
             {
-                // Every failure in this controller is only written to the console and swallowed;
-                // the response still reports success = true with whatever rows were added before
-                // the failure.
+                // A failure is written to the console and the response reports success = false.
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                return Json(new { data = data, success = false }, JsonRequestBehavior.AllowGet);
             }
             // AllowGet lets the JSON result be returned to a GET even though the action is marked
             // HttpPost; the same pattern is used by every JSON action here.
@@ -98,7 +96,7 @@ namespace RENRALIN.Controllers
                 DataSet ds = new DataSet();
                 ds = ItemMasterModels.ProductMultiPriceGetandGets(ItemMasterModel, dbName);
                 // Only the first table of the result is read. A null or non-numeric value in any
-                // converted column throws, ends the loop, and the rows read so far are returned.
+                // converted column throws, ends the loop, and the response reports success = false.
                 foreach (DataRow dr in ds.Tables[0].Rows)
                 {
                     ItemMasterModel DashBoardObj1 = new ItemMasterModel();
@@ -113,6 +111,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                return Json(new { data = data, success = false }, JsonRequestBehavior.AllowGet);
             }
             return Json(new { data = data, success = true }, JsonRequestBehavior.AllowGet);
         }
@@ -143,6 +142,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                return Json(new { data = data, success = false }, JsonRequestBehavior.AllowGet);
             }
             return Json(new { data = data, success = true }, JsonRequestBehavior.AllowGet);
         }
@@ -171,6 +171,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                return Json(new { data = data, success = false }, JsonRequestBehavior.AllowGet);
             }
             return Json(new { data = data, success = true }, JsonRequestBehavior.AllowGet);
         }
@@ -203,6 +204,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                return Json(new { data = data, success = false }, JsonRequestBehavior.AllowGet);
             }
             return Json(new { data = data, success = true }, JsonRequestBehavior.AllowGet);
         }
@@ -232,6 +234,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                return Json(new { data = data, success = false }, JsonRequestBehavior.AllowGet);
             }
             return Json(new { data = data, success = true }, JsonRequestBehavior.AllowGet);
         }
@@ -260,6 +263,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                return Json(new { data = data, success = false }, JsonRequestBehavior.AllowGet);
             }
             return Json(new { data = data, success = true }, JsonRequestBehavior.AllowGet);
         }
@@ -342,9 +346,8 @@ namespace RENRALIN.Controllers
             {
                 if (Directory.Exists(location))
                 {
-                    // Any failure while listing, such as a path rejected by the containment check
-                    // before this try, only counts as 0 when it happens inside the try; the path
-                    // check above runs outside it and ends the request with 400.
+                    // A failure while listing is rethrown rather than counted as 0; a path rejected
+                    // by the containment check above ends the request with 400 before this try.
                     FileCount = Directory.GetFiles(location).Length;
                 }
             }
@@ -352,6 +355,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                throw;
             }
             return FileCount;
         }
@@ -390,6 +394,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                throw;
             }
             return FileCount;
         }
@@ -524,6 +529,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                return Json(new { data = data, success = false }, JsonRequestBehavior.AllowGet);
             }
             return Json(new { data = data, success = true }, JsonRequestBehavior.AllowGet);
 
@@ -557,7 +563,7 @@ namespace RENRALIN.Controllers
                     DashBoardObj1.Validity = dr["Validity"].ToString();
                     DashBoardObj1.VehicleDescription = dr["VehicleDescription"].ToString();
                     // Every converted column must hold a value; a null DriverId or VehicleId in
-                    // one row ends the loop and returns only the earlier rows.
+                    // one row ends the loop and the response reports success = false.
                     DashBoardObj1.DriverId = Convert.ToInt32(dr["DriverId"].ToString());
 
 
@@ -567,6 +573,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                return Json(new { data = data, success = false }, JsonRequestBehavior.AllowGet);
             }
             return Json(new { data = data, success = true }, JsonRequestBehavior.AllowGet);
 
@@ -600,6 +607,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                return Json(new { data = data, success = false }, JsonRequestBehavior.AllowGet);
             }
             return Json(new { data = data, success = true }, JsonRequestBehavior.AllowGet);
 
@@ -647,6 +655,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                return Json(new { data = data, success = false }, JsonRequestBehavior.AllowGet);
             }
             return Json(new { data = data, success = true }, JsonRequestBehavior.AllowGet);
 
@@ -678,6 +687,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                return Json(new { data = data, success = false }, JsonRequestBehavior.AllowGet);
             }
             return Json(new { data = data, success = true }, JsonRequestBehavior.AllowGet);
 
@@ -716,6 +726,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                return Json(new { data = data, success = false }, JsonRequestBehavior.AllowGet);
             }
             return Json(new { data = data, success = true }, JsonRequestBehavior.AllowGet);
 
@@ -749,6 +760,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                return Json(new { data = data, success = false }, JsonRequestBehavior.AllowGet);
             }
             return Json(new { data = data, success = true }, JsonRequestBehavior.AllowGet);
 
@@ -812,6 +824,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                return Json(new { data = data, success = false }, JsonRequestBehavior.AllowGet);
             }
             return Json(new { data = data, success = true }, JsonRequestBehavior.AllowGet);
 
@@ -848,6 +861,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                return Json(new { data = data, success = false }, JsonRequestBehavior.AllowGet);
             }
             return Json(new { data = data, success = true }, JsonRequestBehavior.AllowGet);
 

@@ -34,7 +34,7 @@ namespace RENRALIN.Controllers
                     var item = new JobSeriesModel();
 
                     // A DBNull id or DeptId becomes an empty string and throws FormatException
-                    // here, which stops the loop; rows added before it are still returned.
+                    // here, which stops the loop; the reply then carries blnIsValidUser = false.
                     item.id = Convert.ToInt32(dr["id"].ToString());
                     item.JobDescription = dr["JobDescription"].ToString();
                     item.JobType = dr["JobType"].ToString();
@@ -52,9 +52,8 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                return Json(new { lstJob = Job, blnIsValidUser = false }, JsonRequestBehavior.AllowGet);
             }
-            // Returned on both success and failure, so callers get an empty or partial list rather
-            // than an error.
             return Json(new { lstJob = Job, blnIsValidUser = true }, JsonRequestBehavior.AllowGet);
         }
         #endregion

@@ -191,6 +191,23 @@ namespace RENRALIN.Tests
         }
 
         [Fact]
+        public void GroupSubGroupAndItemSavesTakeOnlyPost()
+        {
+            foreach (string action in new[] { "GroupInsertandUpdate", "SubGroupInsertandUpdate", "ItemInsertandUpdate" })
+                Assert.True(typeof(MasterController).GetMethod(action).IsDefined(typeof(HttpPostAttribute), false), action);
+        }
+
+        [Fact]
+        public void LineSavesAndImportWithNoLinesReportFailure()
+        {
+            Assert.Equal(false, Json(master.Aspectsinsertandupdate(null), "success"));
+            Assert.Equal(false, Json(master.UserMultiDeptInsert(null), "success"));
+            Assert.Equal(false, Json(master.LocationWiseQuantityUpdate(null), "success"));
+            Assert.Equal(false, Json(master.MultiUnitInsertandUpdate(null), "success"));
+            Assert.Equal(false, Json(master.ItemDetailsGetforExcelImport(null), "success"));
+        }
+
+        [Fact]
         public void MultiUnitsSaveUpdateAndDrop()
         {
             master.MultiUnitInsertandUpdate(new List<ItemMasterModel> { new ItemMasterModel { ItemId = 5, Unit = "2", Fraction = 12, UnitPrice = 100 }, new ItemMasterModel { ItemId = 5, Unit = "3", Fraction = 6, UnitPrice = 55 }, new ItemMasterModel { ItemId = 6, Unit = "2", Fraction = 1 } });

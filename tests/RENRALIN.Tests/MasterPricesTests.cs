@@ -85,6 +85,12 @@ namespace RENRALIN.Tests
         }
 
         [Fact]
+        public void MultiPriceSaveWithNoLinesReportsFailure()
+        {
+            Assert.Equal(false, Json(new MasterController().ProductMultiPriceInsertandUpdate(null), "success"));
+        }
+
+        [Fact]
         public void LookupsNarrowByTheirParent()
         {
             SeedItems();
