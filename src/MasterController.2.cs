@@ -261,7 +261,7 @@ namespace RENRALIN.Controllers
                     Emp.WorkingHoursId = Convert.ToInt32(dr["WorkingHoursId"].ToString());
                     Emp.InsuranceCompanyName = dr["InsuranceCompanyName"].ToString();
                     Emp.Mobile = dr["Mobile"].ToString();
-                    Emp.Others = dr["BloodGroup"].ToString();
+                    Emp.Others = dr["Others"].ToString();
                     Emp.IsActive = Convert.ToBoolean(dr["IsActive"].ToString());
                     Emp.Gender = dr["Gender"].ToString();
                     Emp.DOB = dr["DOB"].ToString();

@@ -85,7 +85,7 @@ CREATE TABLE Inv_PDC (PDCId INTEGER PRIMARY KEY AUTOINCREMENT, TypeId INTEGER, C
 -- Employees and their documents, divisions, cost centres, document uploads, tools, assets, garages, banks, passports.
 
 CREATE TABLE Mst_Employee (EmpId INTEGER PRIMARY KEY AUTOINCREMENT, EmpCode TEXT, Name TEXT, CompanyId INTEGER, DepartmentId INTEGER,
-    LocationId INTEGER, DesignationId INTEGER, Nationality TEXT, DateofJoin TEXT, BloodGroup TEXT, Email TEXT, Manager INTEGER,
+    LocationId INTEGER, DesignationId INTEGER, Nationality TEXT, DateofJoin TEXT, BloodGroup TEXT, Others TEXT, Email TEXT, Manager INTEGER,
     WorkingHoursId INTEGER DEFAULT 0, InsuranceCompanyId TEXT, Mobile TEXT, IsActive BIT DEFAULT 1, Gender TEXT, DOB TEXT,
     PCAddress1 TEXT, PCAddress2 TEXT, PCAddress3 TEXT, PCCountry TEXT, PCEmail TEXT, PCMobile TEXT,
     LCAddress1 TEXT, LCAddress2 TEXT, LCAddress3 TEXT, LCCountry TEXT, LCEmail TEXT, LCMobile TEXT,

@@ -130,7 +130,7 @@ namespace RENRALIN.Models
 
 
         const string EmployeeColumns = "EmpCode, Name, CompanyId, DepartmentId, LocationId, DesignationId, Nationality, DateofJoin, BloodGroup, "
-            + "Email, Manager, WorkingHoursId, InsuranceCompanyId, Mobile, IsActive, Gender, DOB, PCAddress1, PCAddress2, PCAddress3, PCCountry, "
+            + "Others, Email, Manager, WorkingHoursId, InsuranceCompanyId, Mobile, IsActive, Gender, DOB, PCAddress1, PCAddress2, PCAddress3, PCCountry, "
             + "PCEmail, PCMobile, LCAddress1, LCAddress2, LCAddress3, LCCountry, LCEmail, LCMobile, PassportId, NationalId, LabourNo, VISANo, DLNo, "
             + "ContractTypeId, FileNo, PayRollType, SalaryAccount, AdvanceAccount, SalaryCostAccount, AdvanceDeductionAcc, BankAccount, "
             + "BasicSalary, DA, TA, NightAlowance, EarningOthers, TotalEarnings, PF, Tax, HRA, ESI, Otherdeductions, TotalDeductions, "

@@ -52,11 +52,13 @@ namespace RENRALIN.Tests
             Assert.Equal("Inserted", saved.Status);
 
             c.EmployeeInsertandUpdate(new EmployeeModel { EmpId = saved.EmpId, EmpCode = "E2", Name = "Anna", DepartmentId = dept.ToString(),
-                Manager = boss.ToString(), Nationality = "India", BasicSalary = 1600m, IsActive = true, probationperiod = 3, DesignationId = "1", EmployeeUser = "1" });
+                Manager = boss.ToString(), Nationality = "India", BasicSalary = 1600m, IsActive = true, probationperiod = 3, DesignationId = "1", EmployeeUser = "1",
+                BloodGroup = "O+", Others = "Vegetarian" });
             var emp = Rows<EmployeeModel>(c.EmployeeGetandGets(new EmployeeModel { DepartmentId = dept.ToString() }), "json").Single();
             Assert.Equal(new[] { "Anna", "Human Resources", "Boss", "India", "ACC", "admin" },
                 new[] { emp.Name, emp.DepartmentName, emp.MangerName, emp.CountryName, emp.DesignationCode, emp.EmployeeUserName });
             Assert.Equal(1600m, emp.BasicSalary);
+            Assert.Equal(new[] { "O+", "Vegetarian" }, new[] { emp.BloodGroup, emp.Others });
             Assert.True(emp.IsActive);
             Assert.Equal(2, Rows<EmployeeModel>(c.EmployeeGetandGets(new EmployeeModel()), "json").Count);
             Assert.Equal(new[] { "Amount", "Percentage" }, Rows<EmployeeModel>(c.IncrementGetandGets(new EmployeeModel()), "json").Select(i => i.IncrementType));
