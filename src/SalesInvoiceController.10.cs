@@ -37,14 +37,13 @@ namespace RENRALIN.Controllers
                 Dt_User = FAP.SalesGetandGetsDeliveryOrder(SalesInvoiceModel, dbName);
                 // Only the first table of the returned set is read. If the set has no table, the
                 // indexer throws, the catch runs, and the client gets an empty list with success
-                // still true.
+                // false.
                 foreach (DataRow dr in Dt_User.Tables[0].Rows)
                 {
                     SalesInvoiceModel ObjSales = new SalesInvoiceModel();
                     // Each Convert.ToInt32/ToDecimal goes through ToString, so a DBNull column
-                    // becomes "" and throws FormatException. The catch then ends the loop: rows
-                    // already added are still returned, and the failing row and all later rows are
-                    // dropped. For example, a null in row 3 of 5 returns rows 1 and 2.
+                    // becomes "" and throws FormatException. The catch then ends the loop and
+                    // answers success false.
                     ObjSales.SalesMainId = Convert.ToInt32(dr["SalesMainId"].ToString());
                     ObjSales.BillSeriesId = Convert.ToInt32(dr["BillSeriesId"].ToString());
                     ObjSales.BillSlNo = Convert.ToInt32(dr["BillSlNo"].ToString());
@@ -66,18 +65,12 @@ namespace RENRALIN.Controllers
                     ObjSales.JobCode = dr["JobCode"].ToString();
                     ObjSales.GrandTotal = Convert.ToDecimal(dr["GrandTotal"].ToString());
                     ObjSales.FCGrandTotal = Convert.ToDecimal(dr["FCGrandTotal"].ToString());
-                    // From here on, each plain property is filled from the FC-prefixed column and
-                    // each FC-prefixed property from the plain column. TotalDiscount gets
-                    // FCTotalDiscount, FCTotalDiscount gets TotalDiscount, and the rates,
-                    // discounts, taxable amounts, tax and amounts below follow the same crossing.
-                    // Any change to one side of a pair must keep the pairing consistent with
-                    // whatever reads the JSON.
-                    ObjSales.TotalDiscount = Convert.ToDecimal(dr["FCTotalDiscount"].ToString());
-                    ObjSales.FCTotalDiscount = Convert.ToDecimal(dr["TotalDiscount"].ToString());
-                    ObjSales.TotalTaxable = Convert.ToDecimal(dr["FCTotTaxable"].ToString());
-                    ObjSales.FCTotTaxable = Convert.ToDecimal(dr["TotalTaxable"].ToString());
-                    ObjSales.TotalTax = Convert.ToDecimal(dr["FCTotTax"].ToString());
-                    ObjSales.FCTotTax = Convert.ToDecimal(dr["TotalTax"].ToString());
+                    ObjSales.TotalDiscount = Convert.ToDecimal(dr["TotalDiscount"].ToString());
+                    ObjSales.FCTotalDiscount = Convert.ToDecimal(dr["FCTotalDiscount"].ToString());
+                    ObjSales.TotalTaxable = Convert.ToDecimal(dr["TotalTaxable"].ToString());
+                    ObjSales.FCTotTaxable = Convert.ToDecimal(dr["FCTotTaxable"].ToString());
+                    ObjSales.TotalTax = Convert.ToDecimal(dr["TotalTax"].ToString());
+                    ObjSales.FCTotTax = Convert.ToDecimal(dr["FCTotTax"].ToString());
                     ObjSales.Remarks = dr["Remarks"].ToString();
                     ObjSales.DeptId = Convert.ToInt32(dr["DeptId"].ToString());
                     ObjSales.UserId = Convert.ToInt32(dr["UserId"].ToString());
@@ -87,18 +80,18 @@ namespace RENRALIN.Controllers
                     ObjSales.ProductDescr = dr["ProductDescr"].ToString();
                     ObjSales.UnitId = Convert.ToInt32(dr["UnitId"].ToString());
                     ObjSales.ProdQty = Convert.ToDecimal(dr["ProdQty"].ToString());
-                    ObjSales.ProdRate = Convert.ToDecimal(dr["FcProdRate"].ToString());
-                    ObjSales.FcProdRate = Convert.ToDecimal(dr["ProdRate"].ToString());
-                    ObjSales.ProdDisc = Convert.ToDecimal(dr["FcProdDisc"].ToString());
-                    ObjSales.FcProdDisc = Convert.ToDecimal(dr["ProdDisc"].ToString());
-                    ObjSales.TaxableAmount = Convert.ToDecimal(dr["FCTaxableAmount"].ToString());
-                    ObjSales.FCTaxableAmount = Convert.ToDecimal(dr["TaxableAmount"].ToString());
+                    ObjSales.ProdRate = Convert.ToDecimal(dr["ProdRate"].ToString());
+                    ObjSales.FcProdRate = Convert.ToDecimal(dr["FcProdRate"].ToString());
+                    ObjSales.ProdDisc = Convert.ToDecimal(dr["ProdDisc"].ToString());
+                    ObjSales.FcProdDisc = Convert.ToDecimal(dr["FcProdDisc"].ToString());
+                    ObjSales.TaxableAmount = Convert.ToDecimal(dr["TaxableAmount"].ToString());
+                    ObjSales.FCTaxableAmount = Convert.ToDecimal(dr["FCTaxableAmount"].ToString());
                     ObjSales.TaxPercent = Convert.ToDecimal(dr["TaxPercent"].ToString());
                     ObjSales.TaxId = Convert.ToInt32(dr["TaxId"].ToString());
-                    ObjSales.TaxAmount = Convert.ToDecimal(dr["FCTaxAmount"].ToString());
-                    ObjSales.FCTaxAmount = Convert.ToDecimal(dr["TaxAmount"].ToString());
-                    ObjSales.Amount = Convert.ToDecimal(dr["FCAmount"].ToString());
-                    ObjSales.FCAmount = Convert.ToDecimal(dr["Amount"].ToString());
+                    ObjSales.TaxAmount = Convert.ToDecimal(dr["TaxAmount"].ToString());
+                    ObjSales.FCTaxAmount = Convert.ToDecimal(dr["FCTaxAmount"].ToString());
+                    ObjSales.Amount = Convert.ToDecimal(dr["Amount"].ToString());
+                    ObjSales.FCAmount = Convert.ToDecimal(dr["FCAmount"].ToString());
                     ObjSales.LocnId = Convert.ToInt32(dr["LocnId"].ToString());
                     ObjSales.JobNumber = Convert.ToInt32(dr["JobNumber"].ToString());
                    
@@ -107,9 +100,9 @@ namespace RENRALIN.Controllers
             }
             catch (Exception ex)
             {
-                // The failure is only written to the console. The response below never reports it,
-                // so the client cannot tell a failed read from an empty result.
+                // The failure is written to the console and answered with success false.
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                return Json(new { data = Items, success = false }, JsonRequestBehavior.AllowGet);
             }
             // The action is POST-only, so AllowGet only affects serialization and does not open
             // the action to GET requests.
@@ -123,9 +116,7 @@ namespace RENRALIN.Controllers
         #endregion
         #region deliveryordergetandgetsproductssalesInv
         /// <summary>
-        /// Gets the product lines of sales records for copying into an invoice. Amount columns are
-        /// crossed between the FC and plain properties in the same way as in
-        /// SalesGetandGetsDeliveryOrder.
+        /// Gets the product lines of sales records for copying into an invoice.
         /// </summary>
         [HttpPost]
         public ActionResult SalesInvoiceGetProductsDeliveryOrder(SalesInvoiceModel SalesInvoiceModel)
@@ -149,19 +140,19 @@ namespace RENRALIN.Controllers
                     ObjSales.UnitId = Convert.ToInt32(dr["UnitId"].ToString());
                     ObjSales.LocnId = Convert.ToInt32(dr["LocnId"].ToString());
                     ObjSales.ProdQty = Convert.ToDecimal(dr["ProdQty"].ToString());
-                    ObjSales.ProdRate = Convert.ToDecimal(dr["FcProdRate"].ToString());
-                    ObjSales.FcProdRate = Convert.ToDecimal(dr["ProdRate"].ToString());
-                    ObjSales.ProdDisc = Convert.ToDecimal(dr["FcProdDisc"].ToString());
-                    ObjSales.FcProdDisc = Convert.ToDecimal(dr["ProdDisc"].ToString());
+                    ObjSales.ProdRate = Convert.ToDecimal(dr["ProdRate"].ToString());
+                    ObjSales.FcProdRate = Convert.ToDecimal(dr["FcProdRate"].ToString());
+                    ObjSales.ProdDisc = Convert.ToDecimal(dr["ProdDisc"].ToString());
+                    ObjSales.FcProdDisc = Convert.ToDecimal(dr["FcProdDisc"].ToString());
                     ObjSales.TaxId= Convert.ToInt32(dr["TaxId"].ToString());
                     ObjSales.TaxPercent = Convert.ToDecimal(dr["TaxPercent"].ToString());
-                    ObjSales.TaxableAmount = Convert.ToDecimal(dr["FCTaxableAmount"].ToString());
-                    ObjSales.FCTaxableAmount = Convert.ToDecimal(dr["TaxableAmount"].ToString());
-                    ObjSales.ProdDisc = Convert.ToDecimal(dr["FcProdDisc"].ToString());
-                    ObjSales.TaxAmount = Convert.ToDecimal(dr["FCTaxAmount"].ToString());
-                    ObjSales.FCTaxAmount = Convert.ToDecimal(dr["TaxAmount"].ToString());
-                    ObjSales.Amount = Convert.ToDecimal(dr["FCAmount"].ToString());
-                    ObjSales.FCAmount = Convert.ToDecimal(dr["Amount"].ToString());
+                    ObjSales.TaxableAmount = Convert.ToDecimal(dr["TaxableAmount"].ToString());
+                    ObjSales.FCTaxableAmount = Convert.ToDecimal(dr["FCTaxableAmount"].ToString());
+                    ObjSales.ProdDisc = Convert.ToDecimal(dr["ProdDisc"].ToString());
+                    ObjSales.TaxAmount = Convert.ToDecimal(dr["TaxAmount"].ToString());
+                    ObjSales.FCTaxAmount = Convert.ToDecimal(dr["FCTaxAmount"].ToString());
+                    ObjSales.Amount = Convert.ToDecimal(dr["Amount"].ToString());
+                    ObjSales.FCAmount = Convert.ToDecimal(dr["FCAmount"].ToString());
                     ObjSales.LocnId = Convert.ToInt32(dr["LocnId"].ToString());
                     ObjSales.SalesSubId = Convert.ToInt32(dr["SalesSubId"].ToString());
                     // LOTNo is read from the column named "Model2", not from a LOTNo column.
@@ -173,6 +164,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                return Json(new { data = Items, success = false }, JsonRequestBehavior.AllowGet);
             }
             return Json(new
             {
@@ -221,12 +213,12 @@ namespace RENRALIN.Controllers
                     ObjCust.CurrencyRate = Convert.ToDecimal(dr["CurrencyRate"].ToString());
                     ObjCust.GrandTotal = Convert.ToDecimal(dr["GrandTotal"].ToString());
                     ObjCust.FCGrandTotal = Convert.ToDecimal(dr["FCGrandTotal"].ToString());
-                    ObjCust.TotalDiscount = Convert.ToDecimal(dr["FCTotalDiscount"].ToString());
-                    ObjCust.FCTotalDiscount = Convert.ToDecimal(dr["TotalDiscount"].ToString());
-                    ObjCust.TotalTaxable = Convert.ToDecimal(dr["FCTotTaxable"].ToString());
-                    ObjCust.FCTotTaxable = Convert.ToDecimal(dr["TotalTaxable"].ToString());
-                    ObjCust.TotalTax = Convert.ToDecimal(dr["FCTotTax"].ToString());
-                    ObjCust.FCTotTax = Convert.ToDecimal(dr["TotalTax"].ToString());
+                    ObjCust.TotalDiscount = Convert.ToDecimal(dr["TotalDiscount"].ToString());
+                    ObjCust.FCTotalDiscount = Convert.ToDecimal(dr["FCTotalDiscount"].ToString());
+                    ObjCust.TotalTaxable = Convert.ToDecimal(dr["TotalTaxable"].ToString());
+                    ObjCust.FCTotTaxable = Convert.ToDecimal(dr["FCTotTaxable"].ToString());
+                    ObjCust.TotalTax = Convert.ToDecimal(dr["TotalTax"].ToString());
+                    ObjCust.FCTotTax = Convert.ToDecimal(dr["FCTotTax"].ToString());
                     ObjCust.Remarks = dr["Remarks"].ToString();
                     ObjCust.DeptId = Convert.ToInt32(dr["DeptId"].ToString());
                     ObjCust.UserId = Convert.ToInt32(dr["UserId"].ToString());
@@ -241,6 +233,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                return Json(new { data = Items, success = false }, JsonRequestBehavior.AllowGet);
             }
             return Json(new
             {
@@ -285,12 +278,12 @@ namespace RENRALIN.Controllers
                     ObjCust.CurrencyRate = Convert.ToDecimal(dr["CurrencyRate"].ToString());
                     ObjCust.GrandTotal = Convert.ToDecimal(dr["GrandTotal"].ToString());
                     ObjCust.FCGrandTotal = Convert.ToDecimal(dr["FCGrandTotal"].ToString());
-                    ObjCust.TotalDiscount = Convert.ToDecimal(dr["FCTotalDiscount"].ToString());
-                    ObjCust.FCTotalDiscount = Convert.ToDecimal(dr["TotalDiscount"].ToString());
-                    ObjCust.TotalTaxable = Convert.ToDecimal(dr["FCTotTaxable"].ToString());
-                    ObjCust.FCTotTaxable = Convert.ToDecimal(dr["TotalTaxable"].ToString());
-                    ObjCust.TotalTax = Convert.ToDecimal(dr["FCTotTax"].ToString());
-                    ObjCust.FCTotTax = Convert.ToDecimal(dr["TotalTax"].ToString());
+                    ObjCust.TotalDiscount = Convert.ToDecimal(dr["TotalDiscount"].ToString());
+                    ObjCust.FCTotalDiscount = Convert.ToDecimal(dr["FCTotalDiscount"].ToString());
+                    ObjCust.TotalTaxable = Convert.ToDecimal(dr["TotalTaxable"].ToString());
+                    ObjCust.FCTotTaxable = Convert.ToDecimal(dr["FCTotTaxable"].ToString());
+                    ObjCust.TotalTax = Convert.ToDecimal(dr["TotalTax"].ToString());
+                    ObjCust.FCTotTax = Convert.ToDecimal(dr["FCTotTax"].ToString());
                     ObjCust.Remarks = dr["Remarks"].ToString();
                     ObjCust.DeptId = Convert.ToInt32(dr["DeptId"].ToString());
                     ObjCust.UserId = Convert.ToInt32(dr["UserId"].ToString());
@@ -299,18 +292,18 @@ namespace RENRALIN.Controllers
                     ObjCust.ProductDescr = dr["ProductDescr"].ToString();
                     ObjCust.UnitId = Convert.ToInt32(dr["UnitId"].ToString());
                     ObjCust.ProdQty = Convert.ToDecimal(dr["ProdQty"].ToString());
-                    ObjCust.ProdRate = Convert.ToDecimal(dr["FcProdRate"].ToString());
-                    ObjCust.FcProdRate = Convert.ToDecimal(dr["ProdRate"].ToString());
-                    ObjCust.ProdDisc = Convert.ToDecimal(dr["FcProdDisc"].ToString());
-                    ObjCust.FcProdDisc = Convert.ToDecimal(dr["ProdDisc"].ToString());
-                    ObjCust.TaxableAmount = Convert.ToDecimal(dr["FCTaxableAmount"].ToString());
-                    ObjCust.FCTaxableAmount = Convert.ToDecimal(dr["TaxableAmount"].ToString());
+                    ObjCust.ProdRate = Convert.ToDecimal(dr["ProdRate"].ToString());
+                    ObjCust.FcProdRate = Convert.ToDecimal(dr["FcProdRate"].ToString());
+                    ObjCust.ProdDisc = Convert.ToDecimal(dr["ProdDisc"].ToString());
+                    ObjCust.FcProdDisc = Convert.ToDecimal(dr["FcProdDisc"].ToString());
+                    ObjCust.TaxableAmount = Convert.ToDecimal(dr["TaxableAmount"].ToString());
+                    ObjCust.FCTaxableAmount = Convert.ToDecimal(dr["FCTaxableAmount"].ToString());
                     ObjCust.TaxPercent = Convert.ToDecimal(dr["TaxPercent"].ToString());
                     ObjCust.TaxId = Convert.ToInt32(dr["TaxId"].ToString());
-                    ObjCust.TaxAmount = Convert.ToDecimal(dr["FCTaxAmount"].ToString());
-                    ObjCust.FCTaxAmount = Convert.ToDecimal(dr["TaxAmount"].ToString());
-                    ObjCust.Amount = Convert.ToDecimal(dr["FCAmount"].ToString());
-                    ObjCust.FCAmount = Convert.ToDecimal(dr["Amount"].ToString());
+                    ObjCust.TaxAmount = Convert.ToDecimal(dr["TaxAmount"].ToString());
+                    ObjCust.FCTaxAmount = Convert.ToDecimal(dr["FCTaxAmount"].ToString());
+                    ObjCust.Amount = Convert.ToDecimal(dr["Amount"].ToString());
+                    ObjCust.FCAmount = Convert.ToDecimal(dr["FCAmount"].ToString());
                     ObjCust.LocnId = Convert.ToInt32(dr["LocnId"].ToString());
                     ObjCust.AvgCost = Convert.ToDecimal(dr["AvgCost"].ToString());
                     ObjCust.DeliveryOrderSubId = Convert.ToInt32(dr["DeliveryOrderSubId"].ToString());
@@ -335,6 +328,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                return Json(new { data = Items, success = false }, JsonRequestBehavior.AllowGet);
             }
             return Json(new
             {
@@ -369,19 +363,19 @@ namespace RENRALIN.Controllers
                     ObjCust.UnitId = Convert.ToInt32(dr["UnitId"].ToString());
                     ObjCust.LocnId = Convert.ToInt32(dr["LocnId"].ToString());
                     ObjCust.ProdQty = Convert.ToDecimal(dr["ProdQty"].ToString());
-                    ObjCust.ProdRate = Convert.ToDecimal(dr["FcProdRate"].ToString());
-                    ObjCust.FcProdRate = Convert.ToDecimal(dr["ProdRate"].ToString());
-                    ObjCust.ProdDisc = Convert.ToDecimal(dr["FcProdDisc"].ToString());
-                    ObjCust.FcProdDisc = Convert.ToDecimal(dr["ProdDisc"].ToString());
+                    ObjCust.ProdRate = Convert.ToDecimal(dr["ProdRate"].ToString());
+                    ObjCust.FcProdRate = Convert.ToDecimal(dr["FcProdRate"].ToString());
+                    ObjCust.ProdDisc = Convert.ToDecimal(dr["ProdDisc"].ToString());
+                    ObjCust.FcProdDisc = Convert.ToDecimal(dr["FcProdDisc"].ToString());
                     ObjCust.TaxId = Convert.ToInt32(dr["TaxId"].ToString());
                     ObjCust.TaxPercent = Convert.ToDecimal(dr["TaxPercent"].ToString());
-                    ObjCust.TaxableAmount = Convert.ToDecimal(dr["FCTaxableAmount"].ToString());
-                    ObjCust.FCTaxableAmount = Convert.ToDecimal(dr["TaxableAmount"].ToString());
-                    ObjCust.ProdDisc = Convert.ToDecimal(dr["FcProdDisc"].ToString());
-                    ObjCust.TaxAmount = Convert.ToDecimal(dr["FCTaxAmount"].ToString());
-                    ObjCust.FCTaxAmount = Convert.ToDecimal(dr["TaxAmount"].ToString());
-                    ObjCust.Amount = Convert.ToDecimal(dr["FCAmount"].ToString());
-                    ObjCust.FCAmount = Convert.ToDecimal(dr["Amount"].ToString());
+                    ObjCust.TaxableAmount = Convert.ToDecimal(dr["TaxableAmount"].ToString());
+                    ObjCust.FCTaxableAmount = Convert.ToDecimal(dr["FCTaxableAmount"].ToString());
+                    ObjCust.ProdDisc = Convert.ToDecimal(dr["ProdDisc"].ToString());
+                    ObjCust.TaxAmount = Convert.ToDecimal(dr["TaxAmount"].ToString());
+                    ObjCust.FCTaxAmount = Convert.ToDecimal(dr["FCTaxAmount"].ToString());
+                    ObjCust.Amount = Convert.ToDecimal(dr["Amount"].ToString());
+                    ObjCust.FCAmount = Convert.ToDecimal(dr["FCAmount"].ToString());
                     ObjCust.LocnId = Convert.ToInt32(dr["LocnId"].ToString());
                     ObjCust.AvgCost = Convert.ToDecimal(dr["AvgCost"].ToString());
                     ObjCust.DeliveryOrderSubId = Convert.ToInt32(dr["DeliveryOrderSubId"].ToString());
@@ -408,6 +402,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                return Json(new { data = Items, success = false }, JsonRequestBehavior.AllowGet);
             }
             return Json(new
             {
@@ -421,7 +416,7 @@ namespace RENRALIN.Controllers
         #region customersearchpopuppenqsalesinv
         /// <summary>
         /// Gets customer enquiries for the search popup on the sales invoice screen. Only the plain
-        /// totals are filled, each taken from its FC column; the FC totals stay at their defaults.
+        /// totals are filled; the FC totals stay at their defaults.
         /// </summary>
         [HttpPost]
         public ActionResult CustomerSearchPopuPEnqSales(CustomerEnquiryModel CustomerEnquiryModel)
@@ -449,9 +444,9 @@ namespace RENRALIN.Controllers
                     ObjCust.CurrencyRate = Convert.ToDecimal(dr["CurrencyRate"].ToString());
                     ObjCust.GrandTotal = Convert.ToDecimal(dr["GrandTotal"].ToString());
                     ObjCust.FCGrandTotal = Convert.ToDecimal(dr["FCGrandTotal"].ToString());
-                    ObjCust.TotalDiscount = Convert.ToDecimal(dr["FCTotalDiscount"].ToString());
-                    ObjCust.TotalTaxable = Convert.ToDecimal(dr["FCTotTaxable"].ToString());
-                    ObjCust.TotalTax = Convert.ToDecimal(dr["FCTotTax"].ToString());
+                    ObjCust.TotalDiscount = Convert.ToDecimal(dr["TotalDiscount"].ToString());
+                    ObjCust.TotalTaxable = Convert.ToDecimal(dr["TotalTaxable"].ToString());
+                    ObjCust.TotalTax = Convert.ToDecimal(dr["TotalTax"].ToString());
                     ObjCust.Remarks = dr["Remarks"].ToString();
                     ObjCust.DeptId = Convert.ToInt32(dr["DeptId"].ToString());
                     ObjCust.UserId = Convert.ToInt32(dr["UserId"].ToString());
@@ -459,7 +454,7 @@ namespace RENRALIN.Controllers
                     ObjCust.DocNumber= dr["DocNumber"].ToString();
                     ObjCust.Subject= dr["Subject"].ToString();
                     // Location must be a whole number in the data; a non-integer value stops the
-                    // loop through the catch.
+                    // loop through the catch, which answers success false.
                     ObjCust.Location=Convert.ToInt32(dr["Location"].ToString());
                     Items.Add(ObjCust);
                 }
@@ -467,6 +462,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                return Json(new { data = Items, success = false }, JsonRequestBehavior.AllowGet);
             }
             return Json(new
             {
@@ -479,8 +475,8 @@ namespace RENRALIN.Controllers
 
         #region customerenquiryproductsinsales
         /// <summary>
-        /// Gets the product lines of a customer enquiry, with the same FC/plain crossing of rates
-        /// and amounts as the other line readers.
+        /// Gets the product lines of a customer enquiry, with their rates and amounts in local
+        /// currency and FC.
         /// </summary>
         [HttpPost]
         public ActionResult SearchCustomerEnquiryProductsInSales(CustomerEnquiryModel CustomerEnquiryModel)
@@ -500,29 +496,29 @@ namespace RENRALIN.Controllers
                     ObjCust.ProductDescr = dr["ProductDescr"].ToString();
                     ObjCust.UnitName = dr["UnitName"].ToString();
                     ObjCust.UnitId = Convert.ToInt32(dr["UnitId"].ToString());
-                    // Quantity is parsed with ToInt32, not ToDecimal as in the other readers. A
-                    // fractional quantity such as "2.5" throws, so that row and every later row
-                    // are lost.
+                    // Quantity is parsed with ToInt32, not ToDecimal as in the other readers: an
+                    // enquiry line's ProdQty is a whole number (the enquiry save binds it as int).
                     ObjCust.ProdQty = Convert.ToInt32(dr["ProdQty"].ToString());
-                    ObjCust.ProdRate = Convert.ToDecimal(dr["FcProdRate"].ToString());
-                    ObjCust.FcProdRate = Convert.ToDecimal(dr["ProdRate"].ToString());
-                    ObjCust.ProdDisc = Convert.ToDecimal(dr["FcProdDisc"].ToString());
-                    ObjCust.FcProdDisc = Convert.ToDecimal(dr["ProdDisc"].ToString());
+                    ObjCust.ProdRate = Convert.ToDecimal(dr["ProdRate"].ToString());
+                    ObjCust.FcProdRate = Convert.ToDecimal(dr["FcProdRate"].ToString());
+                    ObjCust.ProdDisc = Convert.ToDecimal(dr["ProdDisc"].ToString());
+                    ObjCust.FcProdDisc = Convert.ToDecimal(dr["FcProdDisc"].ToString());
                     ObjCust.TaxId = Convert.ToInt32(dr["TaxId"].ToString());
                     ObjCust.TaxPercent = Convert.ToDecimal(dr["TaxPercent"].ToString());
-                    ObjCust.TaxableAmount = Convert.ToDecimal(dr["FCTaxableAmount"].ToString());
-                    ObjCust.FCTaxableAmount = Convert.ToDecimal(dr["TaxableAmount"].ToString());
-                    ObjCust.ProdDisc = Convert.ToDecimal(dr["FcProdDisc"].ToString());
-                    ObjCust.TaxAmount = Convert.ToDecimal(dr["FCTaxAmount"].ToString());
-                    ObjCust.FCTaxAmount = Convert.ToDecimal(dr["TaxAmount"].ToString());
-                    ObjCust.Amount = Convert.ToDecimal(dr["FCAmount"].ToString());
-                    ObjCust.FCAmount = Convert.ToDecimal(dr["Amount"].ToString());
+                    ObjCust.TaxableAmount = Convert.ToDecimal(dr["TaxableAmount"].ToString());
+                    ObjCust.FCTaxableAmount = Convert.ToDecimal(dr["FCTaxableAmount"].ToString());
+                    ObjCust.ProdDisc = Convert.ToDecimal(dr["ProdDisc"].ToString());
+                    ObjCust.TaxAmount = Convert.ToDecimal(dr["TaxAmount"].ToString());
+                    ObjCust.FCTaxAmount = Convert.ToDecimal(dr["FCTaxAmount"].ToString());
+                    ObjCust.Amount = Convert.ToDecimal(dr["Amount"].ToString());
+                    ObjCust.FCAmount = Convert.ToDecimal(dr["FCAmount"].ToString());
                     Items.Add(ObjCust);
                 }
             }
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                return Json(new { data = Items, success = false }, JsonRequestBehavior.AllowGet);
             }
             return Json(new
             {
@@ -564,6 +560,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                return Json(new { data = TaxgetDetail, success = false }, JsonRequestBehavior.AllowGet);
             }
             return Json(new
             {

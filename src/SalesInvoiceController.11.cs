@@ -133,6 +133,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                return Json(new { table = list, status = false }, JsonRequestBehavior.AllowGet);
             }
             return Json(new { table = list, status = true }, JsonRequestBehavior.AllowGet);
         }
@@ -256,6 +257,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                return Json(new { table = list, status = false }, JsonRequestBehavior.AllowGet);
             }
             return Json(new { table = list, status = true }, JsonRequestBehavior.AllowGet);
         }
@@ -295,12 +297,12 @@ namespace RENRALIN.Controllers
                         JobCode = (dr["JobCode"]).ToString(),
                         GrandTotal = Convert.ToDecimal(dr["GrandTotal"].ToString()),
                         FCGrandTotal = Convert.ToDecimal(dr["FCGrandTotal"].ToString()),
-                        TotalDiscount = Convert.ToDecimal(dr["FCTotalDiscount"].ToString()),
-                        FCTotalDiscount = Convert.ToDecimal(dr["TotalDiscount"].ToString()),
-                        TotalTaxable = Convert.ToDecimal(dr["FCTotTaxable"].ToString()),
-                        FCTotTaxable = Convert.ToDecimal(dr["TotalTaxable"].ToString()),
-                        TotalTax = Convert.ToDecimal(dr["FCTotTax"].ToString()),
-                        FCTotTax = Convert.ToDecimal(dr["TotalTax"].ToString()),
+                        TotalDiscount = Convert.ToDecimal(dr["TotalDiscount"].ToString()),
+                        FCTotalDiscount = Convert.ToDecimal(dr["FCTotalDiscount"].ToString()),
+                        TotalTaxable = Convert.ToDecimal(dr["TotalTaxable"].ToString()),
+                        FCTotTaxable = Convert.ToDecimal(dr["FCTotTaxable"].ToString()),
+                        TotalTax = Convert.ToDecimal(dr["TotalTax"].ToString()),
+                        FCTotTax = Convert.ToDecimal(dr["FCTotTax"].ToString()),
                         Remarks = (dr["Remarks"]).ToString(),
                         DeptId = Convert.ToInt32(dr["DeptId"].ToString()),
                         UserId = Convert.ToInt32(dr["UserId"].ToString()),
@@ -310,18 +312,18 @@ namespace RENRALIN.Controllers
                         ProductDescr = (dr["ProductDescr"].ToString()),
                         UnitId = Convert.ToInt32(dr["UnitId"].ToString()),
                         ProdQty = Convert.ToInt32(dr["ProdQty"].ToString()),
-                        ProdRate = Convert.ToDecimal(dr["FcProdRate"].ToString()),
-                        FcProdRate = Convert.ToDecimal(dr["ProdRate"].ToString()),
-                        ProdDisc = Convert.ToDecimal(dr["FcProdDisc"].ToString()),
-                        FcProdDisc = Convert.ToDecimal(dr["ProdDisc"].ToString()),
-                        TaxableAmount = Convert.ToDecimal(dr["FCTaxableAmount"].ToString()),
-                        FCTaxableAmount = Convert.ToDecimal(dr["TaxableAmount"].ToString()),
+                        ProdRate = Convert.ToDecimal(dr["ProdRate"].ToString()),
+                        FcProdRate = Convert.ToDecimal(dr["FcProdRate"].ToString()),
+                        ProdDisc = Convert.ToDecimal(dr["ProdDisc"].ToString()),
+                        FcProdDisc = Convert.ToDecimal(dr["FcProdDisc"].ToString()),
+                        TaxableAmount = Convert.ToDecimal(dr["TaxableAmount"].ToString()),
+                        FCTaxableAmount = Convert.ToDecimal(dr["FCTaxableAmount"].ToString()),
                         TaxPercent = Convert.ToDecimal(dr["TaxPercent"].ToString()),
                         TaxId = Convert.ToInt32(dr["TaxId"].ToString()),
-                        TaxAmount = Convert.ToDecimal(dr["FCTaxAmount"].ToString()),
-                        FCTaxAmount = Convert.ToDecimal(dr["TaxAmount"].ToString()),
-                        Amount = Convert.ToDecimal(dr["FCAmount"].ToString()),
-                        FCAmount = Convert.ToDecimal(dr["Amount"].ToString()),
+                        TaxAmount = Convert.ToDecimal(dr["TaxAmount"].ToString()),
+                        FCTaxAmount = Convert.ToDecimal(dr["FCTaxAmount"].ToString()),
+                        Amount = Convert.ToDecimal(dr["Amount"].ToString()),
+                        FCAmount = Convert.ToDecimal(dr["FCAmount"].ToString()),
                         LocnId = Convert.ToInt32(dr["LocnId"].ToString()),
                         JobNumber = Convert.ToInt32(dr["JobNumber"].ToString()),
                         BillDiscount = Convert.ToDecimal(dr["BillDiscount"].ToString()),
@@ -347,6 +349,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                return Json(new { table = List, status = false }, JsonRequestBehavior.AllowGet);
             }
             return Json(new
             {
@@ -391,6 +394,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                throw;
             }
             return Json(List, JsonRequestBehavior.AllowGet);
         }
@@ -444,6 +448,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                throw;
             }
             return Json(List, JsonRequestBehavior.AllowGet);
         }
@@ -477,6 +482,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                return Json(new { table = List, status = false }, JsonRequestBehavior.AllowGet);
             }
             return Json(new
             {
@@ -511,6 +517,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                return Json(new { table = List, status = false }, JsonRequestBehavior.AllowGet);
             }
             return Json(new { table = List, status = true }, JsonRequestBehavior.AllowGet);
         }

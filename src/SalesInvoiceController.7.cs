@@ -31,7 +31,7 @@ namespace RENRALIN.Controllers
                 dt = _modelQuotationEntryRecall.QuotationEntryGetProducts(QuotationEntryModel, dbName);
                 // An empty first table gives an empty list and still a normal response. A DataSet
                 // with no tables throws on Tables[0], which the catch below takes, so the result
-                // is again an empty list.
+                // is an empty list with Savestatus false.
                 foreach (DataRow row in dt.Tables[0].Rows)
                 {
                     QuotationEntryModel objquotationEntry = new QuotationEntryModel
@@ -42,19 +42,19 @@ namespace RENRALIN.Controllers
                         ProductDescr = row["ProductDescr"].ToString(),
                         UnitName = row["UnitName"].ToString(),
                         UnitId = Convert.ToInt32(row["UnitId"].ToString()),
-                        ProdQty = Convert.ToInt32(row["ProdQty"].ToString()),
-                        ProdRate = Convert.ToDecimal(row["FcProdRate"].ToString()),
-                        FcProdRate = Convert.ToDecimal(row["ProdRate"].ToString()),
-                        ProdDisc = Convert.ToDecimal(row["FcProdDisc"].ToString()),
-                        FcProdDisc = Convert.ToDecimal(row["ProdDisc"].ToString()),
+                        ProdQty = Convert.ToDecimal(row["ProdQty"].ToString()),
+                        ProdRate = Convert.ToDecimal(row["ProdRate"].ToString()),
+                        FcProdRate = Convert.ToDecimal(row["FcProdRate"].ToString()),
+                        ProdDisc = Convert.ToDecimal(row["ProdDisc"].ToString()),
+                        FcProdDisc = Convert.ToDecimal(row["FcProdDisc"].ToString()),
                         TaxId = Convert.ToInt32(row["TaxId"].ToString()),
                         TaxPercent = Convert.ToDecimal(row["TaxPercent"].ToString()),
-                        TaxableAmount = Convert.ToDecimal(row["FCTaxableAmount"].ToString()),
-                        FCTaxableAmount = Convert.ToDecimal(row["TaxableAmount"].ToString()),
-                        TaxAmount = Convert.ToDecimal(row["FCTaxAmount"].ToString()),
-                        FCTaxAmount = Convert.ToDecimal(row["TaxAmount"].ToString()),
-                        Amount = Convert.ToDecimal(row["FCAmount"].ToString()),
-                        FCAmount = Convert.ToDecimal(row["Amount"].ToString()),
+                        TaxableAmount = Convert.ToDecimal(row["TaxableAmount"].ToString()),
+                        FCTaxableAmount = Convert.ToDecimal(row["FCTaxableAmount"].ToString()),
+                        TaxAmount = Convert.ToDecimal(row["TaxAmount"].ToString()),
+                        FCTaxAmount = Convert.ToDecimal(row["FCTaxAmount"].ToString()),
+                        Amount = Convert.ToDecimal(row["Amount"].ToString()),
+                        FCAmount = Convert.ToDecimal(row["FCAmount"].ToString()),
                         AvgCost = Convert.ToDecimal(row["AvgCost"].ToString()),
                         LOTNo = row["LOTNo"].ToString(),
                         Bin_A = row["BinA"].ToString(),
@@ -73,15 +73,11 @@ namespace RENRALIN.Controllers
             }
             catch (Exception ex)
             {
-                // Any exception from the query or from a conversion lands here and is only written
-                // to the console. The action then carries on to return the list built so far
-                // instead of an error response.
+                // Any exception from the query or from a conversion lands here, is written to the
+                // console and answered with Savestatus false.
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                return Json(new { QuotationEntryDetails = VMQuotationEntryRecall, Savestatus = false }, JsonRequestBehavior.AllowGet);
             }
-            // Every outcome ends here, success or not. Savestatus is always true, so it cannot
-            // tell a full result from a partial one. If a row fails to convert, the list holds
-            // only the rows mapped before it, and the client gets those with no sign that the rest
-            // were dropped.
             return Json(new { QuotationEntryDetails = VMQuotationEntryRecall, Savestatus = true }, JsonRequestBehavior.AllowGet);
         }
         /// <summary>
@@ -123,9 +119,9 @@ namespace RENRALIN.Controllers
                         CurrencyRate = Convert.ToDecimal(row["CurrencyRate"].ToString()),
                         GrandTotal = Convert.ToDecimal(row["GrandTotal"].ToString()),
                         FCGrandTotal = Convert.ToDecimal(row["FCGrandTotal"].ToString()),
-                        TotalDiscount = Convert.ToDecimal(row["FCTotalDiscount"].ToString()),
-                        TotalTaxable = Convert.ToDecimal(row["FCTotTaxable"].ToString()),
-                        TotalTax = Convert.ToDecimal(row["FCTotTax"].ToString()),
+                        TotalDiscount = Convert.ToDecimal(row["TotalDiscount"].ToString()),
+                        TotalTaxable = Convert.ToDecimal(row["TotalTaxable"].ToString()),
+                        TotalTax = Convert.ToDecimal(row["TotalTax"].ToString()),
                         Remarks = row["Remarks"].ToString(),
                         DeptId = Convert.ToInt32(row["DeptId"].ToString()),
                         UserId = Convert.ToInt32(row["UserId"].ToString()),
@@ -143,6 +139,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                return Json(new { SalesOrderDetails = VMSalesOrderRecall, Savestatus = false }, JsonRequestBehavior.AllowGet);
             }
             return Json(new { SalesOrderDetails = VMSalesOrderRecall, Savestatus = true }, JsonRequestBehavior.AllowGet);
         }
@@ -172,19 +169,19 @@ namespace RENRALIN.Controllers
                         UnitName = row["UnitName"].ToString(),
                         UnitId = Convert.ToInt32(row["UnitId"].ToString()),
                         LocnId = Convert.ToInt32(row["LocnId"].ToString()),
-                        ProdQty = Convert.ToInt32(row["ProdQty"].ToString()),
-                        ProdRate = Convert.ToDecimal(row["FcProdRate"].ToString()),
-                        FcProdRate = Convert.ToDecimal(row["ProdRate"].ToString()),
-                        ProdDisc = Convert.ToDecimal(row["FcProdDisc"].ToString()),
-                        FcProdDisc = Convert.ToDecimal(row["ProdDisc"].ToString()),
+                        ProdQty = Convert.ToDecimal(row["ProdQty"].ToString()),
+                        ProdRate = Convert.ToDecimal(row["ProdRate"].ToString()),
+                        FcProdRate = Convert.ToDecimal(row["FcProdRate"].ToString()),
+                        ProdDisc = Convert.ToDecimal(row["ProdDisc"].ToString()),
+                        FcProdDisc = Convert.ToDecimal(row["FcProdDisc"].ToString()),
                         TaxId = Convert.ToInt32(row["TaxId"].ToString()),
                         TaxPercent = Convert.ToDecimal(row["TaxPercent"].ToString()),
-                        TaxableAmount = Convert.ToDecimal(row["FCTaxableAmount"].ToString()),
-                        FCTaxableAmount = Convert.ToDecimal(row["TaxableAmount"].ToString()),
-                        TaxAmount = Convert.ToDecimal(row["FCTaxAmount"].ToString()),
-                        FCTaxAmount = Convert.ToDecimal(row["TaxAmount"].ToString()),
-                        Amount = Convert.ToDecimal(row["FCAmount"].ToString()),
-                        FCAmount = Convert.ToDecimal(row["Amount"].ToString())
+                        TaxableAmount = Convert.ToDecimal(row["TaxableAmount"].ToString()),
+                        FCTaxableAmount = Convert.ToDecimal(row["FCTaxableAmount"].ToString()),
+                        TaxAmount = Convert.ToDecimal(row["TaxAmount"].ToString()),
+                        FCTaxAmount = Convert.ToDecimal(row["FCTaxAmount"].ToString()),
+                        Amount = Convert.ToDecimal(row["Amount"].ToString()),
+                        FCAmount = Convert.ToDecimal(row["FCAmount"].ToString())
                     };
                     VMSalesOrderGetProducts.Add(objsalesOrder);
                 }
@@ -192,6 +189,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                return Json(new { SalesOrderProducts = VMSalesOrderGetProducts, Savestatus = false }, JsonRequestBehavior.AllowGet);
             }
             return Json(new { SalesOrderProducts = VMSalesOrderGetProducts, Savestatus = true }, JsonRequestBehavior.AllowGet);
         }
@@ -237,9 +235,9 @@ namespace RENRALIN.Controllers
                         CurrencyRate = Convert.ToDecimal(row["CurrencyRate"].ToString()),
                         GrandTotal = Convert.ToDecimal(row["GrandTotal"].ToString()),
                         FCGrandTotal = Convert.ToDecimal(row["FCGrandTotal"].ToString()),
-                        TotalDiscount = Convert.ToDecimal(row["FCTotalDiscount"].ToString()),
-                        TotalTaxable = Convert.ToDecimal(row["FCTotTaxable"].ToString()),
-                        TotalTax = Convert.ToDecimal(row["FCTotTax"].ToString()),
+                        TotalDiscount = Convert.ToDecimal(row["TotalDiscount"].ToString()),
+                        TotalTaxable = Convert.ToDecimal(row["TotalTaxable"].ToString()),
+                        TotalTax = Convert.ToDecimal(row["TotalTax"].ToString()),
                         Remarks = row["Remarks"].ToString(),
                         DeptId = Convert.ToInt32(row["DeptId"].ToString()),
                         UserId = Convert.ToInt32(row["UserId"].ToString()),
@@ -253,6 +251,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                return Json(new { SalesInvoiceDetails = VMSalesInvoiceRecall, Savestatus = false }, JsonRequestBehavior.AllowGet);
             }
             return Json(new { SalesInvoiceDetails = VMSalesInvoiceRecall, Savestatus = true }, JsonRequestBehavior.AllowGet);
         }
@@ -287,18 +286,18 @@ namespace RENRALIN.Controllers
                         UnitId = Convert.ToInt32(row["UnitId"].ToString()),
                         LocnId = Convert.ToInt32(row["LocnId"].ToString()),
                         ProdQty = Convert.ToDecimal(row["ProdQty"].ToString()),
-                        ProdRate = Convert.ToDecimal(row["FcProdRate"].ToString()),
-                        FcProdRate = Convert.ToDecimal(row["ProdRate"].ToString()),
-                        ProdDisc = Convert.ToDecimal(row["FcProdDisc"].ToString()),
-                        FcProdDisc = Convert.ToDecimal(row["ProdDisc"].ToString()),
+                        ProdRate = Convert.ToDecimal(row["ProdRate"].ToString()),
+                        FcProdRate = Convert.ToDecimal(row["FcProdRate"].ToString()),
+                        ProdDisc = Convert.ToDecimal(row["ProdDisc"].ToString()),
+                        FcProdDisc = Convert.ToDecimal(row["FcProdDisc"].ToString()),
                         TaxId = Convert.ToInt32(row["TaxId"].ToString()),
                         TaxPercent = Convert.ToDecimal(row["TaxPercent"].ToString()),
-                        TaxableAmount = Convert.ToDecimal(row["FCTaxableAmount"].ToString()),
-                        FCTaxableAmount = Convert.ToDecimal(row["TaxableAmount"].ToString()),
-                        TaxAmount = Convert.ToDecimal(row["FCTaxAmount"].ToString()),
-                        FCTaxAmount = Convert.ToDecimal(row["TaxAmount"].ToString()),
-                        Amount = Convert.ToDecimal(row["FCAmount"].ToString()),
-                        FCAmount = Convert.ToDecimal(row["Amount"].ToString()),
+                        TaxableAmount = Convert.ToDecimal(row["TaxableAmount"].ToString()),
+                        FCTaxableAmount = Convert.ToDecimal(row["FCTaxableAmount"].ToString()),
+                        TaxAmount = Convert.ToDecimal(row["TaxAmount"].ToString()),
+                        FCTaxAmount = Convert.ToDecimal(row["FCTaxAmount"].ToString()),
+                        Amount = Convert.ToDecimal(row["Amount"].ToString()),
+                        FCAmount = Convert.ToDecimal(row["FCAmount"].ToString()),
                         AvgCost = Convert.ToDecimal(row["AvgCost"].ToString()),
                         LOTNo = row["LOTNo"].ToString(),
                         TotalDiscount = Convert.ToDecimal(row["PdtCashAdvance"].ToString()),
@@ -321,6 +320,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                return Json(new { SalesInvoiceProducts = VMSalesInvoiceGetProducts, Savestatus = false }, JsonRequestBehavior.AllowGet);
             }
             return Json(new { SalesInvoiceProducts = VMSalesInvoiceGetProducts, Savestatus = true }, JsonRequestBehavior.AllowGet);
         }
@@ -360,9 +360,9 @@ namespace RENRALIN.Controllers
                     objsalesenquiry.CurrencyRate = Convert.ToDecimal(row["CurrencyRate"].ToString());
                     objsalesenquiry.GrandTotal = Convert.ToDecimal(row["GrandTotal"].ToString());
                     objsalesenquiry.FCGrandTotal = Convert.ToDecimal(row["FCGrandTotal"].ToString());
-                    objsalesenquiry.TotalDiscount = Convert.ToDecimal(row["FCTotalDiscount"].ToString());
-                    objsalesenquiry.TotalTaxable = Convert.ToDecimal(row["FCTotTaxable"].ToString());
-                    objsalesenquiry.TotalTax = Convert.ToDecimal(row["FCTotTax"].ToString());
+                    objsalesenquiry.TotalDiscount = Convert.ToDecimal(row["TotalDiscount"].ToString());
+                    objsalesenquiry.TotalTaxable = Convert.ToDecimal(row["TotalTaxable"].ToString());
+                    objsalesenquiry.TotalTax = Convert.ToDecimal(row["TotalTax"].ToString());
                     objsalesenquiry.Remarks = row["Remarks"].ToString();
                     objsalesenquiry.DeptId = Convert.ToInt32(row["DeptId"].ToString());
                     objsalesenquiry.UserId = Convert.ToInt32(row["UserId"].ToString());
@@ -381,6 +381,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                return Json(new { CustomerEnquiryDetails = VMSalesEnquirys, Savestatus = false }, JsonRequestBehavior.AllowGet);
             }
             return Json(new { CustomerEnquiryDetails = VMSalesEnquirys, Savestatus = true }, JsonRequestBehavior.AllowGet);
         }
@@ -410,20 +411,20 @@ namespace RENRALIN.Controllers
                     objsalesenquiry.UnitName = row["UnitName"].ToString();
                     objsalesenquiry.UnitId = Convert.ToInt32(row["UnitId"].ToString());
                     objsalesenquiry.ProdQty = Convert.ToInt32(row["ProdQty"].ToString());
-                    objsalesenquiry.ProdRate = Convert.ToDecimal(row["FcProdRate"].ToString());
-                    objsalesenquiry.FcProdRate = Convert.ToDecimal(row["ProdRate"].ToString());
-                    objsalesenquiry.ProdDisc = Convert.ToDecimal(row["FcProdDisc"].ToString());
-                    objsalesenquiry.FcProdDisc = Convert.ToDecimal(row["ProdDisc"].ToString());
+                    objsalesenquiry.ProdRate = Convert.ToDecimal(row["ProdRate"].ToString());
+                    objsalesenquiry.FcProdRate = Convert.ToDecimal(row["FcProdRate"].ToString());
+                    objsalesenquiry.ProdDisc = Convert.ToDecimal(row["ProdDisc"].ToString());
+                    objsalesenquiry.FcProdDisc = Convert.ToDecimal(row["FcProdDisc"].ToString());
                     objsalesenquiry.TaxId = Convert.ToInt32(row["TaxId"].ToString());
 
                     objsalesenquiry.TaxPercent = Convert.ToDecimal(row["TaxPercent"].ToString());
-                    objsalesenquiry.TaxableAmount = Convert.ToDecimal(row["FCTaxableAmount"].ToString());
-                    objsalesenquiry.FCTaxableAmount = Convert.ToDecimal(row["TaxableAmount"].ToString());
-                    objsalesenquiry.ProdDisc = Convert.ToDecimal(row["FcProdDisc"].ToString());
-                    objsalesenquiry.TaxAmount = Convert.ToDecimal(row["FCTaxAmount"].ToString());
-                    objsalesenquiry.FCTaxAmount = Convert.ToDecimal(row["TaxAmount"].ToString());
-                    objsalesenquiry.Amount = Convert.ToDecimal(row["FCAmount"].ToString());
-                    objsalesenquiry.FCAmount = Convert.ToDecimal(row["Amount"].ToString());
+                    objsalesenquiry.TaxableAmount = Convert.ToDecimal(row["TaxableAmount"].ToString());
+                    objsalesenquiry.FCTaxableAmount = Convert.ToDecimal(row["FCTaxableAmount"].ToString());
+                    objsalesenquiry.ProdDisc = Convert.ToDecimal(row["ProdDisc"].ToString());
+                    objsalesenquiry.TaxAmount = Convert.ToDecimal(row["TaxAmount"].ToString());
+                    objsalesenquiry.FCTaxAmount = Convert.ToDecimal(row["FCTaxAmount"].ToString());
+                    objsalesenquiry.Amount = Convert.ToDecimal(row["Amount"].ToString());
+                    objsalesenquiry.FCAmount = Convert.ToDecimal(row["FCAmount"].ToString());
 
 
                     
@@ -446,6 +447,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                return Json(new { CustomerEnquiryGetProductsSales = VMSalesEnquirys, Savestatus = false }, JsonRequestBehavior.AllowGet);
             }
             return Json(new { CustomerEnquiryGetProductsSales = VMSalesEnquirys, Savestatus = true }, JsonRequestBehavior.AllowGet);
         }
@@ -485,12 +487,12 @@ namespace RENRALIN.Controllers
                     objsalesquotation.CurrencyRate = Convert.ToDecimal(row["CurrencyRate"].ToString());
                     objsalesquotation.GrandTotal = Convert.ToDecimal(row["GrandTotal"].ToString());
                     objsalesquotation.FCGrandTotal = Convert.ToDecimal(row["FCGrandTotal"].ToString());
-                    objsalesquotation.TotalDiscount = Convert.ToDecimal(row["FCTotalDiscount"].ToString());
-                    objsalesquotation.FCTotalDiscount = Convert.ToDecimal(row["TotalDiscount"].ToString());
-                    objsalesquotation.TotalTaxable = Convert.ToDecimal(row["FCTotTaxable"].ToString());
-                    objsalesquotation.FCTotTaxable = Convert.ToDecimal(row["TotalTaxable"].ToString());
-                    objsalesquotation.TotalTax = Convert.ToDecimal(row["FCTotTax"].ToString());
-                    objsalesquotation.FCTotTax = Convert.ToDecimal(row["TotalTax"].ToString());
+                    objsalesquotation.TotalDiscount = Convert.ToDecimal(row["TotalDiscount"].ToString());
+                    objsalesquotation.FCTotalDiscount = Convert.ToDecimal(row["FCTotalDiscount"].ToString());
+                    objsalesquotation.TotalTaxable = Convert.ToDecimal(row["TotalTaxable"].ToString());
+                    objsalesquotation.FCTotTaxable = Convert.ToDecimal(row["FCTotTaxable"].ToString());
+                    objsalesquotation.TotalTax = Convert.ToDecimal(row["TotalTax"].ToString());
+                    objsalesquotation.FCTotTax = Convert.ToDecimal(row["FCTotTax"].ToString());
                     objsalesquotation.Remarks = row["Remarks"].ToString();
                     objsalesquotation.DeptId = Convert.ToInt32(row["DeptId"].ToString());
                     objsalesquotation.UserId = Convert.ToInt32(row["UserId"].ToString());
@@ -504,19 +506,19 @@ namespace RENRALIN.Controllers
                     objsalesquotation.ProductDescr = row["ProductDescr"].ToString();
                     objsalesquotation.UnitId = Convert.ToInt32(row["UnitId"].ToString());
                     objsalesquotation.ProdQty = Convert.ToInt32(row["ProdQty"].ToString());
-                    objsalesquotation.ProdRate = Convert.ToDecimal(row["FcProdRate"].ToString());
-                    objsalesquotation.FcProdRate = Convert.ToDecimal(row["ProdRate"].ToString());
-                    objsalesquotation.ProdDisc = Convert.ToDecimal(row["FcProdDisc"].ToString());
-                    objsalesquotation.FcProdDisc = Convert.ToDecimal(row["ProdDisc"].ToString());
+                    objsalesquotation.ProdRate = Convert.ToDecimal(row["ProdRate"].ToString());
+                    objsalesquotation.FcProdRate = Convert.ToDecimal(row["FcProdRate"].ToString());
+                    objsalesquotation.ProdDisc = Convert.ToDecimal(row["ProdDisc"].ToString());
+                    objsalesquotation.FcProdDisc = Convert.ToDecimal(row["FcProdDisc"].ToString());
 
-                    objsalesquotation.TaxableAmount = Convert.ToDecimal(row["FCTaxableAmount"].ToString());
-                    objsalesquotation.FCTaxableAmount = Convert.ToDecimal(row["TaxableAmount"].ToString());
+                    objsalesquotation.TaxableAmount = Convert.ToDecimal(row["TaxableAmount"].ToString());
+                    objsalesquotation.FCTaxableAmount = Convert.ToDecimal(row["FCTaxableAmount"].ToString());
                     objsalesquotation.TaxPercent = Convert.ToDecimal(row["TaxPercent"].ToString());
                     objsalesquotation.TaxId = Convert.ToInt32(row["TaxId"].ToString());
-                    objsalesquotation.TaxAmount = Convert.ToDecimal(row["FCTaxAmount"].ToString());
-                    objsalesquotation.FCTaxAmount = Convert.ToDecimal(row["TaxAmount"].ToString());
-                    objsalesquotation.Amount = Convert.ToDecimal(row["FCAmount"].ToString());
-                    objsalesquotation.FCAmount = Convert.ToDecimal(row["Amount"].ToString());
+                    objsalesquotation.TaxAmount = Convert.ToDecimal(row["TaxAmount"].ToString());
+                    objsalesquotation.FCTaxAmount = Convert.ToDecimal(row["FCTaxAmount"].ToString());
+                    objsalesquotation.Amount = Convert.ToDecimal(row["Amount"].ToString());
+                    objsalesquotation.FCAmount = Convert.ToDecimal(row["FCAmount"].ToString());
 
                     objsalesquotation.Location = Convert.ToInt32(row["Location"].ToString());
                     objsalesquotation.AvgCost = Convert.ToDecimal(row["AvgCost"].ToString());
@@ -539,6 +541,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                return Json(new { CustomerEnquiryGetandGetsSales = VMSalesEnquirys, Savestatus = false }, JsonRequestBehavior.AllowGet);
             }
             return Json(new { CustomerEnquiryGetandGetsSales = VMSalesEnquirys, Savestatus = true }, JsonRequestBehavior.AllowGet);
         }

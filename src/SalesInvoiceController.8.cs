@@ -35,7 +35,7 @@ namespace RENRALIN.Controllers
                 // of the returned set is read, and any further tables are ignored.
                 ds = emp.SalesOrderRecallSalesInv(SalesOrderModel, dbName);
                 // If the data layer returns a set with no tables, Tables[0] throws inside the try,
-                // and the caller gets an empty list flagged as success.
+                // and the caller gets an empty list with success false.
                 foreach (DataRow dr in ds.Tables[0].Rows)
                 {
                     SalesOrderModel SalesModel = new SalesOrderModel();
@@ -43,7 +43,7 @@ namespace RENRALIN.Controllers
                     // Every numeric field goes through ToString and then Convert. A DBNull column
                     // becomes an empty string, which Convert.ToInt32 or Convert.ToDecimal rejects
                     // with a FormatException. One null numeric column therefore ends the loop at
-                    // that row.
+                    // that row, and the catch answers success false.
                     SalesModel.SalesOrderMainId = Convert.ToInt32(dr["SalesOrderMainId"].ToString());
                     SalesModel.OrderNo = Convert.ToInt32(dr["OrderNo"].ToString());
                     SalesModel.PayType = (dr["PayType"].ToString());
@@ -73,11 +73,11 @@ namespace RENRALIN.Controllers
                     SalesModel.CurrencyRate = Convert.ToDecimal(dr["CurrencyRate"].ToString());
                     SalesModel.GrandTotal = Convert.ToDecimal(dr["GrandTotal"].ToString());
                     SalesModel.FCGrandTotal = Convert.ToDecimal(dr["FCGrandTotal"].ToString());
-                    // Only the FC-named total columns are read here, into the non-FC model fields.
-                    // The plain-named columns are not mapped by this endpoint.
-                    SalesModel.TotalDiscount = Convert.ToDecimal(dr["FCTotalDiscount"].ToString());
-                    SalesModel.TotalTaxable = Convert.ToDecimal(dr["FCTotTaxable"].ToString());
-                    SalesModel.TotalTax = Convert.ToDecimal(dr["FCTotTax"].ToString());
+                    // Only the plain total columns are read here; the FC totals are not mapped by
+                    // this endpoint.
+                    SalesModel.TotalDiscount = Convert.ToDecimal(dr["TotalDiscount"].ToString());
+                    SalesModel.TotalTaxable = Convert.ToDecimal(dr["TotalTaxable"].ToString());
+                    SalesModel.TotalTax = Convert.ToDecimal(dr["TotalTax"].ToString());
                     SalesModel.Remarks = (dr["Remarks"].ToString());
                     SalesModel.DeptId = Convert.ToInt32(dr["DeptId"].ToString());
                     SalesModel.UserId = Convert.ToInt32(dr["UserId"].ToString());
@@ -95,10 +95,9 @@ namespace RENRALIN.Controllers
                 // Console output is not a logging sink in an ASP.NET host, so this message is
                 // normally not kept anywhere a maintainer can read it.
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                return Json(new { data = Broad, success = false }, JsonRequestBehavior.AllowGet);
             }
 
-            // success is always true, even when the catch ran. An empty data list means either no
-            // rows or a failure before the first row, and the response does not distinguish them.
             return Json(new { data = Broad, success = true }, JsonRequestBehavior.AllowGet);
 
         }
@@ -144,15 +143,13 @@ namespace RENRALIN.Controllers
                     SalesModel.JobNumber = Convert.ToInt32(dr["JobNumber"].ToString());
                     SalesModel.GrandTotal = Convert.ToDecimal(dr["GrandTotal"].ToString());
                     SalesModel.FCGrandTotal = Convert.ToDecimal(dr["FCGrandTotal"].ToString());
-                    SalesModel.TotalDiscount = Convert.ToDecimal(dr["FCTotalDiscount"].ToString());
-                    // TotalDiscount and FCTotalDiscount are crossed with the columns of the other
-                    // name, as are the taxable and tax totals that follow.
+                    SalesModel.TotalDiscount = Convert.ToDecimal(dr["TotalDiscount"].ToString());
                     // SalesOrderRecallSalesInv fills only the first of each pair.
-                    SalesModel.FCTotalDiscount = Convert.ToDecimal(dr["TotalDiscount"].ToString());
-                    SalesModel.TotalTaxable = Convert.ToDecimal(dr["FCTotTaxable"].ToString());
-                    SalesModel.FCTotTaxable = Convert.ToDecimal(dr["TotalTaxable"].ToString());
-                    SalesModel.TotalTax = Convert.ToDecimal(dr["FCTotTax"].ToString());
-                    SalesModel.FCTotTax = Convert.ToDecimal(dr["TotalTax"].ToString());
+                    SalesModel.FCTotalDiscount = Convert.ToDecimal(dr["FCTotalDiscount"].ToString());
+                    SalesModel.TotalTaxable = Convert.ToDecimal(dr["TotalTaxable"].ToString());
+                    SalesModel.FCTotTaxable = Convert.ToDecimal(dr["FCTotTaxable"].ToString());
+                    SalesModel.TotalTax = Convert.ToDecimal(dr["TotalTax"].ToString());
+                    SalesModel.FCTotTax = Convert.ToDecimal(dr["FCTotTax"].ToString());
                     SalesModel.Remarks = (dr["Remarks"].ToString());
                     SalesModel.DeptId = Convert.ToInt32(dr["DeptId"].ToString());
                     SalesModel.UserId = Convert.ToInt32(dr["UserId"].ToString());
@@ -166,22 +163,18 @@ namespace RENRALIN.Controllers
                     SalesModel.UnitId = Convert.ToInt32(dr["UnitId"].ToString());
 
                     SalesModel.ProdQty = Convert.ToDecimal(dr["ProdQty"].ToString());                   
-                    // The model's ProdRate is filled from the FcProdRate column and FcProdRate
-                    // from ProdRate. The same crossing applies to discount, taxable amount, tax
-                    // amount and amount below, so any client reading these fields depends on it
-                    // staying paired.
-                    SalesModel.ProdRate = Convert.ToDecimal(dr["FcProdRate"].ToString());
-                    SalesModel.FcProdRate = Convert.ToDecimal(dr["ProdRate"].ToString());
-                    SalesModel.ProdDisc = Convert.ToDecimal(dr["FcProdDisc"].ToString());
-                    SalesModel.FcProdDisc = Convert.ToDecimal(dr["ProdDisc"].ToString());
-                    SalesModel.TaxableAmount = Convert.ToDecimal(dr["FCTaxableAmount"].ToString());
-                    SalesModel.FCTaxableAmount = Convert.ToDecimal(dr["TaxableAmount"].ToString());
+                    SalesModel.ProdRate = Convert.ToDecimal(dr["ProdRate"].ToString());
+                    SalesModel.FcProdRate = Convert.ToDecimal(dr["FcProdRate"].ToString());
+                    SalesModel.ProdDisc = Convert.ToDecimal(dr["ProdDisc"].ToString());
+                    SalesModel.FcProdDisc = Convert.ToDecimal(dr["FcProdDisc"].ToString());
+                    SalesModel.TaxableAmount = Convert.ToDecimal(dr["TaxableAmount"].ToString());
+                    SalesModel.FCTaxableAmount = Convert.ToDecimal(dr["FCTaxableAmount"].ToString());
                     SalesModel.TaxPercent = Convert.ToDecimal(dr["TaxPercent"].ToString());
                     SalesModel.TaxId = Convert.ToInt32(dr["TaxId"].ToString());
-                    SalesModel.TaxAmount = Convert.ToDecimal(dr["FCTaxAmount"].ToString());
-                    SalesModel.FCTaxAmount = Convert.ToDecimal(dr["TaxAmount"].ToString());
-                    SalesModel.Amount = Convert.ToDecimal(dr["FCAmount"].ToString());
-                    SalesModel.FCAmount = Convert.ToDecimal(dr["Amount"].ToString());
+                    SalesModel.TaxAmount = Convert.ToDecimal(dr["TaxAmount"].ToString());
+                    SalesModel.FCTaxAmount = Convert.ToDecimal(dr["FCTaxAmount"].ToString());
+                    SalesModel.Amount = Convert.ToDecimal(dr["Amount"].ToString());
+                    SalesModel.FCAmount = Convert.ToDecimal(dr["FCAmount"].ToString());
                     SalesModel.LocnId = Convert.ToInt32(dr["LocnId"].ToString());
                     SalesModel.Attention = (dr["Attention"].ToString()); ;
                     SalesModel.Subject = (dr["Subject"].ToString()); ;
@@ -215,6 +208,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                return Json(new { data = Broad, success = false }, JsonRequestBehavior.AllowGet);
             }
 
             // JsonRequestBehavior.AllowGet has no effect while the action carries HttpPost,
@@ -252,21 +246,21 @@ namespace RENRALIN.Controllers
                     SalesModel.UnitId = Convert.ToInt32(dr["UnitId"].ToString());
                     SalesModel.LocnId = Convert.ToInt32(dr["LocnId"].ToString());
                     SalesModel.ProdQty = Convert.ToDecimal(dr["ProdQty"].ToString());
-                    SalesModel.ProdRate = Convert.ToDecimal(dr["FcProdRate"].ToString());
-                    SalesModel.FcProdRate = Convert.ToDecimal(dr["ProdRate"].ToString());
-                    SalesModel.ProdDisc = Convert.ToDecimal(dr["FcProdDisc"].ToString());
-                    SalesModel.FcProdDisc = Convert.ToDecimal(dr["ProdDisc"].ToString());
+                    SalesModel.ProdRate = Convert.ToDecimal(dr["ProdRate"].ToString());
+                    SalesModel.FcProdRate = Convert.ToDecimal(dr["FcProdRate"].ToString());
+                    SalesModel.ProdDisc = Convert.ToDecimal(dr["ProdDisc"].ToString());
+                    SalesModel.FcProdDisc = Convert.ToDecimal(dr["FcProdDisc"].ToString());
                     SalesModel.TaxId = Convert.ToInt32(dr["TaxId"].ToString());
                     SalesModel.TaxPercent = Convert.ToDecimal(dr["TaxPercent"].ToString());
-                    SalesModel.TaxableAmount = Convert.ToDecimal(dr["FCTaxableAmount"].ToString());
-                    SalesModel.FCTaxableAmount = Convert.ToDecimal(dr["TaxableAmount"].ToString());
+                    SalesModel.TaxableAmount = Convert.ToDecimal(dr["TaxableAmount"].ToString());
+                    SalesModel.FCTaxableAmount = Convert.ToDecimal(dr["FCTaxableAmount"].ToString());
                     // ProdDisc is set a second time from the same column as above, which leaves
                     // the value unchanged.
-                    SalesModel.ProdDisc = Convert.ToDecimal(dr["FcProdDisc"].ToString());
-                    SalesModel.TaxAmount = Convert.ToDecimal(dr["FCTaxAmount"].ToString());
-                    SalesModel.FCTaxAmount = Convert.ToDecimal(dr["TaxAmount"].ToString());
-                    SalesModel.Amount = Convert.ToDecimal(dr["FCAmount"].ToString());
-                    SalesModel.FCAmount = Convert.ToDecimal(dr["Amount"].ToString());
+                    SalesModel.ProdDisc = Convert.ToDecimal(dr["ProdDisc"].ToString());
+                    SalesModel.TaxAmount = Convert.ToDecimal(dr["TaxAmount"].ToString());
+                    SalesModel.FCTaxAmount = Convert.ToDecimal(dr["FCTaxAmount"].ToString());
+                    SalesModel.Amount = Convert.ToDecimal(dr["Amount"].ToString());
+                    SalesModel.FCAmount = Convert.ToDecimal(dr["FCAmount"].ToString());
                     // LocnId is also read twice from the same column.
                     SalesModel.LocnId = Convert.ToInt32(dr["LocnId"].ToString());
                     SalesModel.AvgCost = Convert.ToDecimal(dr["AvgCost"].ToString());
@@ -290,6 +284,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                return Json(new { data = Broad, success = false }, JsonRequestBehavior.AllowGet);
             }
 
             return Json(new { data = Broad, success = true }, JsonRequestBehavior.AllowGet);
@@ -327,12 +322,12 @@ namespace RENRALIN.Controllers
                     SalesModel.CurrencyRate = Convert.ToDecimal(dr["CurrencyRate"].ToString());
                     SalesModel.GrandTotal = Convert.ToDecimal(dr["GrandTotal"].ToString());
                     SalesModel.FCGrandTotal = Convert.ToDecimal(dr["FCGrandTotal"].ToString());
-                    SalesModel.TotalDiscount = Convert.ToDecimal(dr["FCTotalDiscount"].ToString());
-                    SalesModel.FCTotalDiscount = Convert.ToDecimal(dr["TotalDiscount"].ToString());
-                    SalesModel.TotalTaxable = Convert.ToDecimal(dr["FCTotTaxable"].ToString());
-                    SalesModel.FCTotTaxable = Convert.ToDecimal(dr["TotalTaxable"].ToString());
-                    SalesModel.TotalTax = Convert.ToDecimal(dr["FCTotTax"].ToString());
-                    SalesModel.FCTotTax = Convert.ToDecimal(dr["TotalTax"].ToString());
+                    SalesModel.TotalDiscount = Convert.ToDecimal(dr["TotalDiscount"].ToString());
+                    SalesModel.FCTotalDiscount = Convert.ToDecimal(dr["FCTotalDiscount"].ToString());
+                    SalesModel.TotalTaxable = Convert.ToDecimal(dr["TotalTaxable"].ToString());
+                    SalesModel.FCTotTaxable = Convert.ToDecimal(dr["FCTotTaxable"].ToString());
+                    SalesModel.TotalTax = Convert.ToDecimal(dr["TotalTax"].ToString());
+                    SalesModel.FCTotTax = Convert.ToDecimal(dr["FCTotTax"].ToString());
                     SalesModel.Remarks = (dr["Remarks"].ToString());
                     SalesModel.DeptId = Convert.ToInt32(dr["DeptId"].ToString());
                     SalesModel.UserId = Convert.ToInt32(dr["UserId"].ToString());
@@ -354,6 +349,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                return Json(new { data = Broad, success = false }, JsonRequestBehavior.AllowGet);
             }
 
             return Json(new { data = Broad, success = true }, JsonRequestBehavior.AllowGet);
@@ -396,12 +392,12 @@ namespace RENRALIN.Controllers
                     SalesModel.CurrencyRate = Convert.ToDecimal(dr["CurrencyRate"].ToString());
                     SalesModel.GrandTotal = Convert.ToDecimal(dr["GrandTotal"].ToString());
                     SalesModel.FCGrandTotal = Convert.ToDecimal(dr["FCGrandTotal"].ToString());
-                    SalesModel.TotalDiscount = Convert.ToDecimal(dr["FCTotalDiscount"].ToString());
-                    SalesModel.FCTotalDiscount = Convert.ToDecimal(dr["TotalDiscount"].ToString());
-                    SalesModel.TotalTaxable = Convert.ToDecimal(dr["FCTotTaxable"].ToString());
-                    SalesModel.FCTotTaxable = Convert.ToDecimal(dr["TotalTaxable"].ToString());
-                    SalesModel.TotalTax = Convert.ToDecimal(dr["FCTotTax"].ToString());
-                    SalesModel.FCTotTax = Convert.ToDecimal(dr["TotalTax"].ToString());
+                    SalesModel.TotalDiscount = Convert.ToDecimal(dr["TotalDiscount"].ToString());
+                    SalesModel.FCTotalDiscount = Convert.ToDecimal(dr["FCTotalDiscount"].ToString());
+                    SalesModel.TotalTaxable = Convert.ToDecimal(dr["TotalTaxable"].ToString());
+                    SalesModel.FCTotTaxable = Convert.ToDecimal(dr["FCTotTaxable"].ToString());
+                    SalesModel.TotalTax = Convert.ToDecimal(dr["TotalTax"].ToString());
+                    SalesModel.FCTotTax = Convert.ToDecimal(dr["FCTotTax"].ToString());
                     SalesModel.Remarks = (dr["Remarks"].ToString());
                     SalesModel.DeptId = Convert.ToInt32(dr["DeptId"].ToString());
                     SalesModel.UserId = Convert.ToInt32(dr["UserId"].ToString());
@@ -417,18 +413,18 @@ namespace RENRALIN.Controllers
                     SalesModel.UnitId = Convert.ToInt32(dr["UnitId"].ToString());
 
                     SalesModel.ProdQty = Convert.ToDecimal(dr["ProdQty"].ToString());
-                    SalesModel.ProdRate = Convert.ToDecimal(dr["FcProdRate"].ToString());
-                    SalesModel.FcProdRate = Convert.ToDecimal(dr["ProdRate"].ToString());
-                    SalesModel.ProdDisc = Convert.ToDecimal(dr["FcProdDisc"].ToString());
-                    SalesModel.FcProdDisc = Convert.ToDecimal(dr["ProdDisc"].ToString());
-                    SalesModel.TaxableAmount = Convert.ToDecimal(dr["FCTaxableAmount"].ToString());
-                    SalesModel.FCTaxableAmount = Convert.ToDecimal(dr["TaxableAmount"].ToString());
+                    SalesModel.ProdRate = Convert.ToDecimal(dr["ProdRate"].ToString());
+                    SalesModel.FcProdRate = Convert.ToDecimal(dr["FcProdRate"].ToString());
+                    SalesModel.ProdDisc = Convert.ToDecimal(dr["ProdDisc"].ToString());
+                    SalesModel.FcProdDisc = Convert.ToDecimal(dr["FcProdDisc"].ToString());
+                    SalesModel.TaxableAmount = Convert.ToDecimal(dr["TaxableAmount"].ToString());
+                    SalesModel.FCTaxableAmount = Convert.ToDecimal(dr["FCTaxableAmount"].ToString());
                     SalesModel.TaxPercent = Convert.ToDecimal(dr["TaxPercent"].ToString());
                     SalesModel.TaxId = Convert.ToInt32(dr["TaxId"].ToString());
-                    SalesModel.TaxAmount = Convert.ToDecimal(dr["FCTaxAmount"].ToString());
-                    SalesModel.FCTaxAmount = Convert.ToDecimal(dr["TaxAmount"].ToString());
-                    SalesModel.Amount = Convert.ToDecimal(dr["FCAmount"].ToString());
-                    SalesModel.FCAmount = Convert.ToDecimal(dr["Amount"].ToString());
+                    SalesModel.TaxAmount = Convert.ToDecimal(dr["TaxAmount"].ToString());
+                    SalesModel.FCTaxAmount = Convert.ToDecimal(dr["FCTaxAmount"].ToString());
+                    SalesModel.Amount = Convert.ToDecimal(dr["Amount"].ToString());
+                    SalesModel.FCAmount = Convert.ToDecimal(dr["FCAmount"].ToString());
                     SalesModel.Attention = (dr["Attention"].ToString()); ;
                     SalesModel.QDays = (dr["QDays"].ToString()); ;
                     SalesModel.Location = Convert.ToInt32(dr["Location"].ToString());
@@ -443,6 +439,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                return Json(new { data = Broad, success = false }, JsonRequestBehavior.AllowGet);
             }
 
             return Json(new { data = Broad, success = true }, JsonRequestBehavior.AllowGet);
@@ -451,7 +448,7 @@ namespace RENRALIN.Controllers
 
         /// <summary>
         /// Returns the product lines of a quotation for pulling into a sales order, with bin texts
-        /// and the crossed FC and local amount pairs.
+        /// and the FC and local amount pairs.
         /// </summary>
         [HttpPost]
         public ActionResult QuotationEntryGetProductsSalesOrder(QuotationEntryModel QuotationEntryModel)
@@ -476,21 +473,21 @@ namespace RENRALIN.Controllers
                     SalesModel.UnitName = (dr["UnitName"].ToString());
                     SalesModel.UnitId = Convert.ToInt32(dr["UnitId"].ToString());
                     SalesModel.ProdQty = Convert.ToDecimal(dr["ProdQty"].ToString());
-                    SalesModel.ProdRate = Convert.ToDecimal(dr["FcProdRate"].ToString());
-                    SalesModel.FcProdRate = Convert.ToDecimal(dr["ProdRate"].ToString());
-                    SalesModel.ProdDisc = Convert.ToDecimal(dr["FcProdDisc"].ToString());
-                    SalesModel.FcProdDisc = Convert.ToDecimal(dr["ProdDisc"].ToString());
+                    SalesModel.ProdRate = Convert.ToDecimal(dr["ProdRate"].ToString());
+                    SalesModel.FcProdRate = Convert.ToDecimal(dr["FcProdRate"].ToString());
+                    SalesModel.ProdDisc = Convert.ToDecimal(dr["ProdDisc"].ToString());
+                    SalesModel.FcProdDisc = Convert.ToDecimal(dr["FcProdDisc"].ToString());
                     SalesModel.TaxId = Convert.ToInt32(dr["TaxId"].ToString());
                     SalesModel.TaxPercent = Convert.ToDecimal(dr["TaxPercent"].ToString());
-                    SalesModel.TaxableAmount = Convert.ToDecimal(dr["FCTaxableAmount"].ToString());
-                    SalesModel.FCTaxableAmount = Convert.ToDecimal(dr["TaxableAmount"].ToString());
-                    // ProdDisc is read again from FcProdDisc, giving the same value as the earlier
+                    SalesModel.TaxableAmount = Convert.ToDecimal(dr["TaxableAmount"].ToString());
+                    SalesModel.FCTaxableAmount = Convert.ToDecimal(dr["FCTaxableAmount"].ToString());
+                    // ProdDisc is read again from ProdDisc, giving the same value as the earlier
                     // assignment.
-                    SalesModel.ProdDisc = Convert.ToDecimal(dr["FcProdDisc"].ToString());
-                    SalesModel.TaxAmount = Convert.ToDecimal(dr["FCTaxAmount"].ToString());
-                    SalesModel.FCTaxAmount = Convert.ToDecimal(dr["TaxAmount"].ToString());
-                    SalesModel.Amount = Convert.ToDecimal(dr["FCAmount"].ToString());
-                    SalesModel.FCAmount = Convert.ToDecimal(dr["Amount"].ToString());
+                    SalesModel.ProdDisc = Convert.ToDecimal(dr["ProdDisc"].ToString());
+                    SalesModel.TaxAmount = Convert.ToDecimal(dr["TaxAmount"].ToString());
+                    SalesModel.FCTaxAmount = Convert.ToDecimal(dr["FCTaxAmount"].ToString());
+                    SalesModel.Amount = Convert.ToDecimal(dr["Amount"].ToString());
+                    SalesModel.FCAmount = Convert.ToDecimal(dr["FCAmount"].ToString());
                     SalesModel.QuotationEntrySubId = Convert.ToInt32(dr["QuotationEntrySubId"].ToString());
                     SalesModel.Bin_A = (dr["BinA"].ToString());
                     SalesModel.Bin_B = (dr["BinB"].ToString());
@@ -506,6 +503,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                return Json(new { data = Broad, success = false }, JsonRequestBehavior.AllowGet);
             }
 
             return Json(new { data = Broad, success = true }, JsonRequestBehavior.AllowGet);

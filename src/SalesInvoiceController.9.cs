@@ -150,6 +150,7 @@ namespace RENRALIN.Controllers
             catch (Exception e)
             {
                 Console.WriteLine("Message  :" + e.Message + "+" + e.StackTrace);
+                return Json(new { records = DeliveryOrderNos, success = false }, JsonRequestBehavior.AllowGet);
 
             }
             return Json(new { records = DeliveryOrderNos, success = true }, JsonRequestBehavior.AllowGet);
@@ -187,12 +188,12 @@ namespace RENRALIN.Controllers
                     deliveryOrderModel.DriverId = Convert.ToInt32(dataRow["DriverId"].ToString());
                     deliveryOrderModel.GrandTotal = Convert.ToDecimal(dataRow["GrandTotal"].ToString());
                     deliveryOrderModel.FCGrandTotal = Convert.ToDecimal(dataRow["FCGrandTotal"].ToString());
-                    deliveryOrderModel.TotalDiscount = Convert.ToDecimal(dataRow["FCTotalDiscount"].ToString());
-                    deliveryOrderModel.FCTotalDiscount = Convert.ToDecimal(dataRow["TotalDiscount"].ToString());
-                    deliveryOrderModel.TotalTaxable = Convert.ToDecimal(dataRow["FCTotTaxable"].ToString());
-                    deliveryOrderModel.FCTotTaxable = Convert.ToDecimal(dataRow["TotalTaxable"].ToString());
-                    deliveryOrderModel.TotalTax = Convert.ToDecimal(dataRow["FCTotTax"].ToString());
-                    deliveryOrderModel.FCTotTax = Convert.ToDecimal(dataRow["TotalTax"].ToString());
+                    deliveryOrderModel.TotalDiscount = Convert.ToDecimal(dataRow["TotalDiscount"].ToString());
+                    deliveryOrderModel.FCTotalDiscount = Convert.ToDecimal(dataRow["FCTotalDiscount"].ToString());
+                    deliveryOrderModel.TotalTaxable = Convert.ToDecimal(dataRow["TotalTaxable"].ToString());
+                    deliveryOrderModel.FCTotTaxable = Convert.ToDecimal(dataRow["FCTotTaxable"].ToString());
+                    deliveryOrderModel.TotalTax = Convert.ToDecimal(dataRow["TotalTax"].ToString());
+                    deliveryOrderModel.FCTotTax = Convert.ToDecimal(dataRow["FCTotTax"].ToString());
                     deliveryOrderModel.Remarks = dataRow["Remarks"].ToString();
                     deliveryOrderModel.DeptId = Convert.ToInt32(dataRow["DeptId"].ToString());
                     deliveryOrderModel.UserId = Convert.ToInt32(dataRow["UserId"].ToString());
@@ -201,18 +202,18 @@ namespace RENRALIN.Controllers
                     deliveryOrderModel.ProductDescr = dataRow["ProductDescr"].ToString();
                     deliveryOrderModel.UnitId = Convert.ToInt32(dataRow["UnitId"].ToString());
                     deliveryOrderModel.ProdQty = Convert.ToDecimal(dataRow["ProdQty"].ToString());
-                    deliveryOrderModel.ProdRate = Convert.ToDecimal(dataRow["FcProdRate"].ToString());
-                    deliveryOrderModel.FcProdRate = Convert.ToDecimal(dataRow["ProdRate"].ToString());
-                    deliveryOrderModel.ProdDisc = Convert.ToDecimal(dataRow["FcProdDisc"].ToString());
-                    deliveryOrderModel.FcProdDisc = Convert.ToDecimal(dataRow["ProdDisc"].ToString());
-                    deliveryOrderModel.TaxableAmount = Convert.ToDecimal(dataRow["FCTaxableAmount"].ToString());
-                    deliveryOrderModel.FCTaxableAmount = Convert.ToDecimal(dataRow["TaxableAmount"].ToString());
+                    deliveryOrderModel.ProdRate = Convert.ToDecimal(dataRow["ProdRate"].ToString());
+                    deliveryOrderModel.FcProdRate = Convert.ToDecimal(dataRow["FcProdRate"].ToString());
+                    deliveryOrderModel.ProdDisc = Convert.ToDecimal(dataRow["ProdDisc"].ToString());
+                    deliveryOrderModel.FcProdDisc = Convert.ToDecimal(dataRow["FcProdDisc"].ToString());
+                    deliveryOrderModel.TaxableAmount = Convert.ToDecimal(dataRow["TaxableAmount"].ToString());
+                    deliveryOrderModel.FCTaxableAmount = Convert.ToDecimal(dataRow["FCTaxableAmount"].ToString());
                     deliveryOrderModel.TaxPercent = Convert.ToDecimal(dataRow["TaxPercent"].ToString());
                     deliveryOrderModel.TaxId = Convert.ToInt32(dataRow["TaxId"].ToString());
-                    deliveryOrderModel.TaxAmount = Convert.ToDecimal(dataRow["FCTaxAmount"].ToString());
-                    deliveryOrderModel.FCTaxAmount = Convert.ToDecimal(dataRow["TaxAmount"].ToString());
-                    deliveryOrderModel.Amount = Convert.ToDecimal(dataRow["FCAmount"].ToString());
-                    deliveryOrderModel.FCAmount = Convert.ToDecimal(dataRow["Amount"].ToString());
+                    deliveryOrderModel.TaxAmount = Convert.ToDecimal(dataRow["TaxAmount"].ToString());
+                    deliveryOrderModel.FCTaxAmount = Convert.ToDecimal(dataRow["FCTaxAmount"].ToString());
+                    deliveryOrderModel.Amount = Convert.ToDecimal(dataRow["Amount"].ToString());
+                    deliveryOrderModel.FCAmount = Convert.ToDecimal(dataRow["FCAmount"].ToString());
                     deliveryOrderModel.LocnId = Convert.ToInt32(dataRow["LocnId"].ToString());
                     deliveryOrderModel.OrderNo = Convert.ToInt32(dataRow["OrderNo"].ToString());
                     deliveryOrderModel.SalesOrderSubId = Convert.ToInt32(dataRow["sordsubid"].ToString());
@@ -228,6 +229,7 @@ namespace RENRALIN.Controllers
             catch (Exception e)
             {
                 Console.WriteLine("Message  :" + e.Message + "+" + e.StackTrace);
+                return Json(new { records = DeliveryOrderGetandGets, success = false }, JsonRequestBehavior.AllowGet);
 
             }
             return Json(new { records = DeliveryOrderGetandGets, success = true }, JsonRequestBehavior.AllowGet);
@@ -257,6 +259,7 @@ namespace RENRALIN.Controllers
             catch (Exception e)
             {
                 Console.WriteLine("Message  :" + e.Message + "+" + e.StackTrace);
+                throw;
 
             }
             return Json(DeliveryOrderGetandGets, JsonRequestBehavior.AllowGet);
@@ -295,9 +298,9 @@ namespace RENRALIN.Controllers
                     salesOrderModel.CurrencyRate = Convert.ToDecimal(dataRow["CurrencyRate"].ToString());
                     salesOrderModel.GrandTotal = Convert.ToDecimal(dataRow["GrandTotal"].ToString());
                     salesOrderModel.FCGrandTotal =Convert.ToDecimal( dataRow["FCGrandTotal"].ToString());
-                    salesOrderModel.TotalDiscount =Convert.ToDecimal( dataRow["FCTotalDiscount"].ToString());
-                    salesOrderModel.TotalTaxable = Convert.ToDecimal(dataRow["FCTotTaxable"].ToString());
-                    salesOrderModel.TotalTax = Convert.ToDecimal(dataRow["FCTotTax"].ToString());
+                    salesOrderModel.TotalDiscount =Convert.ToDecimal( dataRow["TotalDiscount"].ToString());
+                    salesOrderModel.TotalTaxable = Convert.ToDecimal(dataRow["TotalTaxable"].ToString());
+                    salesOrderModel.TotalTax = Convert.ToDecimal(dataRow["TotalTax"].ToString());
                     salesOrderModel.Remarks= dataRow["Remarks"].ToString();
                     salesOrderModel.DeptId =Convert.ToInt32(  dataRow["DeptId"].ToString());
                     salesOrderModel.UserId = Convert.ToInt32(dataRow["UserId"].ToString());
@@ -313,6 +316,7 @@ namespace RENRALIN.Controllers
             catch (Exception e)
             {
                 Console.WriteLine("Message  :" + e.Message + "+" + e.StackTrace);
+                return Json(new { records = SalesOrderRecallDeliveryOrder, success = false }, JsonRequestBehavior.AllowGet);
 
             }
             return Json(new { records = SalesOrderRecallDeliveryOrder, success = true }, JsonRequestBehavior.AllowGet);
@@ -350,12 +354,12 @@ namespace RENRALIN.Controllers
                     salesOrderModel.JobNumber = Convert.ToInt32(dataRow["JobNumber"].ToString());
                     salesOrderModel.GrandTotal = Convert.ToDecimal(dataRow["GrandTotal"].ToString());
                     salesOrderModel.FCGrandTotal = Convert.ToDecimal(dataRow["FCGrandTotal"].ToString());
-                    salesOrderModel.TotalDiscount = Convert.ToDecimal(dataRow["FCTotalDiscount"].ToString());
-                    salesOrderModel.FCTotalDiscount = Convert.ToDecimal(dataRow["TotalDiscount"].ToString());
-                    salesOrderModel.TotalTaxable = Convert.ToDecimal(dataRow["FCTotTaxable"].ToString());
-                    salesOrderModel.FCTotTaxable = Convert.ToDecimal(dataRow["TotalTaxable"].ToString());
-                    salesOrderModel.TotalTax = Convert.ToDecimal(dataRow["FCTotTax"].ToString());
-                    salesOrderModel.FCTotTax = Convert.ToDecimal(dataRow["TotalTax"].ToString());
+                    salesOrderModel.TotalDiscount = Convert.ToDecimal(dataRow["TotalDiscount"].ToString());
+                    salesOrderModel.FCTotalDiscount = Convert.ToDecimal(dataRow["FCTotalDiscount"].ToString());
+                    salesOrderModel.TotalTaxable = Convert.ToDecimal(dataRow["TotalTaxable"].ToString());
+                    salesOrderModel.FCTotTaxable = Convert.ToDecimal(dataRow["FCTotTaxable"].ToString());
+                    salesOrderModel.TotalTax = Convert.ToDecimal(dataRow["TotalTax"].ToString());
+                    salesOrderModel.FCTotTax = Convert.ToDecimal(dataRow["FCTotTax"].ToString());
                     salesOrderModel.Remarks = dataRow["Remarks"].ToString();
                     salesOrderModel.DeptId = Convert.ToInt32(dataRow["DeptId"].ToString());
                     salesOrderModel.UserId = Convert.ToInt32(dataRow["UserId"].ToString());
@@ -364,19 +368,19 @@ namespace RENRALIN.Controllers
                     salesOrderModel.ProductCode = dataRow["ProductCode"].ToString();
                     salesOrderModel.ProductDescr = dataRow["ProductDescr"].ToString();
                     salesOrderModel.UnitId = Convert.ToInt32(dataRow["UnitId"].ToString());
-                    salesOrderModel.ProdQty = Convert.ToInt32(dataRow["ProdQty"].ToString());
-                    salesOrderModel.ProdRate = Convert.ToDecimal(dataRow["FcProdRate"].ToString());
-                    salesOrderModel.FcProdRate =Convert.ToDecimal(dataRow["ProdRate"].ToString());
-                    salesOrderModel.ProdDisc = Convert.ToDecimal(dataRow["FcProdDisc"].ToString());
-                    salesOrderModel.FcProdDisc = Convert.ToDecimal(dataRow["ProdDisc"].ToString());
-                    salesOrderModel.TaxableAmount = Convert.ToDecimal(dataRow["FCTaxableAmount"].ToString());
-                    salesOrderModel.FCTaxableAmount = Convert.ToDecimal(dataRow["TaxableAmount"].ToString());
+                    salesOrderModel.ProdQty = Convert.ToDecimal(dataRow["ProdQty"].ToString());
+                    salesOrderModel.ProdRate = Convert.ToDecimal(dataRow["ProdRate"].ToString());
+                    salesOrderModel.FcProdRate =Convert.ToDecimal(dataRow["FcProdRate"].ToString());
+                    salesOrderModel.ProdDisc = Convert.ToDecimal(dataRow["ProdDisc"].ToString());
+                    salesOrderModel.FcProdDisc = Convert.ToDecimal(dataRow["FcProdDisc"].ToString());
+                    salesOrderModel.TaxableAmount = Convert.ToDecimal(dataRow["TaxableAmount"].ToString());
+                    salesOrderModel.FCTaxableAmount = Convert.ToDecimal(dataRow["FCTaxableAmount"].ToString());
                     salesOrderModel.TaxPercent = Convert.ToDecimal(dataRow["TaxPercent"].ToString());
                     salesOrderModel.TaxId = Convert.ToInt32(dataRow["TaxId"].ToString());
-                    salesOrderModel.TaxAmount = Convert.ToDecimal(dataRow["FCTaxAmount"].ToString());
-                    salesOrderModel.FCTaxAmount = Convert.ToDecimal(dataRow["TaxAmount"].ToString());
-                    salesOrderModel.Amount = Convert.ToDecimal(dataRow["FCAmount"].ToString());
-                    salesOrderModel.FCAmount = Convert.ToDecimal(dataRow["Amount"].ToString());
+                    salesOrderModel.TaxAmount = Convert.ToDecimal(dataRow["TaxAmount"].ToString());
+                    salesOrderModel.FCTaxAmount = Convert.ToDecimal(dataRow["FCTaxAmount"].ToString());
+                    salesOrderModel.Amount = Convert.ToDecimal(dataRow["Amount"].ToString());
+                    salesOrderModel.FCAmount = Convert.ToDecimal(dataRow["FCAmount"].ToString());
                     salesOrderModel.LocnId = Convert.ToInt32(dataRow["LocnId"].ToString());
                     salesOrderModel.Attention = dataRow["Attention"].ToString();
                     salesOrderModel.Subject = dataRow["Subject"].ToString();
@@ -388,6 +392,7 @@ namespace RENRALIN.Controllers
             catch (Exception e)
             {
                 Console.WriteLine("Message  :" + e.Message + "+" + e.StackTrace);
+                return Json(new { records = SalesOrderGetandGetsDeliveryOrder, success = false }, JsonRequestBehavior.AllowGet);
 
             }
             return Json(new { records = SalesOrderGetandGetsDeliveryOrder, success = true }, JsonRequestBehavior.AllowGet);
@@ -412,20 +417,20 @@ namespace RENRALIN.Controllers
                     salesOrderModel.UnitName = dataRow["UnitName"].ToString();
                     salesOrderModel.UnitId = Convert.ToInt32(dataRow["UnitId"].ToString());
                     salesOrderModel.LocnId = Convert.ToInt32(dataRow["LocnId"].ToString());
-                    salesOrderModel.ProdQty = Convert.ToInt32(dataRow["ProdQty"].ToString());
-                    salesOrderModel.ProdRate = Convert.ToDecimal(dataRow["FcProdRate"].ToString());
-                    salesOrderModel.FcProdRate = Convert.ToDecimal(dataRow["ProdRate"].ToString());
-                    salesOrderModel.ProdDisc = Convert.ToDecimal(dataRow["FcProdDisc"].ToString());
-                    salesOrderModel.FcProdDisc = Convert.ToDecimal(dataRow["ProdDisc"].ToString());
+                    salesOrderModel.ProdQty = Convert.ToDecimal(dataRow["ProdQty"].ToString());
+                    salesOrderModel.ProdRate = Convert.ToDecimal(dataRow["ProdRate"].ToString());
+                    salesOrderModel.FcProdRate = Convert.ToDecimal(dataRow["FcProdRate"].ToString());
+                    salesOrderModel.ProdDisc = Convert.ToDecimal(dataRow["ProdDisc"].ToString());
+                    salesOrderModel.FcProdDisc = Convert.ToDecimal(dataRow["FcProdDisc"].ToString());
                     salesOrderModel.TaxId = Convert.ToInt32(dataRow["TaxId"].ToString());
                     salesOrderModel.TaxPercent = Convert.ToDecimal(dataRow["TaxPercent"].ToString());
-                    salesOrderModel.TaxableAmount = Convert.ToDecimal(dataRow["FCTaxableAmount"].ToString());
-                    salesOrderModel.FCTaxableAmount = Convert.ToDecimal(dataRow["TaxableAmount"].ToString());
-                    salesOrderModel.ProdDisc = Convert.ToDecimal(dataRow["FcProdDisc"].ToString());
-                    salesOrderModel.TaxAmount = Convert.ToDecimal(dataRow["FCTaxAmount"].ToString());
-                    salesOrderModel.FCTaxAmount = Convert.ToDecimal(dataRow["TaxAmount"].ToString());
-                    salesOrderModel.Amount = Convert.ToDecimal(dataRow["FCAmount"].ToString());
-                    salesOrderModel.FCAmount = Convert.ToDecimal(dataRow["Amount"].ToString());
+                    salesOrderModel.TaxableAmount = Convert.ToDecimal(dataRow["TaxableAmount"].ToString());
+                    salesOrderModel.FCTaxableAmount = Convert.ToDecimal(dataRow["FCTaxableAmount"].ToString());
+                    salesOrderModel.ProdDisc = Convert.ToDecimal(dataRow["ProdDisc"].ToString());
+                    salesOrderModel.TaxAmount = Convert.ToDecimal(dataRow["TaxAmount"].ToString());
+                    salesOrderModel.FCTaxAmount = Convert.ToDecimal(dataRow["FCTaxAmount"].ToString());
+                    salesOrderModel.Amount = Convert.ToDecimal(dataRow["Amount"].ToString());
+                    salesOrderModel.FCAmount = Convert.ToDecimal(dataRow["FCAmount"].ToString());
                     salesOrderModel.LocnId = Convert.ToInt32(dataRow["LocnId"].ToString());
                     salesOrderModel.SalesOrderSubId = Convert.ToInt32(dataRow["SalesOrderSubId"].ToString());
                     SalesOrderGetProductsDeliveryOrder.Add(salesOrderModel);
@@ -434,6 +439,7 @@ namespace RENRALIN.Controllers
             catch (Exception e)
             {
                 Console.WriteLine("Message  :" + e.Message + "+" + e.StackTrace);
+                return Json(new { records = SalesOrderGetProductsDeliveryOrder, success = false }, JsonRequestBehavior.AllowGet);
 
             }
             return Json(new { records = SalesOrderGetProductsDeliveryOrder, success = true }, JsonRequestBehavior.AllowGet);
@@ -472,9 +478,9 @@ namespace RENRALIN.Controllers
                     salesInvoiceModel.CurrencyRate= Convert.ToDecimal(dataRow["CurrencyRate"].ToString());
                     salesInvoiceModel.GrandTotal = Convert.ToDecimal(dataRow["GrandTotal"].ToString());
                     salesInvoiceModel.FCGrandTotal = Convert.ToDecimal(dataRow["FCGrandTotal"].ToString());
-                    salesInvoiceModel.TotalDiscount = Convert.ToDecimal(dataRow["FCTotalDiscount"].ToString());
-                    salesInvoiceModel.TotalTaxable = Convert.ToDecimal(dataRow["FCTotTaxable"].ToString());
-                    salesInvoiceModel.TotalTax = Convert.ToDecimal(dataRow["FCTotTax"].ToString());
+                    salesInvoiceModel.TotalDiscount = Convert.ToDecimal(dataRow["TotalDiscount"].ToString());
+                    salesInvoiceModel.TotalTaxable = Convert.ToDecimal(dataRow["TotalTaxable"].ToString());
+                    salesInvoiceModel.TotalTax = Convert.ToDecimal(dataRow["TotalTax"].ToString());
                     salesInvoiceModel.Remarks = dataRow["Remarks"].ToString();
                     salesInvoiceModel.DeptId = Convert.ToInt32(dataRow["DeptId"].ToString());
                     salesInvoiceModel.UserId = Convert.ToInt32(dataRow["UserId"].ToString());
@@ -486,6 +492,7 @@ namespace RENRALIN.Controllers
             catch (Exception e)
             {
                 Console.WriteLine("Message  :" + e.Message + "+" + e.StackTrace);
+                return Json(new { records = SalesInvoiceRecallDeliveryOrder, success = false }, JsonRequestBehavior.AllowGet);
 
             }
             return Json(new { records = SalesInvoiceRecallDeliveryOrder, success = true }, JsonRequestBehavior.AllowGet);

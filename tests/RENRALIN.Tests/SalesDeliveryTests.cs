@@ -77,10 +77,10 @@ namespace RENRALIN.Tests
             Assert.Empty(All<CustomerEnquiryModel>(Json(c.CustomerSearchPopuPEnqSales(new CustomerEnquiryModel { CustName = "Zed" }), "data")));
 
             var line = One<CustomerEnquiryModel>(Json(c.CustomerEnquiryGetProductsSales(new CustomerEnquiryModel { EnquiryNo = 1 }), "CustomerEnquiryGetProductsSales"));
-            Assert.Equal(new object[] { 2, 11m, 10m, 4m, "A1", 1 }, new object[] { line.ProdQty, line.ProdRate, line.FcProdRate, line.AvgCost, line.Bin_A, line.AreaId });
+            Assert.Equal(new object[] { 2, 10m, 11m, 4m, "A1", 1 }, new object[] { line.ProdQty, line.ProdRate, line.FcProdRate, line.AvgCost, line.Bin_A, line.AreaId });
             var both = One<CustomerEnquiryModel>(Json(c.CustomerEnquiryGetandGetsSales(new CustomerEnquiryModel { CustId = 1 }), "CustomerEnquiryGetandGetsSales"));
-            Assert.Equal(new object[] { "Acme", "HAM", 22m }, new object[] { both.CustName, both.ProductCode, both.Amount });
-            Assert.Equal(22m, One<CustomerEnquiryModel>(Json(c.SearchCustomerEnquiryProductsInSales(new CustomerEnquiryModel { EnquiryNo = 1 }), "data")).Amount);
+            Assert.Equal(new object[] { "Acme", "HAM", 20m }, new object[] { both.CustName, both.ProductCode, both.Amount });
+            Assert.Equal(20m, One<CustomerEnquiryModel>(Json(c.SearchCustomerEnquiryProductsInSales(new CustomerEnquiryModel { EnquiryNo = 1 }), "data")).Amount);
             Assert.Empty(All<CustomerEnquiryModel>(Json(c.SearchCustomerEnquiryProductsInSales(new CustomerEnquiryModel { EnquiryNo = 2 }), "data")));
         }
 
@@ -193,9 +193,85 @@ namespace RENRALIN.Tests
         public void DeliveryOrderUpdateOfAnUnknownNumberSavesNothing()
         {
             Seed();
-            Assert.Empty(All<DeliveryOrderModel>(Json(new SalesInvoiceController().DeliveryOrderInsertandUpdate(new List<DeliveryOrderModel> { Line(9, 3) }), "records")));
+            var answer = new SalesInvoiceController().DeliveryOrderInsertandUpdate(new List<DeliveryOrderModel> { Line(9, 3) });
+            Assert.Empty(All<DeliveryOrderModel>(Json(answer, "records")));
+            Assert.Equal(false, Json(answer, "success"));
             Assert.Equal(10m, Stock(1));
             Assert.Equal(0L, Sql("SELECT COUNT(*) FROM Inv_DeliveryOrderSub").Tables[0].Rows[0][0]);
+        }
+
+        /// <summary>Local and FC amounts of a document at currency rate 2, each pair distinct so that a crossed read shows.</summary>
+        static readonly Dictionary<string, decimal> Money = new Dictionary<string, decimal> { { "CurrencyRate", 2 }, { "ProdRate", 10 },
+            { "FcProdRate", 5 }, { "ProdDisc", 2 }, { "FcProdDisc", 1 }, { "TaxableAmount", 16 }, { "FCTaxableAmount", 8 }, { "TaxAmount", 4 },
+            { "FCTaxAmount", 2 }, { "Amount", 20 }, { "FCAmount", 10 }, { "TotalDiscount", 6 }, { "FCTotalDiscount", 3 }, { "TotalTaxable", 32 },
+            { "FCTotTaxable", 16 }, { "TotalTax", 8 }, { "FCTotTax", 4 } };
+
+        static T InFc<T>(T line)
+        {
+            foreach (var m in Money) typeof(T).GetProperty(m.Key).SetValue(line, m.Value);
+            return line;
+        }
+
+        /// <summary>Each local and FC field a reader fills comes back as it was saved (a reader may leave some at 0).</summary>
+        static void Straight(string reader, object list)
+        {
+            Assert.NotEmpty((IEnumerable<object>)list);
+            foreach (var row in (IEnumerable<object>)list)
+                foreach (var m in Money)
+                {
+                    decimal got = Convert.ToDecimal(row.GetType().GetProperty(m.Key).GetValue(row));
+                    Assert.True(got == 0 || got == m.Value, reader + " " + m.Key + " = " + got);
+                }
+        }
+
+        [Fact]
+        public void DocumentsInAForeignCurrencyAreRecalledWithLocalAndFcAmountsAsSavedAndFractionalQuantities()
+        {
+            Sql("INSERT INTO Mst_Item (ItemId, ItemCode, Description) VALUES (1, 'HAM', 'Hammer')");
+            var c = new SalesInvoiceController();
+            c.CustomerEnquiryInsertandUpdate(new List<CustomerEnquiryModel> { InFc(new CustomerEnquiryModel { ProductId = 1, ProdQty = 2, CustId = 1 }) });
+            c.QuotationEntryInsertandUpdate(new List<QuotationEntryModel> { InFc(new QuotationEntryModel { ProductId = 1, ProdQty = 1.5m, CustId = 1 }) });
+            c.SalesOrderInsertandUpdate(new List<SalesOrderModel> { InFc(new SalesOrderModel { ProductId = 1, ProdQty = 2.5m, CustId = 1, LocId = 1 }) });
+            c.SalesInsertandUpdate(new List<SalesInvoiceModel> { InFc(new SalesInvoiceModel { ProductId = 1, ProdQty = 1, CustId = 1, BillSeriesId = 1, LocId = 1 }) });
+            Save(InFc(Line(0, 1)));
+
+            var e = new CustomerEnquiryModel();
+            var q = new QuotationEntryModel();
+            var o = new SalesOrderModel();
+            var i = new SalesInvoiceModel();
+            var d = new DeliveryOrderModel();
+            var reads = new Dictionary<string, object> {
+                { "SalesEnquiryGets", Json(c.SalesEnquiryGets(e), "CustomerEnquiryDetails") },
+                { "CustomerEnquiryGetProductsSales", Json(c.CustomerEnquiryGetProductsSales(e), "CustomerEnquiryGetProductsSales") },
+                { "CustomerEnquiryGetandGetsSales", Json(c.CustomerEnquiryGetandGetsSales(e), "CustomerEnquiryGetandGetsSales") },
+                { "CustomerSearchPopuPEnqSales", Json(c.CustomerSearchPopuPEnqSales(e), "data") },
+                { "SearchCustomerEnquiryProductsInSales", Json(c.SearchCustomerEnquiryProductsInSales(e), "data") },
+                { "QuotationEntryGetProducts", Json(c.QuotationEntryGetProducts(q), "QuotationEntryDetails") },
+                { "QuotationEntryRecallSalesOrder", Json(c.QuotationEntryRecallSalesOrder(q), "data") },
+                { "QuotationEntryGetandGetsSalesOrder", Json(c.QuotationEntryGetandGetsSalesOrder(q), "data") },
+                { "QuotationEntryGetProductsSalesOrder", Json(c.QuotationEntryGetProductsSalesOrder(q), "data") },
+                { "SalesOrderRecall", Json(c.SalesOrderRecall(o), "SalesOrderDetails") },
+                { "SalesOrderGetProducts", Json(c.SalesOrderGetProducts(o), "SalesOrderProducts") },
+                { "SalesOrderRecallSalesInv", Json(c.SalesOrderRecallSalesInv(o), "data") },
+                { "SalesOrderGetandGetsSalesInv", Json(c.SalesOrderGetandGetsSalesInv(o), "data") },
+                { "SalesOrderGetProductsSalesInv", Json(c.SalesOrderGetProductsSalesInv(o), "data") },
+                { "SalesOrderRecallDeliveryOrder", Json(c.SalesOrderRecallDeliveryOrder(o), "records") },
+                { "SalesOrderGetandGetsDeliveryOrder", Json(c.SalesOrderGetandGetsDeliveryOrder(o), "records") },
+                { "SalesOrderGetProductsDeliveryOrder", Json(c.SalesOrderGetProductsDeliveryOrder(o), "records") },
+                { "SalesInvoiceRecall", Json(c.SalesInvoiceRecall(i), "SalesInvoiceDetails") },
+                { "SalesInvoiceGetProducts", Json(c.SalesInvoiceGetProducts(i), "SalesInvoiceProducts") },
+                { "SalesInvoiceRecallDeliveryOrder", Json(c.SalesInvoiceRecallDeliveryOrder(i), "records") },
+                { "SalesGetandGetsDeliveryOrder", Json(c.SalesGetandGetsDeliveryOrder(i), "data") },
+                { "SalesInvoiceGetProductsDeliveryOrder", Json(c.SalesInvoiceGetProductsDeliveryOrder(i), "data") },
+                { "DeliveryOrderGetandGets", Json(c.DeliveryOrderGetandGets(d), "records") },
+                { "DeliveryOrderRecallSalesInv", Json(c.DeliveryOrderRecallSalesInv(d), "data") },
+                { "DeliveryOrderGetandGetsSalesInv", Json(c.DeliveryOrderGetandGetsSalesInv(d), "data") },
+                { "DeliveryOrderGetProductsSalesInv", Json(c.DeliveryOrderGetProductsSalesInv(d), "data") } };
+            foreach (var read in reads) Straight(read.Key, read.Value);
+
+            Assert.Equal(1.5m, One<QuotationEntryModel>(reads["QuotationEntryGetProducts"]).ProdQty);
+            Assert.Equal(new[] { 2.5m, 2.5m, 2.5m }, new[] { "SalesOrderGetProducts", "SalesOrderGetandGetsDeliveryOrder", "SalesOrderGetProductsDeliveryOrder" }
+                .Select(r => One<SalesOrderModel>(reads[r]).ProdQty));
         }
     }
 }

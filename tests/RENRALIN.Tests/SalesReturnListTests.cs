@@ -117,6 +117,27 @@ namespace RENRALIN.Tests
         }
 
         [Fact]
+        public void ReturnInAForeignCurrencyIsLoadedWithLocalAndFcAmountsAsSavedAndAFailedSaveSaysSo()
+        {
+            var line = new SalesReturnModel { ProductId = 1, ProductCode = "HAM", ProdQty = 1, CustId = 1, InvDate = "2024-01-12", LocId = 1, DeptId = 1,
+                UserId = 1, CurrencyRate = 2, ProdRate = 10, FcProdRate = 5, ProdDisc = 2, FcProdDisc = 1, TaxableAmount = 16, FCTaxableAmount = 8,
+                TaxAmount = 4, FCTaxAmount = 2, Amount = 20, FCAmount = 10, TotalDiscount = 6, FCTotalDiscount = 3, TotalTaxable = 32, FCTotTaxable = 16,
+                TotalTax = 8, FCTotTax = 4 };
+            var controller = new SalesInvoiceController();
+            var saved = controller.SalesReturnInsertandUpdate(new List<SalesReturnModel> { line });
+            Assert.Equal(true, Json(saved, "status"));
+            var got = ((List<SalesReturnModel>)Json(controller.SalesReturnGetandGets(new SalesReturnModel {
+                ReturnNo = ((List<SalesReturnModel>)Json(saved, "table")).Single().ReturnNo }), "table")).Single();
+            Assert.Equal(new[] { 10m, 5m, 2m, 1m, 16m, 8m, 4m, 2m, 20m, 10m, 6m, 3m, 32m, 16m, 8m, 4m }, new[] { got.ProdRate, got.FcProdRate,
+                got.ProdDisc, got.FcProdDisc, got.TaxableAmount, got.FCTaxableAmount, got.TaxAmount, got.FCTaxAmount, got.Amount, got.FCAmount,
+                got.TotalDiscount, got.FCTotalDiscount, got.TotalTaxable, got.FCTotTaxable, got.TotalTax, got.FCTotTax });
+
+            line.ReturnNo = 9;
+            Assert.Equal(false, Json(controller.SalesReturnInsertandUpdate(new List<SalesReturnModel> { line }), "status"));
+            Assert.Equal(false, Json(controller.SalesReturnMobileInsertandUpdate(new List<SalesReturnModel> { line }), "status"));
+        }
+
+        [Fact]
         public void ReturnCancelTakesBackItsStockAndLeavesTheLists()
         {
             Seed();
