@@ -34,6 +34,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                return Json(new { SalesInvoiceDetails, success = false }, JsonRequestBehavior.AllowGet);
             }
             return Json(new { SalesInvoiceDetails, success = true }, JsonRequestBehavior.AllowGet);
         }
@@ -194,6 +195,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                return Json(new { ObjList, success = false }, JsonRequestBehavior.AllowGet);
             }
 
             return Json(new { ObjList, success = true }, JsonRequestBehavior.AllowGet);
@@ -352,6 +354,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                return Json(new { ObjList, success = false }, JsonRequestBehavior.AllowGet);
             }
 
             return Json(new { ObjList, success = true }, JsonRequestBehavior.AllowGet);

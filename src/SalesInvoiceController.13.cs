@@ -132,6 +132,7 @@ namespace RENRALIN.Controllers
             {
 
                 Console.WriteLine("Message  :" + Ex.Message + "+" + Ex.StackTrace);
+                return Json(new { SalesInvoiceModel = InventoryStatementlist, Message = false }, JsonRequestBehavior.AllowGet);
             }
 
 
@@ -258,6 +259,7 @@ namespace RENRALIN.Controllers
             {
 
                 Console.WriteLine("Message  :" + Ex.Message + "+" + Ex.StackTrace);
+                return Json(new { SalesInvoiceModel = InventoryStatementlist, Message = false }, JsonRequestBehavior.AllowGet);
             }
 
 
@@ -389,6 +391,7 @@ namespace RENRALIN.Controllers
             {
 
                 Console.WriteLine("Message  :" + Ex.Message + "+" + Ex.StackTrace);
+                return Json(new { SalesInvoiceModel = InventoryStatementlist, Message = false }, JsonRequestBehavior.AllowGet);
             }
 
 

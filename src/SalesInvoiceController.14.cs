@@ -55,6 +55,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                return Json(new { data = locations, success = false }, JsonRequestBehavior.AllowGet);
             }
             var list = new { data = locations, success = true };
             return Json(list, JsonRequestBehavior.AllowGet);
@@ -94,22 +95,22 @@ namespace RENRALIN.Controllers
                     SalesInvoiceModel1.UnitName = dataRow["UnitName"].ToString();
                     SalesInvoiceModel1.ProdQty = Convert.ToDecimal(dataRow["ProdQty"].ToString());
 
-                    SalesInvoiceModel1.ProdRate = Convert.ToDecimal(dataRow["FcProdRate"].ToString());
-                    SalesInvoiceModel1.FcProdRate = Convert.ToDecimal(dataRow["ProdRate"].ToString());
+                    SalesInvoiceModel1.ProdRate = Convert.ToDecimal(dataRow["ProdRate"].ToString());
+                    SalesInvoiceModel1.FcProdRate = Convert.ToDecimal(dataRow["FcProdRate"].ToString());
 
-                    SalesInvoiceModel1.ProdDisc = Convert.ToDecimal(dataRow["FcProdDisc"].ToString());
-                    SalesInvoiceModel1.FcProdDisc = Convert.ToDecimal(dataRow["ProdDisc"].ToString());
+                    SalesInvoiceModel1.ProdDisc = Convert.ToDecimal(dataRow["ProdDisc"].ToString());
+                    SalesInvoiceModel1.FcProdDisc = Convert.ToDecimal(dataRow["FcProdDisc"].ToString());
 
-                    SalesInvoiceModel1.TaxableAmount = Convert.ToDecimal(dataRow["FCTaxableAmount"].ToString());
-                    SalesInvoiceModel1.FCTaxableAmount = Convert.ToDecimal(dataRow["TaxableAmount"].ToString());
+                    SalesInvoiceModel1.TaxableAmount = Convert.ToDecimal(dataRow["TaxableAmount"].ToString());
+                    SalesInvoiceModel1.FCTaxableAmount = Convert.ToDecimal(dataRow["FCTaxableAmount"].ToString());
                     SalesInvoiceModel1.TaxPercent = Convert.ToDecimal(dataRow["TaxPercent"].ToString());
                     SalesInvoiceModel1.TaxId = Convert.ToInt32(dataRow["TaxId"].ToString());
 
-                    SalesInvoiceModel1.TaxAmount = Convert.ToDecimal(dataRow["FCTaxAmount"].ToString());
-                    SalesInvoiceModel1.FCTaxAmount = Convert.ToDecimal(dataRow["TaxAmount"].ToString());
+                    SalesInvoiceModel1.TaxAmount = Convert.ToDecimal(dataRow["TaxAmount"].ToString());
+                    SalesInvoiceModel1.FCTaxAmount = Convert.ToDecimal(dataRow["FCTaxAmount"].ToString());
 
-                    SalesInvoiceModel1.Amount = Convert.ToDecimal(dataRow["FCAmount"].ToString());
-                    SalesInvoiceModel1.FCAmount = Convert.ToDecimal(dataRow["Amount"].ToString());
+                    SalesInvoiceModel1.Amount = Convert.ToDecimal(dataRow["Amount"].ToString());
+                    SalesInvoiceModel1.FCAmount = Convert.ToDecimal(dataRow["FCAmount"].ToString());
 
                     SalesInvoiceModel1.LocnId = Convert.ToInt32(dataRow["LocnId"].ToString());
                     SalesInvoiceModel1.AvgCost = Convert.ToDecimal(dataRow["AvgCost"].ToString());
@@ -140,6 +141,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                throw;
             }
             return Json(displaydetails, JsonRequestBehavior.AllowGet);
 
@@ -169,6 +171,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                throw;
             }
             return Json(displaydetails, JsonRequestBehavior.AllowGet);
 
@@ -201,6 +204,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                throw;
             }
             return Json(displaydetails, JsonRequestBehavior.AllowGet);
         }
@@ -253,6 +257,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                throw;
             }
             return Json(displaydetails, JsonRequestBehavior.AllowGet);
         }
@@ -298,11 +303,11 @@ namespace RENRALIN.Controllers
                     SalesInvoiceModel1.GrandTotal = Convert.ToDecimal(dataRow["GrandTotal"].ToString());
                     SalesInvoiceModel1.FCGrandTotal = Convert.ToDecimal(dataRow["FCGrandTotal"].ToString());
 
-                    SalesInvoiceModel1.TotalDiscount = Convert.ToDecimal(dataRow["FCTotalDiscount"].ToString());
+                    SalesInvoiceModel1.TotalDiscount = Convert.ToDecimal(dataRow["TotalDiscount"].ToString());
 
-                    SalesInvoiceModel1.TotalTaxable = Convert.ToDecimal(dataRow["FCTotTaxable"].ToString());
+                    SalesInvoiceModel1.TotalTaxable = Convert.ToDecimal(dataRow["TotalTaxable"].ToString());
 
-                    SalesInvoiceModel1.TotalTax = Convert.ToDecimal(dataRow["FCTotTax"].ToString());
+                    SalesInvoiceModel1.TotalTax = Convert.ToDecimal(dataRow["TotalTax"].ToString());
 
                     SalesInvoiceModel1.Remarks = dataRow["Remarks"].ToString();
                     SalesInvoiceModel1.DeptId = Convert.ToInt32(dataRow["DeptId"].ToString());
@@ -316,6 +321,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                return Json(new { data = displaydetails, success = false }, JsonRequestBehavior.AllowGet);
             }
             var list = new { data = displaydetails, success = true };
             return Json(list, JsonRequestBehavior.AllowGet);
@@ -357,12 +363,12 @@ namespace RENRALIN.Controllers
                     SalesInvoiceModel1.JobCode = dataRow["JobCode"].ToString();
                     SalesInvoiceModel1.GrandTotal = Convert.ToDecimal(dataRow["GrandTotal"].ToString());
                     SalesInvoiceModel1.FCGrandTotal = Convert.ToDecimal(dataRow["FCGrandTotal"].ToString());
-                    SalesInvoiceModel1.TotalDiscount = Convert.ToDecimal(dataRow["FCTotalDiscount"].ToString());
-                    SalesInvoiceModel1.FCTotalDiscount = Convert.ToDecimal(dataRow["TotalDiscount"].ToString());
-                    SalesInvoiceModel1.TotalTaxable = Convert.ToDecimal(dataRow["FCTotTaxable"].ToString());
-                    SalesInvoiceModel1.FCTotTaxable = Convert.ToDecimal(dataRow["TotalTaxable"].ToString());
-                    SalesInvoiceModel1.TotalTax = Convert.ToDecimal(dataRow["FCTotTax"].ToString());
-                    SalesInvoiceModel1.FCTotTax = Convert.ToDecimal(dataRow["TotalTax"].ToString());
+                    SalesInvoiceModel1.TotalDiscount = Convert.ToDecimal(dataRow["TotalDiscount"].ToString());
+                    SalesInvoiceModel1.FCTotalDiscount = Convert.ToDecimal(dataRow["FCTotalDiscount"].ToString());
+                    SalesInvoiceModel1.TotalTaxable = Convert.ToDecimal(dataRow["TotalTaxable"].ToString());
+                    SalesInvoiceModel1.FCTotTaxable = Convert.ToDecimal(dataRow["FCTotTaxable"].ToString());
+                    SalesInvoiceModel1.TotalTax = Convert.ToDecimal(dataRow["TotalTax"].ToString());
+                    SalesInvoiceModel1.FCTotTax = Convert.ToDecimal(dataRow["FCTotTax"].ToString());
                     SalesInvoiceModel1.Remarks = dataRow["Remarks"].ToString();
                     SalesInvoiceModel1.DeptId = Convert.ToInt32(dataRow["DeptId"].ToString());
                     SalesInvoiceModel1.DepartmentName = dataRow["DepartmentName"].ToString();
@@ -374,22 +380,22 @@ namespace RENRALIN.Controllers
                     SalesInvoiceModel1.UnitId = Convert.ToInt32(dataRow["UnitId"].ToString());
                     SalesInvoiceModel1.UnitName = dataRow["UnitName"].ToString();
                     SalesInvoiceModel1.ProdQty = Convert.ToDecimal(dataRow["ProdQty"].ToString());
-                    SalesInvoiceModel1.ProdRate = Convert.ToDecimal(dataRow["FcProdRate"].ToString());
-                    SalesInvoiceModel1.FcProdRate = Convert.ToDecimal(dataRow["ProdRate"].ToString());
-                    SalesInvoiceModel1.ProdDisc = Convert.ToDecimal(dataRow["FcProdDisc"].ToString());
-                    SalesInvoiceModel1.FcProdDisc = Convert.ToDecimal(dataRow["ProdDisc"].ToString());
-                    SalesInvoiceModel1.TaxableAmount = Convert.ToDecimal(dataRow["FCTaxableAmount"].ToString());
-                    SalesInvoiceModel1.FCTaxableAmount = Convert.ToDecimal(dataRow["TaxableAmount"].ToString());
+                    SalesInvoiceModel1.ProdRate = Convert.ToDecimal(dataRow["ProdRate"].ToString());
+                    SalesInvoiceModel1.FcProdRate = Convert.ToDecimal(dataRow["FcProdRate"].ToString());
+                    SalesInvoiceModel1.ProdDisc = Convert.ToDecimal(dataRow["ProdDisc"].ToString());
+                    SalesInvoiceModel1.FcProdDisc = Convert.ToDecimal(dataRow["FcProdDisc"].ToString());
+                    SalesInvoiceModel1.TaxableAmount = Convert.ToDecimal(dataRow["TaxableAmount"].ToString());
+                    SalesInvoiceModel1.FCTaxableAmount = Convert.ToDecimal(dataRow["FCTaxableAmount"].ToString());
                     SalesInvoiceModel1.TaxPercent = Convert.ToDecimal(dataRow["TaxPercent"].ToString());
                     SalesInvoiceModel1.TaxId = Convert.ToInt32(dataRow["TaxId"].ToString());
-                    SalesInvoiceModel1.TaxAmount = Convert.ToDecimal(dataRow["FCTaxAmount"].ToString());
-                    SalesInvoiceModel1.FCTaxAmount = Convert.ToDecimal(dataRow["TaxAmount"].ToString());
-                    SalesInvoiceModel1.Amount = Convert.ToDecimal(dataRow["FCAmount"].ToString());
-                    SalesInvoiceModel1.FCAmount = Convert.ToDecimal(dataRow["Amount"].ToString());
+                    SalesInvoiceModel1.TaxAmount = Convert.ToDecimal(dataRow["TaxAmount"].ToString());
+                    SalesInvoiceModel1.FCTaxAmount = Convert.ToDecimal(dataRow["FCTaxAmount"].ToString());
+                    SalesInvoiceModel1.Amount = Convert.ToDecimal(dataRow["Amount"].ToString());
+                    SalesInvoiceModel1.FCAmount = Convert.ToDecimal(dataRow["FCAmount"].ToString());
                     SalesInvoiceModel1.LocnId = Convert.ToInt32(dataRow["LocnId"].ToString());
                     SalesInvoiceModel1.JobNumber = Convert.ToInt32(dataRow["JobNumber"].ToString());
-                    SalesInvoiceModel1.BillDiscount = Convert.ToDecimal(dataRow["FcBillDiscount"].ToString());
-                    SalesInvoiceModel1.FcBillDiscount = Convert.ToDecimal(dataRow["BillDiscount"].ToString());
+                    SalesInvoiceModel1.BillDiscount = Convert.ToDecimal(dataRow["BillDiscount"].ToString());
+                    SalesInvoiceModel1.FcBillDiscount = Convert.ToDecimal(dataRow["FcBillDiscount"].ToString());
                     SalesInvoiceModel1.TotalCost = Convert.ToDecimal(dataRow["TotalCost"].ToString());
                     SalesInvoiceModel1.AvgCost = Convert.ToDecimal(dataRow["AvgCost"].ToString());
                     SalesInvoiceModel1.LocnName = dataRow["LocationName"].ToString();
@@ -436,6 +442,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                return Json(new { data = displaydetails, success = false }, JsonRequestBehavior.AllowGet);
             }
             var list = new { data = displaydetails, success = true };
             return Json(list, JsonRequestBehavior.AllowGet);
@@ -470,19 +477,19 @@ namespace RENRALIN.Controllers
                     SalesInvoiceModel1.UnitId = Convert.ToInt32(dataRow["UnitId"].ToString());
                     SalesInvoiceModel1.LocnId = Convert.ToInt32(dataRow["LocnId"].ToString());
                     SalesInvoiceModel1.ProdQty = Convert.ToDecimal(dataRow["ProdQty"].ToString());
-                    SalesInvoiceModel1.ProdRate = Convert.ToDecimal(dataRow["FcProdRate"].ToString());
-                    SalesInvoiceModel1.FcProdRate = Convert.ToDecimal(dataRow["ProdRate"].ToString());
-                    SalesInvoiceModel1.ProdDisc = Convert.ToDecimal(dataRow["FcProdDisc"].ToString());
-                    SalesInvoiceModel1.FcProdDisc = Convert.ToDecimal(dataRow["ProdDisc"].ToString());
+                    SalesInvoiceModel1.ProdRate = Convert.ToDecimal(dataRow["ProdRate"].ToString());
+                    SalesInvoiceModel1.FcProdRate = Convert.ToDecimal(dataRow["FcProdRate"].ToString());
+                    SalesInvoiceModel1.ProdDisc = Convert.ToDecimal(dataRow["ProdDisc"].ToString());
+                    SalesInvoiceModel1.FcProdDisc = Convert.ToDecimal(dataRow["FcProdDisc"].ToString());
                     SalesInvoiceModel1.TaxId = Convert.ToInt32(dataRow["TaxId"].ToString());
                     SalesInvoiceModel1.TaxPercent = Convert.ToDecimal(dataRow["TaxPercent"].ToString());
-                    SalesInvoiceModel1.TaxableAmount = Convert.ToDecimal(dataRow["FCTaxableAmount"].ToString());
-                    SalesInvoiceModel1.FCTaxableAmount = Convert.ToDecimal(dataRow["TaxableAmount"].ToString());
-                    SalesInvoiceModel1.ProdDisc = Convert.ToDecimal(dataRow["FcProdDisc"].ToString());
-                    SalesInvoiceModel1.TaxAmount = Convert.ToDecimal(dataRow["FCTaxAmount"].ToString());
-                    SalesInvoiceModel1.FCTaxAmount = Convert.ToDecimal(dataRow["TaxAmount"].ToString());
-                    SalesInvoiceModel1.Amount = Convert.ToDecimal(dataRow["FCAmount"].ToString());
-                    SalesInvoiceModel1.FCAmount = Convert.ToDecimal(dataRow["Amount"].ToString());
+                    SalesInvoiceModel1.TaxableAmount = Convert.ToDecimal(dataRow["TaxableAmount"].ToString());
+                    SalesInvoiceModel1.FCTaxableAmount = Convert.ToDecimal(dataRow["FCTaxableAmount"].ToString());
+                    SalesInvoiceModel1.ProdDisc = Convert.ToDecimal(dataRow["ProdDisc"].ToString());
+                    SalesInvoiceModel1.TaxAmount = Convert.ToDecimal(dataRow["TaxAmount"].ToString());
+                    SalesInvoiceModel1.FCTaxAmount = Convert.ToDecimal(dataRow["FCTaxAmount"].ToString());
+                    SalesInvoiceModel1.Amount = Convert.ToDecimal(dataRow["Amount"].ToString());
+                    SalesInvoiceModel1.FCAmount = Convert.ToDecimal(dataRow["FCAmount"].ToString());
                     SalesInvoiceModel1.LocnId = Convert.ToInt32(dataRow["LocnId"].ToString());
                     SalesInvoiceModel1.AvgCost = Convert.ToDecimal(dataRow["AvgCost"].ToString());
                     SalesInvoiceModel1.LOTNo = dataRow["LOTNo"].ToString();
@@ -496,6 +503,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                return Json(new { data = displaydetails, success = false }, JsonRequestBehavior.AllowGet);
             }
             var list = new { data = displaydetails, success = true };
             return Json(list, JsonRequestBehavior.AllowGet);
@@ -527,6 +535,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                return Json(new { data = displaydetails, success = false }, JsonRequestBehavior.AllowGet);
             }
             var list = new { data = displaydetails, success = true };
             return Json(list, JsonRequestBehavior.AllowGet);
@@ -573,6 +582,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                throw;
             }
             JsonResult asd = new JsonResult();
             asd.Data = displaydetails;

@@ -61,6 +61,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                throw;
             }
 
             var k = new JsonResult();
@@ -109,6 +110,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                throw;
             }
 
             var k = new JsonResult();
@@ -253,6 +255,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                return Json(new { data = data, success = false }, JsonRequestBehavior.AllowGet);
             }
             return Json(new { data = data, success = true }, JsonRequestBehavior.AllowGet);
         }
@@ -298,6 +301,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                throw;
             }
 
             var k = new JsonResult();
@@ -339,6 +343,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                throw;
             }
 
             var k = new JsonResult();
@@ -382,6 +387,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                throw;
             }
 
             var k = new JsonResult();
@@ -423,6 +429,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                throw;
             }
 
             var k = new JsonResult();
@@ -464,6 +471,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                throw;
             }
 
             var k = new JsonResult();
@@ -510,6 +518,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                throw;
             }
 
             var k = new JsonResult();
@@ -550,6 +559,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                throw;
             }
 
             var k = new JsonResult();

@@ -51,6 +51,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 System.Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                throw;
             }
             return Json(new { value = Status, isError = true }, JsonRequestBehavior.AllowGet);
         }
@@ -83,6 +84,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 System.Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                throw;
             }
             return Json(new { value = ProductList, isError = true }, JsonRequestBehavior.AllowGet);
         }
@@ -125,6 +127,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 System.Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                throw;
             }
             return Json(new { value = Status, isError = true }, JsonRequestBehavior.AllowGet);
         }
@@ -253,6 +256,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 System.Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                throw;
             }
             return Json(new { value = Status, isError = true }, JsonRequestBehavior.AllowGet);
         }
@@ -311,6 +315,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 System.Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                throw;
             }
             return Json(ProductList, JsonRequestBehavior.AllowGet);
         }
@@ -343,7 +348,7 @@ namespace RENRALIN.Controllers
 
                 var stringPath = System.IO.Path.Combine(this.Server.MapPath("~/ProjectImages/SalesInvoiceDocs/" + BillSeriesId + "/" + BillSlNo + "/"), filenames + "." + ext);
 
-                if (!IsWithinFolder(this.Server.MapPath("~/ProjectImages/SalesInvoiceDocs/"), stringPath))
+                if (!IsWithinFolder(this.Server.MapPath("~/ProjectImages/SalesInvoiceDocs/"), stringPath) || !IsAllowedUpload(stringPath))
                 {
                     continue;
                 }
@@ -357,6 +362,12 @@ namespace RENRALIN.Controllers
             string root = System.IO.Path.GetFullPath(baseFolder).TrimEnd(System.IO.Path.DirectorySeparatorChar, System.IO.Path.AltDirectorySeparatorChar) + System.IO.Path.DirectorySeparatorChar;
             string full = System.IO.Path.GetFullPath(path);
             return full.StartsWith(root, StringComparison.OrdinalIgnoreCase);
+        }
+
+        private static bool IsAllowedUpload(string path)
+        {
+            string[] allowed = { ".png", ".jpg", ".jpeg", ".gif", ".bmp", ".pdf", ".doc", ".docx", ".xls", ".xlsx", ".txt", ".csv" };
+            return Array.IndexOf(allowed, System.IO.Path.GetExtension(path).ToLowerInvariant()) >= 0;
         }
         [HttpPost]
         public ActionResult SalesInvoceFileInsert(SalesInvoiceModel SalesInvoiceModel)
@@ -378,6 +389,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 System.Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                throw;
             }
 
             return Json(new { value = returnValue, isError = true }, JsonRequestBehavior.AllowGet);
@@ -408,6 +420,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 System.Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                throw;
             }
 
             return Json(new { value = returnValue, isError = true }, JsonRequestBehavior.AllowGet);
@@ -432,6 +445,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 System.Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                throw;
             }
 
             return Json(new { value = returnValue, isError = true }, JsonRequestBehavior.AllowGet);

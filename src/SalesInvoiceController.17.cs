@@ -306,11 +306,13 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                return Json(new { lstSalesInvoiceModel, success = false }, JsonRequestBehavior.AllowGet);
             }
 
             return Json(new { lstSalesInvoiceModel, success = true }, JsonRequestBehavior.AllowGet);
         }
 
+        [HttpPost]
         public JsonResult SalesInvoiceGasTradingUpdate(List<RENRALIN.Models.SalesInvoiceModel> SalesInvoiceModel)
         {
             RENRALIN.Models.SalesInvoiceModel objSalesInvoice = new RENRALIN.Models.SalesInvoiceModel();
@@ -607,6 +609,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                return Json(new { lstSalesInvoiceModel, success = false }, JsonRequestBehavior.AllowGet);
             }
 
             return Json(new { lstSalesInvoiceModel, success = true }, JsonRequestBehavior.AllowGet);

@@ -141,6 +141,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                return Json(new { data = salesinvoiceList, Success = false }, JsonRequestBehavior.AllowGet);
             }
             return Json(new { data = salesinvoiceList, Success = true }, JsonRequestBehavior.AllowGet);
         }
@@ -240,6 +241,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                return Json(new { data = DeliveryOrderList, Success = false }, JsonRequestBehavior.AllowGet);
             }
             return Json(new { data = DeliveryOrderList, Success = true }, JsonRequestBehavior.AllowGet);
         }
@@ -339,6 +341,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                return Json(new { data = DeliveryOrderList, Success = false }, JsonRequestBehavior.AllowGet);
             }
 
 
@@ -372,6 +375,7 @@ namespace RENRALIN.Controllers
             catch (Exception e)
             {
                 Console.WriteLine("Message  :" + e.Message + "+" + e.StackTrace);
+                return Json(new { data = DeliveryOrderList, Success = false }, JsonRequestBehavior.AllowGet);
             }
             return Json(new { data = DeliveryOrderList, Success = true }, JsonRequestBehavior.AllowGet);
         }

@@ -99,6 +99,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                return Json(new { lpm, success = false }, JsonRequestBehavior.DenyGet);
             }
 
             return Json(new { lpm, success = true }, JsonRequestBehavior.DenyGet);
@@ -128,6 +129,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                throw;
             }
 
 
@@ -164,7 +166,7 @@ namespace RENRALIN.Controllers
                     Items.CurrencyRate = Convert.ToDecimal(dr["CurrencyRate"].ToString());
                     Items.DriverId = Convert.ToInt32(dr["DriverId"].ToString());
                     Items.GrandTotal = Convert.ToDecimal(dr["GrandTotal"].ToString());
-                    Items.FCGrandTotal = Convert.ToDecimal(dr["GrandTotal"].ToString());
+                    Items.FCGrandTotal = Convert.ToDecimal(dr["FCGrandTotal"].ToString());
                     Items.Remarks = dr["Remarks"].ToString();
                     Items.DeptId = Convert.ToInt32(dr["DeptId"].ToString());
                     Items.UserId = Convert.ToInt32(dr["UserId"].ToString());
@@ -189,6 +191,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                return Json(new { lst, success = false }, JsonRequestBehavior.DenyGet);
             }
 
 
@@ -228,6 +231,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                throw;
             }
 
             JsonResult result = new JsonResult();
@@ -268,6 +272,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                throw;
             }
 
             JsonResult result = new JsonResult();
@@ -312,6 +317,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                return Json(new { lpm, success = false }, JsonRequestBehavior.DenyGet);
             }
 
             return Json(new { lpm, success = true }, JsonRequestBehavior.DenyGet);
@@ -342,6 +348,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                return Json(new { lst, success = false }, JsonRequestBehavior.DenyGet);
             }
 
 
@@ -369,6 +376,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                throw;
             }
 
 
@@ -406,6 +414,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                throw;
             }
 
 

@@ -151,6 +151,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                return Json(new { returnList, success = false }, JsonRequestBehavior.AllowGet);
             }
             return Json(new { returnList, success = true }, JsonRequestBehavior.AllowGet);
         }
@@ -293,6 +294,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                return Json(new { returnList, success = false }, JsonRequestBehavior.AllowGet);
             }
             return Json(new { returnList, success = true }, JsonRequestBehavior.AllowGet);
         }
@@ -326,6 +328,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                throw;
             }
             JsonResult JsonResult = new JsonResult();
             JsonResult.Data = dt;
@@ -359,6 +362,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                throw;
             }
             JsonResult JsonResult = new JsonResult();
             JsonResult.Data = dt;

@@ -286,7 +286,7 @@ namespace RENRALIN.Models
         {
             return SqlHelper.Fill(dbName, @"SELECT m.PackingListNo, m.PackingListMainId, m.PayType, m.LPONumber, m.CustId, m.CustAddress,
                     m.CustName AS CustoName, m.InvDate, m.VehicleId, m.ExpectedDate, m.LocId, m.SalesManId, m.AreaId, m.CurrencyId, m.CurrencyRate,
-                    m.DriverId, m.GrandTotal, m.Remarks, m.DeptId, m.UserId, s.ProductId, s.ProductCode, s.ProductDescr, s.UnitId, s.ProdQty,
+                    m.DriverId, m.GrandTotal, m.FCGrandTotal, m.Remarks, m.DeptId, m.UserId, s.ProductId, s.ProductCode, s.ProductDescr, s.UnitId, s.ProdQty,
                     s.NetWt, s.GrossWt, s.MeasureQty, s.LocnId, s.SaleSubId, s.SalesSereiesNo, s.SalesNo, s.CartNo,
                     CAST(IFNULL((SELECT ss.ProdQty FROM Inv_SalesSub ss WHERE ss.SalesSubId = s.SaleSubId), 0) AS INTEGER) AS Deliveryqtysinv
                 FROM Inv_PackingListMain m JOIN Inv_PackingListSub s ON s.PackingListMainId = m.PackingListMainId" + PackingFilter + @"

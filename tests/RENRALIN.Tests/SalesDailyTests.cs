@@ -84,6 +84,9 @@ namespace RENRALIN.Tests
             Assert.Equal(1, insert.Single().DelFlag);
             c.SalesFileUpload();
             Assert.True(File.Exists(Path.Combine(Root, "ProjectImages", "SalesInvoiceDocs", "1", "4", "1.pdf")));
+            WithContext(new SalesInvoiceController(), new NameValueCollection { { "FileName", "2" }, { "BillSeriesId", "1" }, { "BillSlNo", "4" }, { "Extension", "aspx" } },
+                new Dictionary<string, byte[]> { { "page.aspx", new byte[] { 1 } } }).SalesFileUpload();
+            Assert.False(File.Exists(Path.Combine(Root, "ProjectImages", "SalesInvoiceDocs", "1", "4", "2.aspx")));
             c.SalesInvoceFileInsert(new SalesInvoiceModel { FileName = "other", Extension = "jpg", BillSeriesId = 1, BillSlNo = 5, DeptId = 1 });
 
             var files = (List<SalesInvoiceModel>)Json(c.SalesInvocieFileGets(new SalesInvoiceModel { BillSeriesId = 1, BillSlNo = 4 }), "value");
@@ -110,6 +113,25 @@ namespace RENRALIN.Tests
             Assert.Equal(new[] { 2, 2 }, second.Select(l => l.BillSlNo));
             Assert.Equal(new[] { 5m, 2m }, second.Select(l => l.ProdQty));
             Assert.Equal("Main Store", second[0].LocnName);
+            Assert.True(typeof(SalesInvoiceController).GetMethod("SalesInvoiceGasTradingUpdate").IsDefined(typeof(System.Web.Mvc.HttpPostAttribute), false));
+        }
+
+        [Fact]
+        public void SavesOfDocumentsThatAreNotLiveReportFailure()
+        {
+            Items();
+            var c = new SalesInvoiceController();
+            Assert.Equal(false, Json(c.SalesGasTradingInsertandUpdate(new List<SalesInvoiceModel> { Line(1, 1, 9) }), "success"));
+            Assert.Equal(false, Json(c.SalesInvoiceGasTradingUpdate(new List<SalesInvoiceModel> { Line(1, 1, 9) }), "success"));
+            Assert.Equal(false, Json(c.SalesRentCarInsertandUpdate(new List<SalesInvoiceModel> { Line(2, 1, 9) }), "Success"));
+            Assert.Equal(false, Json(c.NonInvSalesInsert(new List<SalesInvoiceModel> { Line(1, 1, 9) }), "success"));
+            Assert.Equal(false, Json(c.NonInvSalesUpdate(new List<SalesInvoiceModel> { Line(1, 1, 9) }), "success"));
+            Assert.ThrowsAny<Exception>(() => c.MobileSalesInvoiceUpdate(new List<SalesInvoiceModel> { Line(2, 1, 9) }));
+            var order = new DeliveryOrderModel { ProductId = 1, ProdQty = 1, LocId = 1, CustId = 7, DeliveryOrderNo = 9 };
+            Assert.Equal(false, Json(c.DeliveryOrderGasTradingInsertandUpdate(new List<DeliveryOrderModel> { order }), "Success"));
+            Assert.Equal(false, Json(c.DeliveryOrderGasTradingUpdate(new List<DeliveryOrderModel> { order }), "Success"));
+            Assert.Equal(false, Json(c.PackingListInsertandUpdate(new List<DeliveryOrderModel> { order }), "success"));
+            Assert.Equal("10|3", Stock(1) + "|" + Stock(2));
         }
 
         [Fact]
@@ -170,7 +192,8 @@ namespace RENRALIN.Tests
             Sql("INSERT INTO Mst_Salesman (Id, FirstName) VALUES (3, 'Rafi')");
             var c = new SalesInvoiceController();
             var line = new DeliveryOrderModel { ProductId = 1, ProductCode = "GAS", ProdQty = 4, ProdRate = 12.5m, ProdDisc = 14, TaxableAmount = 2, UnitName = "CT-1",
-                CustId = 7, CustName = "Khalid", InvDate = "2024-03-05", LocId = 1, DeptId = 1, UserId = 1, SalesManId = 3, BillSeriesId = 1, SalesNo = "9" };
+                CustId = 7, CustName = "Khalid", InvDate = "2024-03-05", LocId = 1, DeptId = 1, UserId = 1, SalesManId = 3, BillSeriesId = 1, SalesNo = "9",
+                CurrencyRate = 3.67m, GrandTotal = 50, FCGrandTotal = 13.6m };
             var saved = ((List<DeliveryOrderModel>)Json(c.PackingListInsertandUpdate(new List<DeliveryOrderModel> { line, line }), "lpm")).Single();
             Assert.Equal("Saved", saved.Status);
             Assert.Equal(1, saved.DeliveryOrderNo);
@@ -183,6 +206,7 @@ namespace RENRALIN.Tests
             Assert.Equal(2, lines.Count);
             Assert.Equal(12.5m, lines[0].ProdRate);
             Assert.Equal("CT-1", lines[0].UnitName);
+            Assert.Equal("50|13.6", lines[0].GrandTotal + "|" + lines[0].FCGrandTotal);
             Assert.Equal(9, lines[0].BillSlNo);
 
             var view = (List<DeliveryOrderModel>)Data(c.PackingListView(new DeliveryOrderModel()));

@@ -103,8 +103,42 @@ namespace RENRALIN.Tests
             Assert.Equal(2L, Sql("SELECT COUNT(*) FROM Inv_SalesSub").Tables[0].Rows[0][0]);
             Assert.Equal("1|nv", string.Join("|", Sql("SELECT COUNT(*), MAX(NewValues) FROM Inv_SalesMain").Tables[0].Rows[0].ItemArray));
 
-            Assert.Empty(Rows(Json(c.SalesInvoiceUpdate(new List<SalesInvoiceModel> { Line(1, 1, 9) }), "ObjList")));
+            var unknown = c.SalesInvoiceUpdate(new List<SalesInvoiceModel> { Line(1, 1, 9) });
+            Assert.Empty(Rows(Json(unknown, "ObjList")));
+            Assert.Equal(false, Json(unknown, "success"));
             Assert.Equal(10m, Stock(1));
+        }
+
+        [Fact]
+        public void UpdatesOfAnInvoiceThatIsNotLiveReportFailure()
+        {
+            var c = new SalesInvoiceController();
+            Assert.Equal(false, Json(c.SalesInvoiceRentCarUpdate(new List<SalesInvoiceModel> { Line(1, 1, 9) }), "success"));
+            Assert.Equal(false, Json(c.PressSalesInvoiceUpdate(new List<SalesInvoiceModel> { Line(1, 1, 9) }), "Message"));
+            Assert.Equal(false, Json(c.UsedCarSalesInvoiceUpdate(new List<SalesInvoiceModel> { Line(1, 1, 9) }), "Message"));
+            Assert.Equal(10m, Stock(1));
+        }
+
+        [Fact]
+        public void ForeignCurrencyInvoiceReadsForReturnsAndHeldSalesKeepLocalAndForeignValuesApart()
+        {
+            var c = new SalesInvoiceController();
+            var line = Line(1, 2);
+            line.CurrencyRate = 3.67m; line.ProdRate = 36.7m; line.FcProdRate = 10; line.ProdDisc = 3.67m; line.FcProdDisc = 1;
+            line.TaxableAmount = 69.73m; line.FCTaxableAmount = 19; line.TaxAmount = 3.67m; line.FCTaxAmount = 1; line.Amount = 73.4m; line.FCAmount = 20;
+            line.TotalDiscount = 7.34m; line.FCTotalDiscount = 2; line.TotalTaxable = 69.73m; line.FCTotTaxable = 19; line.TotalTax = 3.67m; line.FCTotTax = 1;
+            line.BillDiscount = 3.67m; line.FcBillDiscount = 1;
+            c.SalesInsertandUpdate(new List<SalesInvoiceModel> { line });
+            c.TemporarySalesInsertandUpdate(new List<SalesInvoiceModel> { line });
+            var full = Rows(Json(c.SalesGetandGetsSalesretun(new SalesInvoiceModel { BillSlNo = 1 }), "data")).Single();
+            foreach (var read in new[] { full, Rows(Json(c.SalesInvoiceGetProductsSalesReturn(new SalesInvoiceModel { BillSlNo = 1 }), "data")).Single(),
+                Rows(c.PrevoiusUnsavedProductofCustomer(new SalesInvoiceModel { CustId = 5 })).Single() })
+                Assert.Equal("36.7|10|3.67|1|69.73|19|3.67|1|73.4|20", string.Join("|", read.ProdRate, read.FcProdRate, read.ProdDisc, read.FcProdDisc,
+                    read.TaxableAmount, read.FCTaxableAmount, read.TaxAmount, read.FCTaxAmount, read.Amount, read.FCAmount));
+            Assert.Equal("7.34|2|69.73|19|3.67|1|3.67|1", string.Join("|", full.TotalDiscount, full.FCTotalDiscount, full.TotalTaxable, full.FCTotTaxable,
+                full.TotalTax, full.FCTotTax, full.BillDiscount, full.FcBillDiscount));
+            var recall = Rows(Json(c.SalesInvoiceRecallSalesreturn(new SalesInvoiceModel { BillSlNo = 1 }), "data")).Single();
+            Assert.Equal("7.34|69.73|3.67", string.Join("|", recall.TotalDiscount, recall.TotalTaxable, recall.TotalTax));
         }
 
         [Fact]
