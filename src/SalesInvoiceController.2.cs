@@ -120,6 +120,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                return Json(new { SaleInvoiceProducts = SaveSalesInvoiceList, Status = false }, JsonRequestBehavior.AllowGet);
             }
             return Json(new { SaleInvoiceProducts = SaveSalesInvoiceList, Status = true }, JsonRequestBehavior.AllowGet);
         }
@@ -232,6 +233,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                return Json(new { SaleInvoiceProducts = SaveSalesInvoiceList, Status = false }, JsonRequestBehavior.AllowGet);
             }
             return Json(new { SaleInvoiceProducts = SaveSalesInvoiceList, Status = true }, JsonRequestBehavior.AllowGet);
         }
@@ -351,6 +353,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                return Json(new { SaleInvoiceProducts = SaveSalesInvoiceList, Status = false }, JsonRequestBehavior.AllowGet);
             }
             return Json(new { SaleInvoiceProducts = SaveSalesInvoiceList, Status = true }, JsonRequestBehavior.AllowGet);
         }

@@ -58,10 +58,10 @@ namespace RENRALIN.Controllers
             }
             catch (Exception Ex)
             {
-                // The exception is written to the console and not rethrown. The response that
-                // follows still returns the rows read before the failure, with success true. For
-                // example, if the fourth row throws, the client gets three rows and success true.
+                // The exception is written to the console and the rows read before the failure go
+                // back with success false.
                 System.Console.WriteLine("Message  :" + Ex.Message + "+" + Ex.StackTrace);
+                return Json(new { BillSeriesSalesReturnGetandGet = getBillSeriesSalesReturn, success = false }, JsonRequestBehavior.AllowGet);
             }
             // The client reads the list under the key BillSeriesSalesReturnGetandGet, without the
             // trailing s. Renaming the key breaks the page script that reads it.
@@ -104,6 +104,7 @@ namespace RENRALIN.Controllers
             catch (Exception Ex)
             {
                 System.Console.WriteLine("Message  :" + Ex.Message + "+" + Ex.StackTrace);
+                return Json(new { BillSeriesGetandGet = getBillSeries, success = false }, JsonRequestBehavior.AllowGet);
             }
             // The JSON key BillSeriesGetandGet is what the page script reads.
             return Json(new { BillSeriesGetandGet = getBillSeries, success = true }, JsonRequestBehavior.AllowGet);
@@ -158,16 +159,12 @@ namespace RENRALIN.Controllers
                     p.JobCode = dr["JobCode"].ToString();
                     p.GrandTotal = Convert.ToDecimal(dr["GrandTotal"].ToString());
                     p.FCGrandTotal = Convert.ToDecimal(dr["FCGrandTotal"].ToString());
-                    // Each property here reads from the column given in the brackets, not from the
-                    // column with the same name. Anyone editing the totals, line amounts, rates,
-                    // discounts and taxes below should check each pair against the page script
-                    // before changing either side.
-                    p.TotalDiscount = Convert.ToDecimal(dr["FCTotalDiscount"].ToString());
-                    p.FCTotalDiscount = Convert.ToDecimal(dr["TotalDiscount"].ToString());
-                    p.TotalTaxable = Convert.ToDecimal(dr["FCTotTaxable"].ToString());
-                    p.FCTotTaxable = Convert.ToDecimal(dr["TotalTaxable"].ToString());
-                    p.TotalTax = Convert.ToDecimal(dr["FCTotTax"].ToString());
-                    p.FCTotTax = Convert.ToDecimal(dr["TotalTax"].ToString());
+                    p.TotalDiscount = Convert.ToDecimal(dr["TotalDiscount"].ToString());
+                    p.FCTotalDiscount = Convert.ToDecimal(dr["FCTotalDiscount"].ToString());
+                    p.TotalTaxable = Convert.ToDecimal(dr["TotalTaxable"].ToString());
+                    p.FCTotTaxable = Convert.ToDecimal(dr["FCTotTaxable"].ToString());
+                    p.TotalTax = Convert.ToDecimal(dr["TotalTax"].ToString());
+                    p.FCTotTax = Convert.ToDecimal(dr["FCTotTax"].ToString());
                     p.Remarks = dr["Remarks"].ToString();
                     p.DeptId = Convert.ToInt32(dr["DeptId"].ToString());
                     p.DepartmentName = dr["DepartmentName"].ToString();
@@ -179,23 +176,23 @@ namespace RENRALIN.Controllers
                     p.UnitId = Convert.ToInt32(dr["UnitId"].ToString());
                     p.UnitName = dr["UnitName"].ToString();
                     p.ProdQty = Convert.ToDecimal(dr["ProdQty"].ToString());
-                    p.ProdRate = Convert.ToDecimal(dr["FcProdRate"].ToString());
-                    p.FcProdRate = Convert.ToDecimal(dr["ProdRate"].ToString());
-                    p.ProdDisc =Convert.ToDecimal(dr["FcProdDisc"].ToString());
-                    p.FcProdDisc = Convert.ToDecimal(dr["ProdDisc"].ToString());
-                    p.TaxableAmount = Convert.ToDecimal(dr["FCTaxableAmount"].ToString());
-                    p.FCTaxableAmount = Convert.ToDecimal(dr["TaxableAmount"].ToString());
+                    p.ProdRate = Convert.ToDecimal(dr["ProdRate"].ToString());
+                    p.FcProdRate = Convert.ToDecimal(dr["FcProdRate"].ToString());
+                    p.ProdDisc =Convert.ToDecimal(dr["ProdDisc"].ToString());
+                    p.FcProdDisc = Convert.ToDecimal(dr["FcProdDisc"].ToString());
+                    p.TaxableAmount = Convert.ToDecimal(dr["TaxableAmount"].ToString());
+                    p.FCTaxableAmount = Convert.ToDecimal(dr["FCTaxableAmount"].ToString());
                     p.TaxPercent = Convert.ToDecimal(dr["TaxPercent"].ToString());
                     p.TaxId = Convert.ToInt32(dr["TaxId"].ToString());
-                    p.TaxAmount = Convert.ToDecimal(dr["FCTaxAmount"].ToString());
-                    p.FCTaxAmount = Convert.ToDecimal(dr["TaxAmount"].ToString());
-                    p.Amount = Convert.ToDecimal(dr["FCAmount"].ToString());
-                    p.FCAmount = Convert.ToDecimal(dr["Amount"].ToString());
+                    p.TaxAmount = Convert.ToDecimal(dr["TaxAmount"].ToString());
+                    p.FCTaxAmount = Convert.ToDecimal(dr["FCTaxAmount"].ToString());
+                    p.Amount = Convert.ToDecimal(dr["Amount"].ToString());
+                    p.FCAmount = Convert.ToDecimal(dr["FCAmount"].ToString());
                     p.LocnId = Convert.ToInt32(dr["LocnId"].ToString());
                     // JobNumber must be an integer in the result, while JobCode above is text.
                     p.JobNumber = Convert.ToInt32(dr["JobNumber"].ToString());
-                    p.BillDiscount = Convert.ToDecimal(dr["FcBillDiscount"].ToString());
-                    p.FcBillDiscount = Convert.ToDecimal(dr["BillDiscount"].ToString());
+                    p.BillDiscount = Convert.ToDecimal(dr["BillDiscount"].ToString());
+                    p.FcBillDiscount = Convert.ToDecimal(dr["FcBillDiscount"].ToString());
                     p.TotalCost = Convert.ToDecimal(dr["TotalCost"].ToString());
                     p.AvgCost = Convert.ToDecimal(dr["AvgCost"].ToString());
                     p.LocnName = dr["LocationName"].ToString();
@@ -274,6 +271,7 @@ namespace RENRALIN.Controllers
             catch (Exception Ex)
             {
                 System.Console.WriteLine("Message  :" + Ex.Message + "+" + Ex.StackTrace);
+                return Json(new { SalesGetandGets = getBillSeries, success = false }, JsonRequestBehavior.AllowGet);
             }
             // The list is returned under the key SalesGetandGets, the same name as the action.
             return Json(new { SalesGetandGets = getBillSeries, success = true }, JsonRequestBehavior.AllowGet);
@@ -347,6 +345,7 @@ namespace RENRALIN.Controllers
             catch (Exception Ex)
             {
                 System.Console.WriteLine("Message  :" + Ex.Message + "+" + Ex.StackTrace);
+                return Json(new { PackingHistoryGetandGets = getPackingHistory, success = false }, JsonRequestBehavior.AllowGet);
             }
             return Json(new { PackingHistoryGetandGets = getPackingHistory, success = true }, JsonRequestBehavior.AllowGet);
         }
@@ -399,6 +398,7 @@ namespace RENRALIN.Controllers
             catch (Exception Ex)
             {
                 System.Console.WriteLine("Message  :" + Ex.Message + "+" + Ex.StackTrace);
+                return Json(new { PackingHistoryCopyGets = getPackingHistoryCopy, success = false }, JsonRequestBehavior.AllowGet);
             }
             return Json(new { PackingHistoryCopyGets = getPackingHistoryCopy, success = true }, JsonRequestBehavior.AllowGet);
         }
@@ -454,12 +454,13 @@ namespace RENRALIN.Controllers
             catch (Exception Ex)
             {
                 System.Console.WriteLine("Message  :" + Ex.Message + "+" + Ex.StackTrace);
+                return Json(new { PackingHistoryLTCopyGets = getPackingHistoryLTCopy, success = false }, JsonRequestBehavior.AllowGet);
             }
             return Json(new { PackingHistoryLTCopyGets = getPackingHistoryLTCopy, success = true }, JsonRequestBehavior.AllowGet);
         }
         /// <summary>
         /// This action has no verb attribute. The bare list is serialized as a JSON array with no
-        /// success flag, so the client cannot tell an empty result from a failure.
+        /// success flag; a failure is rethrown, so the request fails instead of returning a partial array.
         /// </summary>
         public ActionResult JobSearch(ProjectJobModel ProjectJobModel)
         {
@@ -492,6 +493,7 @@ namespace RENRALIN.Controllers
             catch (Exception Ex)
             {
                 System.Console.WriteLine("Message  :" + Ex.Message + "+" + Ex.StackTrace);
+                throw;
             }
             return Json(getJobSearch, JsonRequestBehavior.AllowGet);
         }
@@ -533,6 +535,7 @@ namespace RENRALIN.Controllers
             catch (Exception Ex)
             {
                 System.Console.WriteLine("Message  :" + Ex.Message + "+" + Ex.StackTrace);
+                throw;
             }
             return Json(getGarageSearch, JsonRequestBehavior.AllowGet);
         }
@@ -581,6 +584,7 @@ namespace RENRALIN.Controllers
             catch (Exception Ex)
             {
                 System.Console.WriteLine("Message  :" + Ex.Message + "+" + Ex.StackTrace);
+                throw;
             }
             return Json(getGarageSearch, JsonRequestBehavior.AllowGet);
         }
@@ -629,6 +633,7 @@ namespace RENRALIN.Controllers
             catch (Exception Ex)
             {
                 System.Console.WriteLine("Message  :" + Ex.Message + "+" + Ex.StackTrace);
+                throw;
             }
             return Json(getGarageSearch, JsonRequestBehavior.AllowGet);
         }
@@ -674,6 +679,7 @@ namespace RENRALIN.Controllers
             catch (Exception Ex)
             {
                 System.Console.WriteLine("Message  :" + Ex.Message + "+" + Ex.StackTrace);
+                return Json(new { PackingHistoryView = getGarageSearch, success = false }, JsonRequestBehavior.AllowGet);
             }
               return Json(new { PackingHistoryView = getGarageSearch, success = true }, JsonRequestBehavior.AllowGet);
         }
@@ -716,6 +722,7 @@ namespace RENRALIN.Controllers
             catch (Exception Ex)
             {
                 System.Console.WriteLine("Message  :" + Ex.Message + "+" + Ex.StackTrace);
+                throw;
             }
             return Json(getBillSeries, JsonRequestBehavior.AllowGet);
         }

@@ -49,6 +49,7 @@ namespace RENRALIN.Controllers
             catch (Exception Ex)
             {
                 Console.WriteLine("Message  :" + Ex.Message + "+" + Ex.StackTrace);
+                return Json(new { data = detailsList, success = false }, JsonRequestBehavior.AllowGet);
             }
             return Json(new { data = detailsList, success = true }, JsonRequestBehavior.AllowGet);
         }
@@ -80,6 +81,7 @@ namespace RENRALIN.Controllers
             catch (Exception Ex)
             {
                 Console.WriteLine("Message  :" + Ex.Message + "+" + Ex.StackTrace);
+                return Json(new { data = detailsList, success = false }, JsonRequestBehavior.AllowGet);
             }
             return Json(new { data = detailsList, success = true }, JsonRequestBehavior.AllowGet);
         }
@@ -126,6 +128,7 @@ namespace RENRALIN.Controllers
             catch (Exception Ex)
             {
                 Console.WriteLine("Message  :" + Ex.Message + "+" + Ex.StackTrace);
+                throw;
             }
 
             return new JsonResult() { Data = DetailsList, MaxJsonLength = 86753090 };
@@ -173,6 +176,7 @@ namespace RENRALIN.Controllers
             catch (Exception Ex)
             {
                 Console.WriteLine("Message  :" + Ex.Message + "+" + Ex.StackTrace);
+                throw;
             }
 
             return new JsonResult() { Data = DetailsList, MaxJsonLength = 86753090 };
@@ -203,6 +207,7 @@ namespace RENRALIN.Controllers
             catch (Exception Ex)
             {
                 Console.WriteLine("Message  :" + Ex.Message + "+" + Ex.StackTrace);
+                return Json(new { data = detailsList, success = false }, JsonRequestBehavior.AllowGet);
             }
             return Json(new { data = detailsList, success = true }, JsonRequestBehavior.AllowGet);
         }
@@ -233,6 +238,7 @@ namespace RENRALIN.Controllers
             catch (Exception Ex)
             {
                 Console.WriteLine("Message  :" + Ex.Message + "+" + Ex.StackTrace);
+                return Json(new { data = detailsList, success = false }, JsonRequestBehavior.AllowGet);
             }
             return Json(new { data = detailsList, success = true }, JsonRequestBehavior.AllowGet);
         }
@@ -321,6 +327,7 @@ namespace RENRALIN.Controllers
             catch (Exception Ex)
             {
                 Console.WriteLine("Message  :" + Ex.Message + "+" + Ex.StackTrace);
+                return Json(new { data = detailsList, success = false }, JsonRequestBehavior.AllowGet);
             }
             return Json(new { data = detailsList, success = true }, JsonRequestBehavior.AllowGet);
 
@@ -357,12 +364,12 @@ namespace RENRALIN.Controllers
                     CEM.CurrencyRate = Convert.ToDecimal(dr["CurrencyRate"].ToString());
                     CEM.GrandTotal = Convert.ToDecimal(dr["GrandTotal"].ToString());
                     CEM.FCGrandTotal = Convert.ToDecimal(dr["FCGrandTotal"].ToString());
-                    CEM.TotalDiscount = Convert.ToDecimal(dr["FCTotalDiscount"].ToString());
-                    CEM.FCTotalDiscount = Convert.ToDecimal(dr["TotalDiscount"].ToString());
-                    CEM.TotalTaxable = Convert.ToDecimal(dr["FCTotTaxable"].ToString());
-                    CEM.FCTotTaxable = Convert.ToDecimal(dr["TotalTaxable"].ToString());
-                    CEM.TotalTax = Convert.ToDecimal(dr["FCTotTax"].ToString());
-                    CEM.FCTotTax = Convert.ToDecimal(dr["TotalTax"].ToString());
+                    CEM.TotalDiscount = Convert.ToDecimal(dr["TotalDiscount"].ToString());
+                    CEM.FCTotalDiscount = Convert.ToDecimal(dr["FCTotalDiscount"].ToString());
+                    CEM.TotalTaxable = Convert.ToDecimal(dr["TotalTaxable"].ToString());
+                    CEM.FCTotTaxable = Convert.ToDecimal(dr["FCTotTaxable"].ToString());
+                    CEM.TotalTax = Convert.ToDecimal(dr["TotalTax"].ToString());
+                    CEM.FCTotTax = Convert.ToDecimal(dr["FCTotTax"].ToString());
                     CEM.Remarks = dr["Remarks"].ToString();
                     CEM.DeptId = Convert.ToInt32(dr["DeptId"].ToString());
                     CEM.UserId = Convert.ToInt32(dr["UserId"].ToString());
@@ -374,18 +381,18 @@ namespace RENRALIN.Controllers
                     CEM.ProductDescr = dr["ProductDescr"].ToString();
                     CEM.UnitId = Convert.ToInt32(dr["UnitId"].ToString());
                     CEM.ProdQty = Convert.ToInt32(dr["ProdQty"].ToString());
-                    CEM.ProdRate = Convert.ToDecimal(dr["FcProdRate"].ToString());
-                    CEM.FcProdRate = Convert.ToDecimal(dr["ProdRate"].ToString());
-                    CEM.ProdDisc = Convert.ToDecimal(dr["FcProdDisc"].ToString());
-                    CEM.FcProdDisc = Convert.ToDecimal(dr["ProdDisc"].ToString());
-                    CEM.TaxableAmount = Convert.ToDecimal(dr["FCTaxableAmount"].ToString());
-                    CEM.FCTaxableAmount = Convert.ToDecimal(dr["TaxableAmount"].ToString());
+                    CEM.ProdRate = Convert.ToDecimal(dr["ProdRate"].ToString());
+                    CEM.FcProdRate = Convert.ToDecimal(dr["FcProdRate"].ToString());
+                    CEM.ProdDisc = Convert.ToDecimal(dr["ProdDisc"].ToString());
+                    CEM.FcProdDisc = Convert.ToDecimal(dr["FcProdDisc"].ToString());
+                    CEM.TaxableAmount = Convert.ToDecimal(dr["TaxableAmount"].ToString());
+                    CEM.FCTaxableAmount = Convert.ToDecimal(dr["FCTaxableAmount"].ToString());
                     CEM.TaxPercent = Convert.ToDecimal(dr["TaxPercent"].ToString());
                     CEM.TaxId = Convert.ToInt32(dr["TaxId"].ToString());
-                    CEM.TaxAmount = Convert.ToDecimal(dr["FCTaxAmount"].ToString());
-                    CEM.FCTaxAmount = Convert.ToDecimal(dr["TaxAmount"].ToString());
-                    CEM.Amount = Convert.ToDecimal(dr["FCAmount"].ToString());
-                    CEM.FCAmount = Convert.ToDecimal(dr["Amount"].ToString());
+                    CEM.TaxAmount = Convert.ToDecimal(dr["TaxAmount"].ToString());
+                    CEM.FCTaxAmount = Convert.ToDecimal(dr["FCTaxAmount"].ToString());
+                    CEM.Amount = Convert.ToDecimal(dr["Amount"].ToString());
+                    CEM.FCAmount = Convert.ToDecimal(dr["FCAmount"].ToString());
 
 
                     detailsList.Add(CEM);
@@ -394,6 +401,7 @@ namespace RENRALIN.Controllers
             catch (Exception Ex)
             {
                 Console.WriteLine("Message  :" + Ex.Message + "+" + Ex.StackTrace);
+                return Json(new { data = detailsList, success = false }, JsonRequestBehavior.AllowGet);
             }
             return Json(new { data = detailsList, success = true }, JsonRequestBehavior.AllowGet);
         }
@@ -424,6 +432,7 @@ namespace RENRALIN.Controllers
             catch (Exception Ex)
             {
                 Console.WriteLine("Message  :" + Ex.Message + "+" + Ex.StackTrace);
+                throw;
             }
             return Json(detailsList, JsonRequestBehavior.AllowGet);
         }
@@ -458,9 +467,9 @@ namespace RENRALIN.Controllers
                     CEM.CurrencyRate = Convert.ToDecimal(dr["CurrencyRate"].ToString());
                     CEM.GrandTotal = Convert.ToDecimal(dr["GrandTotal"].ToString());
                     CEM.FCGrandTotal = Convert.ToDecimal(dr["FCGrandTotal"].ToString());
-                    CEM.TotalDiscount = Convert.ToDecimal(dr["FCTotalDiscount"].ToString());
-                    CEM.TotalTaxable = Convert.ToDecimal(dr["FCTotTaxable"].ToString());
-                    CEM.TotalTax = Convert.ToDecimal(dr["FCTotTax"].ToString());
+                    CEM.TotalDiscount = Convert.ToDecimal(dr["TotalDiscount"].ToString());
+                    CEM.TotalTaxable = Convert.ToDecimal(dr["TotalTaxable"].ToString());
+                    CEM.TotalTax = Convert.ToDecimal(dr["TotalTax"].ToString());
                     CEM.Remarks = dr["Remarks"].ToString();
                     CEM.DeptId = Convert.ToInt32(dr["DeptId"].ToString());
                     CEM.UserId = Convert.ToInt32(dr["UserId"].ToString());
@@ -475,6 +484,7 @@ namespace RENRALIN.Controllers
             catch (Exception Ex)
             {
                 Console.WriteLine("Message  :" + Ex.Message + "+" + Ex.StackTrace);
+                return Json(new { data = detailsList, success = false }, JsonRequestBehavior.AllowGet);
             }
             return Json(new { data = detailsList, success = true }, JsonRequestBehavior.AllowGet);
         }
@@ -499,6 +509,7 @@ namespace RENRALIN.Controllers
             catch (Exception Ex)
             {
                 Console.WriteLine("Message  :" + Ex.Message + "+" + Ex.StackTrace);
+                return Json(new { data = detailsList, success = false }, JsonRequestBehavior.AllowGet);
             }
 
             return Json(new { data = detailsList, success = true }, JsonRequestBehavior.AllowGet);

@@ -88,6 +88,7 @@ namespace RENRALIN.Controllers
             catch (Exception dbex)
             {
                 Console.WriteLine("Message  :" + dbex.Message + "+" + dbex.StackTrace);
+                return Json(new { QuotationEntry, success = false }, JsonRequestBehavior.AllowGet);
             }
 
             return Json(new { QuotationEntry, success = true }, JsonRequestBehavior.AllowGet);
@@ -172,6 +173,7 @@ namespace RENRALIN.Controllers
             catch (Exception dbex)
             {
                 Console.WriteLine("Message  :" + dbex.Message + "+" + dbex.StackTrace);
+                return Json(new { QuotationEntry, success = false }, JsonRequestBehavior.AllowGet);
             }
 
             return Json(new { QuotationEntry, success = true }, JsonRequestBehavior.AllowGet);
@@ -204,12 +206,12 @@ namespace RENRALIN.Controllers
                     QuotationEntrys.CurrencyRate = Convert.ToDecimal(dr["CurrencyRate"].ToString());
                     QuotationEntrys.GrandTotal = Convert.ToDecimal(dr["GrandTotal"].ToString());
                     QuotationEntrys.FCGrandTotal = Convert.ToDecimal(dr["FCGrandTotal"].ToString());
-                    QuotationEntrys.TotalDiscount = Convert.ToDecimal(dr["FCTotalDiscount"].ToString());
-                    QuotationEntrys.FCTotalDiscount = Convert.ToDecimal(dr["TotalDiscount"].ToString());
-                    QuotationEntrys.TotalTaxable = Convert.ToDecimal(dr["FCTotTaxable"].ToString());
-                    QuotationEntrys.FCTotTaxable = Convert.ToDecimal(dr["TotalTaxable"].ToString());
-                    QuotationEntrys.TotalTax = Convert.ToDecimal(dr["FCTotTax"].ToString());
-                    QuotationEntrys.FCTotTax = Convert.ToDecimal(dr["TotalTax"].ToString());
+                    QuotationEntrys.TotalDiscount = Convert.ToDecimal(dr["TotalDiscount"].ToString());
+                    QuotationEntrys.FCTotalDiscount = Convert.ToDecimal(dr["FCTotalDiscount"].ToString());
+                    QuotationEntrys.TotalTaxable = Convert.ToDecimal(dr["TotalTaxable"].ToString());
+                    QuotationEntrys.FCTotTaxable = Convert.ToDecimal(dr["FCTotTaxable"].ToString());
+                    QuotationEntrys.TotalTax = Convert.ToDecimal(dr["TotalTax"].ToString());
+                    QuotationEntrys.FCTotTax = Convert.ToDecimal(dr["FCTotTax"].ToString());
                     QuotationEntrys.Remarks = dr["Remarks"].ToString();
                     QuotationEntrys.DeptId = Convert.ToInt32(dr["DeptId"].ToString());
                     QuotationEntrys.UserId = Convert.ToInt32(dr["UserId"].ToString());
@@ -221,18 +223,18 @@ namespace RENRALIN.Controllers
                     QuotationEntrys.ProductDescr = dr["ProductDescr"].ToString();
                     QuotationEntrys.UnitId = Convert.ToInt32(dr["UnitId"].ToString());
                     QuotationEntrys.ProdQty = Convert.ToDecimal(dr["ProdQty"].ToString());
-                    QuotationEntrys.ProdRate = Convert.ToDecimal(dr["FcProdRate"].ToString());
-                    QuotationEntrys.FcProdRate = Convert.ToDecimal(dr["ProdRate"].ToString());
-                    QuotationEntrys.ProdDisc = Convert.ToDecimal(dr["FcProdDisc"].ToString());
-                    QuotationEntrys.FcProdDisc = Convert.ToDecimal(dr["ProdDisc"].ToString());
-                    QuotationEntrys.TaxableAmount = Convert.ToDecimal(dr["FCTaxableAmount"].ToString());
-                    QuotationEntrys.FCTaxableAmount = Convert.ToDecimal(dr["TaxableAmount"].ToString());
+                    QuotationEntrys.ProdRate = Convert.ToDecimal(dr["ProdRate"].ToString());
+                    QuotationEntrys.FcProdRate = Convert.ToDecimal(dr["FcProdRate"].ToString());
+                    QuotationEntrys.ProdDisc = Convert.ToDecimal(dr["ProdDisc"].ToString());
+                    QuotationEntrys.FcProdDisc = Convert.ToDecimal(dr["FcProdDisc"].ToString());
+                    QuotationEntrys.TaxableAmount = Convert.ToDecimal(dr["TaxableAmount"].ToString());
+                    QuotationEntrys.FCTaxableAmount = Convert.ToDecimal(dr["FCTaxableAmount"].ToString());
                     QuotationEntrys.TaxPercent = Convert.ToDecimal(dr["TaxPercent"].ToString());
                     QuotationEntrys.TaxId = Convert.ToInt32(dr["TaxId"].ToString());
-                    QuotationEntrys.TaxAmount = Convert.ToDecimal(dr["FCTaxAmount"].ToString());
-                    QuotationEntrys.FCTaxAmount = Convert.ToDecimal(dr["TaxAmount"].ToString());
-                    QuotationEntrys.Amount = Convert.ToDecimal(dr["FCAmount"].ToString());
-                    QuotationEntrys.FCAmount = Convert.ToDecimal(dr["Amount"].ToString());
+                    QuotationEntrys.TaxAmount = Convert.ToDecimal(dr["TaxAmount"].ToString());
+                    QuotationEntrys.FCTaxAmount = Convert.ToDecimal(dr["FCTaxAmount"].ToString());
+                    QuotationEntrys.Amount = Convert.ToDecimal(dr["Amount"].ToString());
+                    QuotationEntrys.FCAmount = Convert.ToDecimal(dr["FCAmount"].ToString());
                     QuotationEntrys.Attention = dr["Attention"].ToString();
                     QuotationEntrys.QDays = dr["QDays"].ToString();
                     QuotationEntrys.Location = Convert.ToInt32(dr["Location"].ToString());
@@ -258,6 +260,7 @@ namespace RENRALIN.Controllers
             catch (Exception dbex)
             {
                 Console.WriteLine("Message  :" + dbex.Message + "+" + dbex.StackTrace);
+                return Json(new { QuotationEntry, success = false }, JsonRequestBehavior.AllowGet);
             }
             return Json(new { QuotationEntry, success = true }, JsonRequestBehavior.AllowGet);
         }
@@ -284,6 +287,7 @@ namespace RENRALIN.Controllers
             catch (Exception dbex)
             {
                 Console.WriteLine("Message  :" + dbex.Message + "+" + dbex.StackTrace);
+                throw;
             }
             return Json(QuotationEntry, JsonRequestBehavior.AllowGet);
         }
@@ -306,19 +310,19 @@ namespace RENRALIN.Controllers
                     EnquiryDashboards.UnitName = dr["UnitName"].ToString();
                     EnquiryDashboards.UnitId = Convert.ToInt32(dr["UnitId"].ToString());
                     EnquiryDashboards.ProdQty = Convert.ToInt32(dr["ProdQty"].ToString());
-                    EnquiryDashboards.ProdRate = Convert.ToDecimal(dr["FcProdRate"].ToString());
-                    EnquiryDashboards.FcProdRate = Convert.ToDecimal(dr["ProdRate"].ToString());
-                    EnquiryDashboards.ProdDisc = Convert.ToDecimal(dr["FcProdDisc"].ToString());
-                    EnquiryDashboards.FcProdDisc = Convert.ToDecimal(dr["ProdDisc"].ToString());
+                    EnquiryDashboards.ProdRate = Convert.ToDecimal(dr["ProdRate"].ToString());
+                    EnquiryDashboards.FcProdRate = Convert.ToDecimal(dr["FcProdRate"].ToString());
+                    EnquiryDashboards.ProdDisc = Convert.ToDecimal(dr["ProdDisc"].ToString());
+                    EnquiryDashboards.FcProdDisc = Convert.ToDecimal(dr["FcProdDisc"].ToString());
                     EnquiryDashboards.TaxId = Convert.ToInt32(dr["TaxId"].ToString());
                     EnquiryDashboards.TaxPercent = Convert.ToDecimal(dr["TaxPercent"].ToString());
-                    EnquiryDashboards.TaxableAmount = Convert.ToDecimal(dr["FCTaxableAmount"].ToString());
-                    EnquiryDashboards.FCTaxableAmount = Convert.ToDecimal(dr["TaxableAmount"].ToString());
-                    EnquiryDashboards.ProdDisc = Convert.ToDecimal(dr["FcProdDisc"].ToString());
-                    EnquiryDashboards.TaxAmount = Convert.ToDecimal(dr["FCTaxAmount"].ToString());
-                    EnquiryDashboards.FCTaxAmount = Convert.ToDecimal(dr["TaxAmount"].ToString());
-                    EnquiryDashboards.Amount = Convert.ToDecimal(dr["FCAmount"].ToString());
-                    EnquiryDashboards.FCAmount = Convert.ToDecimal(dr["Amount"].ToString());
+                    EnquiryDashboards.TaxableAmount = Convert.ToDecimal(dr["TaxableAmount"].ToString());
+                    EnquiryDashboards.FCTaxableAmount = Convert.ToDecimal(dr["FCTaxableAmount"].ToString());
+                    EnquiryDashboards.ProdDisc = Convert.ToDecimal(dr["ProdDisc"].ToString());
+                    EnquiryDashboards.TaxAmount = Convert.ToDecimal(dr["TaxAmount"].ToString());
+                    EnquiryDashboards.FCTaxAmount = Convert.ToDecimal(dr["FCTaxAmount"].ToString());
+                    EnquiryDashboards.Amount = Convert.ToDecimal(dr["Amount"].ToString());
+                    EnquiryDashboards.FCAmount = Convert.ToDecimal(dr["FCAmount"].ToString());
                     EnquiryDashboards.CustEnquirySubId = Convert.ToInt32(dr["CustEnquirySubId"].ToString());
                     QuotationEntry.Add(EnquiryDashboards);
                 }
@@ -326,6 +330,7 @@ namespace RENRALIN.Controllers
             catch (Exception dbex)
             {
                 Console.WriteLine("Message  :" + dbex.Message + "+" + dbex.StackTrace);
+                return Json(new { QuotationEntry, success = false }, JsonRequestBehavior.AllowGet);
             }
             return Json(new { QuotationEntry, success = true }, JsonRequestBehavior.AllowGet);
         }
@@ -355,12 +360,12 @@ namespace RENRALIN.Controllers
                     QuotationEntrys.CurrencyRate = Convert.ToDecimal(dr["CurrencyRate"].ToString());
                     QuotationEntrys.GrandTotal = Convert.ToDecimal(dr["GrandTotal"].ToString());
                     QuotationEntrys.FCGrandTotal = Convert.ToDecimal(dr["FCGrandTotal"].ToString());
-                    QuotationEntrys.TotalDiscount = Convert.ToDecimal(dr["FCTotalDiscount"].ToString());
-                    QuotationEntrys.FCTotalDiscount = Convert.ToDecimal(dr["TotalDiscount"].ToString());
-                    QuotationEntrys.TotalTaxable = Convert.ToDecimal(dr["FCTotTaxable"].ToString());
-                    QuotationEntrys.FCTotTaxable = Convert.ToDecimal(dr["TotalTaxable"].ToString());
-                    QuotationEntrys.TotalTax = Convert.ToDecimal(dr["FCTotTax"].ToString());
-                    QuotationEntrys.FCTotTax = Convert.ToDecimal(dr["TotalTax"].ToString());
+                    QuotationEntrys.TotalDiscount = Convert.ToDecimal(dr["TotalDiscount"].ToString());
+                    QuotationEntrys.FCTotalDiscount = Convert.ToDecimal(dr["FCTotalDiscount"].ToString());
+                    QuotationEntrys.TotalTaxable = Convert.ToDecimal(dr["TotalTaxable"].ToString());
+                    QuotationEntrys.FCTotTaxable = Convert.ToDecimal(dr["FCTotTaxable"].ToString());
+                    QuotationEntrys.TotalTax = Convert.ToDecimal(dr["TotalTax"].ToString());
+                    QuotationEntrys.FCTotTax = Convert.ToDecimal(dr["FCTotTax"].ToString());
                     QuotationEntrys.Remarks = dr["Remarks"].ToString();
                     QuotationEntrys.DeptId = Convert.ToInt32(dr["DeptId"].ToString());
                     QuotationEntrys.UserId = Convert.ToInt32(dr["UserId"].ToString());
@@ -378,6 +383,7 @@ namespace RENRALIN.Controllers
             catch (Exception dbex)
             {
                 Console.WriteLine("Message  :" + dbex.Message + "+" + dbex.StackTrace);
+                return Json(new { QuotationEntry, success = false }, JsonRequestBehavior.AllowGet);
             }
             return Json(new { QuotationEntry, success = true }, JsonRequestBehavior.AllowGet);
         }

@@ -42,12 +42,12 @@ namespace RENRALIN.Controllers
                     lReceiptModel.CurrencyRate = Convert.ToDecimal(drw["CurrencyRate"].ToString());
                     lReceiptModel.GrandTotal = Convert.ToDecimal(drw["GrandTotal"].ToString());
                     lReceiptModel.FCGrandTotal = Convert.ToDecimal(drw["FCGrandTotal"].ToString());
-                    lReceiptModel.TotalDiscount = Convert.ToDecimal(drw["FCTotalDiscount"].ToString());
-                    lReceiptModel.FCTotalDiscount = Convert.ToDecimal(drw["TotalDiscount"].ToString());
-                    lReceiptModel.TotalTaxable = Convert.ToDecimal(drw["FCTotTaxable"].ToString());
-                    lReceiptModel.FCTotTaxable = Convert.ToDecimal(drw["TotalTaxable"].ToString());
-                    lReceiptModel.TotalTax = Convert.ToDecimal(drw["FCTotTax"].ToString());
-                    lReceiptModel.FCTotTax = Convert.ToDecimal(drw["TotalTax"].ToString());
+                    lReceiptModel.TotalDiscount = Convert.ToDecimal(drw["TotalDiscount"].ToString());
+                    lReceiptModel.FCTotalDiscount = Convert.ToDecimal(drw["FCTotalDiscount"].ToString());
+                    lReceiptModel.TotalTaxable = Convert.ToDecimal(drw["TotalTaxable"].ToString());
+                    lReceiptModel.FCTotTaxable = Convert.ToDecimal(drw["FCTotTaxable"].ToString());
+                    lReceiptModel.TotalTax = Convert.ToDecimal(drw["TotalTax"].ToString());
+                    lReceiptModel.FCTotTax = Convert.ToDecimal(drw["FCTotTax"].ToString());
                     lReceiptModel.Remarks = drw["Remarks"].ToString();
                     lReceiptModel.DeptId = Convert.ToInt32(drw["DeptId"].ToString());
                     lReceiptModel.UserId = Convert.ToInt32(drw["UserId"].ToString());
@@ -59,18 +59,18 @@ namespace RENRALIN.Controllers
                     lReceiptModel.ProductDescr = drw["ProductDescr"].ToString();
                     lReceiptModel.UnitId = Convert.ToInt32(drw["UnitId"].ToString());
                     lReceiptModel.ProdQty = Convert.ToInt32(drw["ProdQty"].ToString());
-                    lReceiptModel.ProdRate = Convert.ToDecimal(drw["FcProdRate"].ToString());
-                    lReceiptModel.FcProdRate = Convert.ToDecimal(drw["ProdRate"].ToString());
-                    lReceiptModel.ProdDisc = Convert.ToDecimal(drw["FcProdDisc"].ToString());
-                    lReceiptModel.FcProdDisc = Convert.ToDecimal(drw["ProdDisc"].ToString());
-                    lReceiptModel.TaxableAmount = Convert.ToDecimal(drw["FCTaxableAmount"].ToString());
-                    lReceiptModel.FCTaxableAmount = Convert.ToDecimal(drw["TaxableAmount"].ToString());
+                    lReceiptModel.ProdRate = Convert.ToDecimal(drw["ProdRate"].ToString());
+                    lReceiptModel.FcProdRate = Convert.ToDecimal(drw["FcProdRate"].ToString());
+                    lReceiptModel.ProdDisc = Convert.ToDecimal(drw["ProdDisc"].ToString());
+                    lReceiptModel.FcProdDisc = Convert.ToDecimal(drw["FcProdDisc"].ToString());
+                    lReceiptModel.TaxableAmount = Convert.ToDecimal(drw["TaxableAmount"].ToString());
+                    lReceiptModel.FCTaxableAmount = Convert.ToDecimal(drw["FCTaxableAmount"].ToString());
                     lReceiptModel.TaxPercent = Convert.ToDecimal(drw["TaxPercent"].ToString());
                     lReceiptModel.TaxId = Convert.ToInt32(drw["TaxId"].ToString());
-                    lReceiptModel.TaxAmount = Convert.ToDecimal(drw["FCTaxAmount"].ToString());
-                    lReceiptModel.FCTaxAmount = Convert.ToDecimal(drw["TaxAmount"].ToString());
-                    lReceiptModel.Amount = Convert.ToDecimal(drw["FCAmount"].ToString());
-                    lReceiptModel.FCAmount = Convert.ToDecimal(drw["Amount"].ToString());
+                    lReceiptModel.TaxAmount = Convert.ToDecimal(drw["TaxAmount"].ToString());
+                    lReceiptModel.FCTaxAmount = Convert.ToDecimal(drw["FCTaxAmount"].ToString());
+                    lReceiptModel.Amount = Convert.ToDecimal(drw["Amount"].ToString());
+                    lReceiptModel.FCAmount = Convert.ToDecimal(drw["FCAmount"].ToString());
                     lReceiptModel.Location = Convert.ToInt32(drw["Location"].ToString());
                   
                     lReceiptModel.CustEnquiryMainId = Convert.ToInt32(drw["CustEnquiryMainId"].ToString());
@@ -86,6 +86,7 @@ namespace RENRALIN.Controllers
             catch (Exception e)
             {
                 Console.WriteLine("Message  :" + e.Message + "+" + e.StackTrace);
+                return Json(new { ReceiptList, success = false }, JsonRequestBehavior.AllowGet);
             }
             return Json(new { ReceiptList, success = true }, JsonRequestBehavior.AllowGet);
 
@@ -216,6 +217,7 @@ namespace RENRALIN.Controllers
             catch (Exception e)
             {
                 Console.WriteLine("Message  :" + e.Message + "+" + e.StackTrace);
+                return Json(new { SalesOrderList, success = false }, JsonRequestBehavior.AllowGet);
             }
 
             return Json(new { SalesOrderList, success = true }, JsonRequestBehavior.AllowGet);
@@ -263,12 +265,12 @@ namespace RENRALIN.Controllers
                     lSalesOrderModels.JobNumber = Convert.ToInt32(drw["JobNumber"].ToString());
                     lSalesOrderModels.GrandTotal = Convert.ToDecimal(drw["GrandTotal"].ToString());
                     lSalesOrderModels.FCGrandTotal = Convert.ToDecimal(drw["FCGrandTotal"].ToString());
-                    lSalesOrderModels.TotalDiscount = Convert.ToDecimal(drw["FCTotalDiscount"].ToString());
-                    lSalesOrderModels.FCTotalDiscount = Convert.ToDecimal(drw["TotalDiscount"].ToString());
-                    lSalesOrderModels.TotalTaxable = Convert.ToDecimal(drw["FCTotTaxable"].ToString());
-                    lSalesOrderModels.FCTotTaxable = Convert.ToDecimal(drw["TotalTaxable"].ToString());
-                    lSalesOrderModels.TotalTax = Convert.ToDecimal(drw["FCTotTax"].ToString());
-                    lSalesOrderModels.FCTotTax = Convert.ToDecimal(drw["TotalTax"].ToString());
+                    lSalesOrderModels.TotalDiscount = Convert.ToDecimal(drw["TotalDiscount"].ToString());
+                    lSalesOrderModels.FCTotalDiscount = Convert.ToDecimal(drw["FCTotalDiscount"].ToString());
+                    lSalesOrderModels.TotalTaxable = Convert.ToDecimal(drw["TotalTaxable"].ToString());
+                    lSalesOrderModels.FCTotTaxable = Convert.ToDecimal(drw["FCTotTaxable"].ToString());
+                    lSalesOrderModels.TotalTax = Convert.ToDecimal(drw["TotalTax"].ToString());
+                    lSalesOrderModels.FCTotTax = Convert.ToDecimal(drw["FCTotTax"].ToString());
                     lSalesOrderModels.Remarks = drw["Remarks"].ToString();
                     lSalesOrderModels.DeptId = Convert.ToInt32(drw["DeptId"].ToString());
                     lSalesOrderModels.UserId = Convert.ToInt32(drw["UserId"].ToString());
@@ -278,18 +280,18 @@ namespace RENRALIN.Controllers
                     lSalesOrderModels.ProductDescr = drw["ProductDescr"].ToString();
                     lSalesOrderModels.UnitId = Convert.ToInt32(drw["UnitId"].ToString());
                     lSalesOrderModels.ProdQty = Convert.ToDecimal(drw["ProdQty"].ToString());
-                    lSalesOrderModels.ProdRate = Convert.ToDecimal(drw["FcProdRate"].ToString());
-                    lSalesOrderModels.FcProdRate = Convert.ToDecimal(drw["ProdRate"].ToString());
-                    lSalesOrderModels.ProdDisc = Convert.ToDecimal(drw["FcProdDisc"].ToString());
-                    lSalesOrderModels.FcProdDisc = Convert.ToDecimal(drw["ProdDisc"].ToString());
-                    lSalesOrderModels.TaxableAmount = Convert.ToDecimal(drw["FCTaxableAmount"].ToString());
-                    lSalesOrderModels.FCTaxableAmount = Convert.ToDecimal(drw["TaxableAmount"].ToString());
+                    lSalesOrderModels.ProdRate = Convert.ToDecimal(drw["ProdRate"].ToString());
+                    lSalesOrderModels.FcProdRate = Convert.ToDecimal(drw["FcProdRate"].ToString());
+                    lSalesOrderModels.ProdDisc = Convert.ToDecimal(drw["ProdDisc"].ToString());
+                    lSalesOrderModels.FcProdDisc = Convert.ToDecimal(drw["FcProdDisc"].ToString());
+                    lSalesOrderModels.TaxableAmount = Convert.ToDecimal(drw["TaxableAmount"].ToString());
+                    lSalesOrderModels.FCTaxableAmount = Convert.ToDecimal(drw["FCTaxableAmount"].ToString());
                     lSalesOrderModels.TaxPercent = Convert.ToDecimal(drw["TaxPercent"].ToString());
                     lSalesOrderModels.TaxId = Convert.ToInt32(drw["TaxId"].ToString());
-                    lSalesOrderModels.TaxAmount = Convert.ToDecimal(drw["FCTaxAmount"].ToString());
-                    lSalesOrderModels.FCTaxAmount = Convert.ToDecimal(drw["TaxAmount"].ToString());
-                    lSalesOrderModels.Amount = Convert.ToDecimal(drw["FCAmount"].ToString());
-                    lSalesOrderModels.FCAmount = Convert.ToDecimal(drw["Amount"].ToString());
+                    lSalesOrderModels.TaxAmount = Convert.ToDecimal(drw["TaxAmount"].ToString());
+                    lSalesOrderModels.FCTaxAmount = Convert.ToDecimal(drw["FCTaxAmount"].ToString());
+                    lSalesOrderModels.Amount = Convert.ToDecimal(drw["Amount"].ToString());
+                    lSalesOrderModels.FCAmount = Convert.ToDecimal(drw["FCAmount"].ToString());
                     lSalesOrderModels.LocnId = Convert.ToInt32(drw["LocnId"].ToString());
 
                     lSalesOrderModels.Attention = drw["Attention"].ToString();
@@ -310,6 +312,7 @@ namespace RENRALIN.Controllers
             catch (Exception e)
             {
                 Console.WriteLine("Message  :" + e.Message + "+" + e.StackTrace);
+                return Json(new { toDoListModel, success = false }, JsonRequestBehavior.AllowGet);
             }
 
             return Json(new { toDoListModel, success = true }, JsonRequestBehavior.AllowGet);
@@ -444,6 +447,7 @@ namespace RENRALIN.Controllers
             catch (Exception e)
             {
                 Console.WriteLine("Message  :" + e.Message + "+" + e.StackTrace);
+                return Json(new { SalesOrderList, success = false }, JsonRequestBehavior.AllowGet);
             }
 
             return Json(new { SalesOrderList, success = true }, JsonRequestBehavior.AllowGet);
@@ -482,12 +486,12 @@ namespace RENRALIN.Controllers
                     lReceiptModel.CurrencyRate = Convert.ToDecimal(drw["CurrencyRate"].ToString());
                     lReceiptModel.GrandTotal = Convert.ToDecimal(drw["GrandTotal"].ToString());
                     lReceiptModel.FCGrandTotal = Convert.ToDecimal(drw["FCGrandTotal"].ToString());
-                    lReceiptModel.TotalDiscount = Convert.ToDecimal(drw["FCTotalDiscount"].ToString());
-                    lReceiptModel.FCTotalDiscount = Convert.ToDecimal(drw["TotalDiscount"].ToString());
-                    lReceiptModel.TotalTaxable = Convert.ToDecimal(drw["FCTotTaxable"].ToString());
-                    lReceiptModel.FCTotTaxable = Convert.ToDecimal(drw["TotalTaxable"].ToString());
-                    lReceiptModel.TotalTax = Convert.ToDecimal(drw["FCTotTax"].ToString());
-                    lReceiptModel.FCTotTax = Convert.ToDecimal(drw["TotalTax"].ToString());
+                    lReceiptModel.TotalDiscount = Convert.ToDecimal(drw["TotalDiscount"].ToString());
+                    lReceiptModel.FCTotalDiscount = Convert.ToDecimal(drw["FCTotalDiscount"].ToString());
+                    lReceiptModel.TotalTaxable = Convert.ToDecimal(drw["TotalTaxable"].ToString());
+                    lReceiptModel.FCTotTaxable = Convert.ToDecimal(drw["FCTotTaxable"].ToString());
+                    lReceiptModel.TotalTax = Convert.ToDecimal(drw["TotalTax"].ToString());
+                    lReceiptModel.FCTotTax = Convert.ToDecimal(drw["FCTotTax"].ToString());
                     lReceiptModel.Remarks = drw["Remarks"].ToString();
                     lReceiptModel.DeptId = Convert.ToInt32(drw["DeptId"].ToString());
                     lReceiptModel.UserId = Convert.ToInt32(drw["UserId"].ToString());
@@ -508,6 +512,7 @@ namespace RENRALIN.Controllers
             catch (Exception e)
             {
                 Console.WriteLine("Message  :" + e.Message + "+" + e.StackTrace);
+                return Json(new { ReceiptList, success = false }, JsonRequestBehavior.AllowGet);
             }
             return Json(new { ReceiptList, success = true }, JsonRequestBehavior.AllowGet);
 
@@ -546,6 +551,7 @@ namespace RENRALIN.Controllers
             catch (Exception e)
             {
                 Console.WriteLine("Message  :" + e.Message + "+" + e.StackTrace);
+                throw;
             }
 
             return Json(toDoListModel, JsonRequestBehavior.AllowGet);

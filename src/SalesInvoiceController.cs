@@ -172,6 +172,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                throw;
             }
             return Json(ItemData, JsonRequestBehavior.AllowGet);
         }
@@ -230,6 +231,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                throw;
             }
             return Json(ItemData, JsonRequestBehavior.AllowGet);
         }
@@ -256,6 +258,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                throw;
             }
             return Json(ItemData, JsonRequestBehavior.AllowGet);
         }
@@ -283,6 +286,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                throw;
             }
             return Json(ItemData, JsonRequestBehavior.AllowGet);
         }
@@ -423,6 +427,7 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
+                return Json(new { states = ItemData, Status = false }, JsonRequestBehavior.AllowGet);
             }
             return Json(new { states = ItemData, Status = true }, JsonRequestBehavior.AllowGet);
         }

@@ -135,6 +135,75 @@ namespace RENRALIN.Tests
             Assert.Equal(2, Bare<SalesOrderModel>(c.OrderNoSearch(new SalesOrderModel { CustId = 1 })).Count);
         }
 
+        // A foreign-currency document: local amounts are 4 times the FC ones, and each pair differs.
+        static readonly Dictionary<string, decimal> Fc = new Dictionary<string, decimal> {
+            { "TotalDiscount", 40 }, { "FCTotalDiscount", 10 }, { "TotalTaxable", 360 }, { "FCTotTaxable", 90 }, { "TotalTax", 20 }, { "FCTotTax", 5 },
+            { "ProdRate", 80 }, { "FcProdRate", 20 }, { "ProdDisc", 8 }, { "FcProdDisc", 2 }, { "TaxableAmount", 72 }, { "FCTaxableAmount", 18 },
+            { "TaxAmount", 4 }, { "FCTaxAmount", 1 }, { "Amount", 76 }, { "FCAmount", 19 }, { "BillDiscount", 12 }, { "FcBillDiscount", 3 } };
+        static readonly string[] Totals = { "TotalDiscount", "FCTotalDiscount", "TotalTaxable", "FCTotTaxable", "TotalTax", "FCTotTax" };
+        static readonly string[] Amounts = { "ProdRate", "FcProdRate", "ProdDisc", "FcProdDisc", "TaxableAmount", "FCTaxableAmount", "TaxAmount", "FCTaxAmount", "Amount", "FCAmount" };
+
+        static T InFc<T>(T model)
+        {
+            typeof(T).GetProperty("CurrencyRate").SetValue(model, 4m);
+            foreach (var f in Fc) if (typeof(T).GetProperty(f.Key) != null) typeof(T).GetProperty(f.Key).SetValue(model, f.Value);
+            return model;
+        }
+
+        static void Straight(object loaded, params string[] names)
+        {
+            Assert.Equal(names.Select(n => n + "=" + Fc[n]), names.Select(n => n + "=" + loaded.GetType().GetProperty(n).GetValue(loaded)));
+        }
+
+        [Fact]
+        public void ForeignCurrencyDocumentsLoadLocalAndFcAmountsAsSaved()
+        {
+            Masters();
+            var c = new SalesInvoiceController();
+            c.CustomerEnquiryInsertandUpdate(new List<CustomerEnquiryModel> { InFc(Enq(0, 1, 2)) });
+            var enq = L<CustomerEnquiryModel>(Json(c.CustomerEnquiryGetandGets(new CustomerEnquiryModel { EnquiryNo = 1 }), "data")).Single();
+            Straight(enq, Totals.Concat(Amounts).ToArray());
+            Straight(L<CustomerEnquiryModel>(Json(c.CustomerEnquiryGetandGetsQtn(new CustomerEnquiryModel { EnquiryNo = 1 }), "ReceiptList")).Single(), Totals.Concat(Amounts).ToArray());
+            Straight(L<CustomerEnquiryModel>(Json(c.CustomerEnquiryGetProducts(new CustomerEnquiryModel { EnquiryNo = 1 }), "QuotationEntry")).Single(), Amounts);
+            Straight(L<CustomerEnquiryModel>(Json(c.QuotationEnquiryGets(new CustomerEnquiryModel()), "data")).Single(), "TotalDiscount", "TotalTaxable", "TotalTax");
+
+            c.QuotationEntryInsertandUpdate(new List<QuotationEntryModel> { InFc(Qtn(0, 1, 2)) });
+            Straight(L<QuotationEntryModel>(Json(c.QuotationEntryGetandGets(new QuotationEntryModel { QuotationNo = 1 }), "QuotationEntry")).Single(), Totals.Concat(Amounts).ToArray());
+            Straight(L<QuotationEntryModel>(Json(c.QuotationEntryRecall(new QuotationEntryModel()), "QuotationEntry")).Single(), Totals);
+            Straight(L<QuotationEntryModel>(Json(c.QuotationGetRevision(new QuotationEntryModel { QuotationNo = 1 }), "ReceiptList")).Single(), Totals);
+
+            c.SalesOrderInsertandUpdate(new List<SalesOrderModel> { InFc(Ord(0, 1, 2)) });
+            Straight(L<SalesOrderModel>(Json(c.SalesOrderGetandGets(new SalesOrderModel { OrderNo = 1 }), "toDoListModel")).Single(), Totals.Concat(Amounts).ToArray());
+
+            c.SalesInsertandUpdate(new List<SalesInvoiceModel> { InFc(new SalesInvoiceModel { ProductId = 1, ProductCode = "HAM", ProdQty = 1, BillSeriesId = 1,
+                LocId = 1, CustId = 1, InvDate = "2024-03-04", CurrencyId = 1, DeptId = 1, UserId = 1 }) });
+            Straight(L<SalesInvoiceModel>(Json(c.SalesGetandGets(new SalesInvoiceModel { BillSlNo = 1 }), "SalesGetandGets")).Single(),
+                Totals.Concat(Amounts).Concat(new[] { "BillDiscount", "FcBillDiscount" }).ToArray());
+        }
+
+        [Fact]
+        public void SavesThatFailAnswerFailure()
+        {
+            Masters();
+            var c = new SalesInvoiceController();
+            // An update of an invoice that is no longer live (cancelled) is refused by the save.
+            Func<SalesInvoiceModel> gone = () => new SalesInvoiceModel { ProductId = 1, ProdQty = 1, BillSeriesId = 1, BillSlNo = 1, LocId = 1, CustId = 1, DeptId = 1, UserId = 1 };
+            c.SalesInsertandUpdate(new List<SalesInvoiceModel> { new SalesInvoiceModel { ProductId = 1, ProdQty = 1, BillSeriesId = 1, LocId = 1, CustId = 1, DeptId = 1, UserId = 1 } });
+            c.SalesInvoiceCancel(new SalesInvoiceModel { BillSeriesId = 1, BillSlNo = 1 });
+            Assert.Equal(false, Json(c.SalesInsertandUpdate(new List<SalesInvoiceModel> { gone() }), "Status"));
+            Assert.Equal(false, Json(c.PressSalesInsertandUpdate(new List<SalesInvoiceModel> { gone() }), "Status"));
+            Assert.Equal(false, Json(c.MobileSalesInsertandUpdate(new List<SalesInvoiceModel> { gone() }), "Status"));
+            Assert.Equal(false, Json(c.UsedCarSalesInsertandUpdate(new List<SalesInvoiceModel> { gone() }), "Status"));
+            Assert.Equal(1L, Sql("SELECT COUNT(*) FROM Inv_SalesMain").Tables[0].Rows[0][0]);
+
+            // A document posted without lines saves nothing.
+            Assert.Equal(false, Json(c.CustomerEnquiryInsertandUpdate(new List<CustomerEnquiryModel>()), "success"));
+            Assert.Equal(false, Json(c.QuotationEntryInsertandUpdate(new List<QuotationEntryModel>()), "success"));
+            Assert.Equal(false, Json(c.QuotationEntryUpdate(new List<QuotationEntryModel>()), "success"));
+            Assert.Equal(false, Json(c.SalesOrderInsertandUpdate(new List<SalesOrderModel>()), "success"));
+            Assert.Equal(false, Json(c.SalesOrderPressInsertandUpdate(new List<SalesOrderModel>()), "success"));
+        }
+
         void Invoices()
         {
             Masters();
