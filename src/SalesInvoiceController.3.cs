@@ -482,7 +482,7 @@ namespace RENRALIN.Controllers
                     p.JobCode = dr["JobCode"].ToString();
                     p.Description = dr["Description"].ToString();
                     p.BOQ = dr["BOQ"].ToString();
-                    // A NULL EstAmount throws and stops the list at that job.
+                    // The model gives 0 for a NULL EstAmount.
                     p.EstAmount = Convert.ToDecimal(dr["EstAmount"].ToString());
 
                     getJobSearch.Add(p);

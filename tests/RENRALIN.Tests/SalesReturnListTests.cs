@@ -210,5 +210,17 @@ namespace RENRALIN.Tests
             Assert.Equal("Sales Return", ret.BillDescription);
             Assert.Equal("1", ret.BlSlNo);
         }
+
+        [Fact]
+        public void LineSavesPostedWithNoLinesReportFailure()
+        {
+            var c = new SalesInvoiceController();
+            Assert.Equal(false, Json(c.OrderBouncingInsert(null), "success"));
+            Assert.Equal(false, Json(c.SalesReturnUpdate(null), "success"));
+            Assert.Equal(false, Json(c.TemporarySalesInsertandUpdate(null), "Message"));
+            Assert.Equal(false, Json(c.ExportSalesDocsSave(null), "success"));
+            Assert.ThrowsAny<Exception>(() => c.DailyClosingInsertandUpdate(null));
+            Assert.ThrowsAny<Exception>(() => c.DailyCashCheckInsertandUpdate(null));
+        }
     }
 }
