@@ -11,5 +11,8 @@ namespace RENRALIN
             foreach (string column in columns) table.Columns.Add(column);
             return table;
         }
+
+        /// <summary>The file types that an upload may keep under the web root (lower case, with the dot).</summary>
+        public static readonly string[] UploadTypes = { ".png", ".jpg", ".jpeg", ".gif", ".bmp", ".pdf", ".doc", ".docx", ".xls", ".xlsx", ".txt", ".csv" };
     }
 }

@@ -525,8 +525,7 @@ namespace RENRALIN.Controllers
 
         private static string UploadType(string ext)
         {
-            string[] allowed = { ".png", ".jpg", ".jpeg", ".gif", ".bmp", ".pdf", ".doc", ".docx", ".xls", ".xlsx", ".txt", ".csv" };
-            if (!allowed.Contains(ext, StringComparer.OrdinalIgnoreCase))
+            if (!Common.UploadTypes.Contains(ext, StringComparer.OrdinalIgnoreCase))
                 throw new HttpException(400, "Invalid file type.");
             return ext;
         }

@@ -366,8 +366,7 @@ namespace RENRALIN.Controllers
 
         private static bool IsAllowedUpload(string path)
         {
-            string[] allowed = { ".png", ".jpg", ".jpeg", ".gif", ".bmp", ".pdf", ".doc", ".docx", ".xls", ".xlsx", ".txt", ".csv" };
-            return Array.IndexOf(allowed, System.IO.Path.GetExtension(path).ToLowerInvariant()) >= 0;
+            return Array.IndexOf(Common.UploadTypes, System.IO.Path.GetExtension(path).ToLowerInvariant()) >= 0;
         }
         [HttpPost]
         public ActionResult SalesInvoceFileInsert(SalesInvoiceModel SalesInvoiceModel)
