@@ -762,12 +762,6 @@ namespace RENRALIN.Controllers
             }
             return Json(new { data = _lstAreaMaster, status = true }, JsonRequestBehavior.AllowGet);
         }
-        /// <summary>
-        /// The attribute here is not on a method of its own. A #region directive does not end an
-        /// attribute, so this HttpPost applies to UserLoginHistoryGet below and makes that action
-        /// POST-only.
-        /// </summary>
-        [HttpPost]
 
         #endregion
 
@@ -777,6 +771,7 @@ namespace RENRALIN.Controllers
         /// </summary>
         /// <param name="UserLogin"></param>
         /// <returns></returns>
+        [HttpPost]
         public ActionResult UserLoginHistoryGet(UserLogin UserLogin)
         {
             // Each row is mapped to text only, so a null column gives "" and never throws. Every
