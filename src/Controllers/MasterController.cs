@@ -423,9 +423,9 @@ namespace RENRALIN.Controllers
             List<ItemMasterModel> _lstItemMasterModel = new List<ItemMasterModel>();
             try
             {
-                DataSet _dsPDCandToDoReminder = new DataSet();
-                _dsPDCandToDoReminder = _ItemMasterModel.GetourprojectsGets(ItemMasterModel, dbName);
-                foreach (DataRow _DataRow in _dsPDCandToDoReminder.Tables[0].Rows)
+                DataSet _dsItemMasterModel = new DataSet();
+                _dsItemMasterModel = _ItemMasterModel.GetourprojectsGets(ItemMasterModel, dbName);
+                foreach (DataRow _DataRow in _dsItemMasterModel.Tables[0].Rows)
                 {
                     ItemMasterModel objItemMasterModel = new ItemMasterModel();
                     // Column names and property names differ here. "Completed" goes into
@@ -472,9 +472,9 @@ namespace RENRALIN.Controllers
             List<ItemMasterModel> _lstItemMasterModel = new List<ItemMasterModel>();
             try
             {
-                DataSet _dsPDCandToDoReminder = new DataSet();
-                _dsPDCandToDoReminder = _ItemMasterModel.GetourprojectsList(ItemMasterModel, dbName);
-                foreach (DataRow _DataRow in _dsPDCandToDoReminder.Tables[0].Rows)
+                DataSet _dsItemMasterModel = new DataSet();
+                _dsItemMasterModel = _ItemMasterModel.GetourprojectsList(ItemMasterModel, dbName);
+                foreach (DataRow _DataRow in _dsItemMasterModel.Tables[0].Rows)
                 {
                     ItemMasterModel objItemMasterModel = new ItemMasterModel();
                     objItemMasterModel.ProjectName = _DataRow["ProjectName"].ToString();
@@ -607,31 +607,31 @@ namespace RENRALIN.Controllers
         public JsonResult CharGroupCreation(List<AreaMaster> AreaMaster)
         {
             RENRALIN.Models.AreaMaster _AreaMaster = new RENRALIN.Models.AreaMaster();
-            DataSet _dsItemMaster = new DataSet();
-            DataTable _PODataTable = new DataTable();
+            DataSet _dsAreaMaster = new DataSet();
+            DataTable grpTable = new DataTable();
             List<RENRALIN.Models.AreaMaster> _lstAreaMaster = new List<RENRALIN.Models.AreaMaster>();
             try
             {
                 // The column order here must match the value order in the Rows.Add call below,
                 // because values are placed by position, not by name.
-                _PODataTable = Common.CreateTable(new string[] { "UserID", "GroupName", "Flag" });
+                grpTable = Common.CreateTable(new string[] { "UserID", "GroupName", "Flag" });
                 // A null list from model binding makes this foreach throw. The catch then returns
                 // an empty list with status false. An empty list sends a table with no rows.
                 foreach (RENRALIN.Models.AreaMaster _AreaMasters in AreaMaster)
                 {
                     // DelFlag goes into the Flag column, so the one table carries both saves and
                     // deletes.
-                    _PODataTable.Rows.Add(new Object[]
+                    grpTable.Rows.Add(new Object[]
                 {_AreaMasters.UserId,_AreaMasters.GroupName,_AreaMasters.DelFlag
                 });
                 }
 
-                _dsItemMaster = _AreaMaster.CharGroupCreation(_PODataTable, dbName);
-                foreach (DataRow _DataRow in _dsItemMaster.Tables[0].Rows)
+                _dsAreaMaster = _AreaMaster.CharGroupCreation(grpTable, dbName);
+                foreach (DataRow _DataRow in _dsAreaMaster.Tables[0].Rows)
                 {
-                    RENRALIN.Models.AreaMaster objItemMaster = new RENRALIN.Models.AreaMaster();
-                    objItemMaster.Status = _DataRow["Status"].ToString();
-                    _lstAreaMaster.Add(objItemMaster);
+                    RENRALIN.Models.AreaMaster objAreaMaster = new RENRALIN.Models.AreaMaster();
+                    objAreaMaster.Status = _DataRow["Status"].ToString();
+                    _lstAreaMaster.Add(objAreaMaster);
                 }
 
 
@@ -780,9 +780,9 @@ namespace RENRALIN.Controllers
             List<UserLogin> _lstUserLogin = new List<UserLogin>();
             try
             {
-                DataSet _dsItemMaster = new DataSet();
-                _dsItemMaster = _UserLogin.UserLoginHistoryGet(UserLogin, dbName);
-                foreach (DataRow _DataRow in _dsItemMaster.Tables[0].Rows)
+                DataSet _dsUserLogin = new DataSet();
+                _dsUserLogin = _UserLogin.UserLoginHistoryGet(UserLogin, dbName);
+                foreach (DataRow _DataRow in _dsUserLogin.Tables[0].Rows)
                 {
                     UserLogin objUserLogin = new UserLogin();
                     objUserLogin.UserId = _DataRow["UserId"].ToString();
@@ -822,9 +822,9 @@ namespace RENRALIN.Controllers
             List<UserLogin> _lstUserLogin = new List<UserLogin>();
             try
             {
-                DataSet _dsItemMaster = new DataSet();
-                _dsItemMaster = _UserLogin.UserLoginDetailsGet(UserLogin, dbName);
-                foreach (DataRow _DataRow in _dsItemMaster.Tables[0].Rows)
+                DataSet _dsUserLogin = new DataSet();
+                _dsUserLogin = _UserLogin.UserLoginDetailsGet(UserLogin, dbName);
+                foreach (DataRow _DataRow in _dsUserLogin.Tables[0].Rows)
                 {
                     UserLogin objUserLogin = new UserLogin();
                     objUserLogin.UserId = _DataRow["UserId"].ToString();
@@ -969,9 +969,9 @@ namespace RENRALIN.Controllers
             List<CompanyModel> _lstCompanyModel = new List<CompanyModel>();
             try
             {
-                DataSet _dsAreaMaster = new DataSet();
-                _dsAreaMaster = _CompanyModel.BusinessTypeGetandGets(CompanyModel, dbName);
-                foreach (DataRow _DataRow in _dsAreaMaster.Tables[0].Rows)
+                DataSet _dsCompanyModel = new DataSet();
+                _dsCompanyModel = _CompanyModel.BusinessTypeGetandGets(CompanyModel, dbName);
+                foreach (DataRow _DataRow in _dsCompanyModel.Tables[0].Rows)
                 {
                     CompanyModel objCompanyModel = new CompanyModel();
                     // Rows must carry a non-null BusinessTypeId, or the list ends at the first row
