@@ -173,7 +173,7 @@ namespace RENRALIN.Controllers
                 foreach (DataRow _DataRow in _dsProjectJobModel.Tables[0].Rows)
                 {
                     ProjectJobModel objProjectJobModel = new ProjectJobModel();
-                    // All six fields must be non-null in every row. A null in any of them throws,
+                    // All five numeric fields must be non-null in every row. A null in any throws,
                     // and the rows from that one on are dropped.
                     objProjectJobModel.ProjectJobId = Convert.ToInt32(_DataRow["ProjectJobId"].ToString());
                     objProjectJobModel.JobCode = _DataRow["JobCode"].ToString();
@@ -498,7 +498,7 @@ namespace RENRALIN.Controllers
 
             }
             JsonResult result = new JsonResult();
-            // Unlike the other actions, this returns the bare list rather than a { data, status }
+            // Like the other dashboard actions, this returns the bare list, not a { data, status }
             // wrapper, so the script must read the array at the top level.
             result.Data = _lstItemMasterModel;
             result.MaxJsonLength = 86753090;
