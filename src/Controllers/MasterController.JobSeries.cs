@@ -23,12 +23,12 @@ namespace RENRALIN.Controllers
         [HttpPost]
         public ActionResult JobSeriesGetandGets(JobSeriesModel JobSeriesModel)
         {
-            JobSeriesModel JobSeriesModels = new JobSeriesModel();
-            List<JobSeriesModel> Job = new List<JobSeriesModel>();
+            JobSeriesModel _JobSeriesModel = new JobSeriesModel();
+            List<JobSeriesModel> _lstJobSeriesModel = new List<JobSeriesModel>();
             try
             {
                 DataSet ds = new DataSet();
-                ds = JobSeriesModels.JobSeriesGetandGets(JobSeriesModel, dbName);
+                ds = _JobSeriesModel.JobSeriesGetandGets(JobSeriesModel, dbName);
                 foreach (DataRow dr in ds.Tables[0].Rows)
                 {
                     var item = new JobSeriesModel();
@@ -45,16 +45,16 @@ namespace RENRALIN.Controllers
                     item.DeptId = Convert.ToInt32(dr["DeptId"].ToString());
                    
 
-                    Job.Add(item);
+                    _lstJobSeriesModel.Add(item);
                 }
 
             }
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
-                return Json(new { lstJob = Job, blnIsValidUser = false }, JsonRequestBehavior.AllowGet);
+                return Json(new { lstJob = _lstJobSeriesModel, blnIsValidUser = false }, JsonRequestBehavior.AllowGet);
             }
-            return Json(new { lstJob = Job, blnIsValidUser = true }, JsonRequestBehavior.AllowGet);
+            return Json(new { lstJob = _lstJobSeriesModel, blnIsValidUser = true }, JsonRequestBehavior.AllowGet);
         }
         #endregion
     }
