@@ -32,12 +32,12 @@ namespace RENRALIN.Controllers
         [HttpPost]
         public ActionResult LocationGetandGets(LocationModel LocationModel)
         {
-            var lst = new LocationModel();
+            var LocationM = new LocationModel();
             List<LocationModel> lstloc = new List<LocationModel>();
             try
             {
                 DataSet ds = new DataSet();
-                ds = lst.LocationGetandGets(LocationModel, dbName);
+                ds = LocationM.LocationGetandGets(LocationModel, dbName);
                 foreach (DataRow dr in ds.Tables[0].Rows)
                 {
                     LocationModel Loc = new LocationModel();
@@ -62,12 +62,12 @@ namespace RENRALIN.Controllers
         [HttpPost]
         public ActionResult UserLocationGetandGets(LocationModel LocationModel)
         {
-            var lst = new LocationModel();
+            var LocationM = new LocationModel();
             List<LocationModel> lstloc = new List<LocationModel>();
             try
             {
                 DataSet ds = new DataSet();
-                ds = lst.UserLocationGetandGets(LocationModel, dbName);
+                ds = LocationM.UserLocationGetandGets(LocationModel, dbName);
                 foreach (DataRow dr in ds.Tables[0].Rows)
                 {
                     LocationModel Loc = new LocationModel();
@@ -95,51 +95,51 @@ namespace RENRALIN.Controllers
         public ActionResult IncrementGetandGets(EmployeeModel EmployeeModel)
         {
             var empm = new EmployeeModel();
-            List<EmployeeModel> lstloc = new List<EmployeeModel>();
+            List<EmployeeModel> lstInc = new List<EmployeeModel>();
             try
             {
                 DataSet ds = new DataSet();
                 ds = empm.IncrementGetandGets(EmployeeModel, dbName);
                 foreach (DataRow dr in ds.Tables[0].Rows)
                 {
-                    EmployeeModel Loc = new EmployeeModel();
-                    Loc.IncrementId = Convert.ToInt32(dr["IncTypeId"].ToString());
-                    Loc.IncrementType = dr["IncrementType"].ToString();
-                    lstloc.Add(Loc);
+                    EmployeeModel Inc = new EmployeeModel();
+                    Inc.IncrementId = Convert.ToInt32(dr["IncTypeId"].ToString());
+                    Inc.IncrementType = dr["IncrementType"].ToString();
+                    lstInc.Add(Inc);
                 }
             }
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
-                return Json(new { json = lstloc, success = false }, JsonRequestBehavior.AllowGet);
+                return Json(new { json = lstInc, success = false }, JsonRequestBehavior.AllowGet);
             }
-            return Json(new { json = lstloc, success = true }, JsonRequestBehavior.AllowGet);
+            return Json(new { json = lstInc, success = true }, JsonRequestBehavior.AllowGet);
         }
 
         [HttpPost]
         public ActionResult EmployeeInsertandUpdate(EmployeeModel EmployeeModel)
         {
             var EmployeeMaster = new EmployeeModel();
-            List<EmployeeModel> lstLoc = new List<EmployeeModel>();
+            List<EmployeeModel> lstEM = new List<EmployeeModel>();
             try
             {
                 DataSet ds = new DataSet();
                 ds = EmployeeMaster.EmployeeInsertandUpdate(EmployeeModel, dbName);
                 foreach (DataRow dr in ds.Tables[0].Rows)
                 {
-                    EmployeeModel Loc = new EmployeeModel();
-                    Loc.Status = dr["Status"].ToString();
-                    Loc.EmpId = Convert.ToInt32(dr["EmpId"].ToString());
-                    lstLoc.Add(Loc);
+                    EmployeeModel EM = new EmployeeModel();
+                    EM.Status = dr["Status"].ToString();
+                    EM.EmpId = Convert.ToInt32(dr["EmpId"].ToString());
+                    lstEM.Add(EM);
                 }
             }
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
-                return Json(new { json = lstLoc, success = false }, JsonRequestBehavior.AllowGet);
+                return Json(new { json = lstEM, success = false }, JsonRequestBehavior.AllowGet);
             }
 
-            return Json(new { json = lstLoc, success = true }, JsonRequestBehavior.AllowGet);
+            return Json(new { json = lstEM, success = true }, JsonRequestBehavior.AllowGet);
 
         }
 
@@ -362,29 +362,29 @@ namespace RENRALIN.Controllers
         public ActionResult EmployeeDocumentsView(EmployeeModel EmployeeModel)
         {
             var EmployeeMaster = new EmployeeModel();
-            List<EmployeeModel> lstloc = new List<EmployeeModel>();
+            List<EmployeeModel> lstDoc = new List<EmployeeModel>();
             try
             {
                 DataSet ds = new DataSet();
                 ds = EmployeeMaster.EmployeeDocumentsView(EmployeeModel, dbName);
                 foreach (DataRow dr in ds.Tables[0].Rows)
                 {
-                    EmployeeModel Loc = new EmployeeModel();
-                    Loc.EmployeeDocumentId = Convert.ToInt32(dr["EmployeeDocumentId"].ToString());
-                    Loc.EmpId = Convert.ToInt32(dr["EmployeeId"].ToString());
-                    Loc.DocumentType = Convert.ToInt32(dr["DocumentType"].ToString());
-                    Loc.DocumentName = dr["DocumentName"].ToString();
-                    Loc.FolderName = dr["FolderName"].ToString();
-                    Loc.DocumentTypeName = dr["IDType"].ToString();
-                    lstloc.Add(Loc);
+                    EmployeeModel Doc = new EmployeeModel();
+                    Doc.EmployeeDocumentId = Convert.ToInt32(dr["EmployeeDocumentId"].ToString());
+                    Doc.EmpId = Convert.ToInt32(dr["EmployeeId"].ToString());
+                    Doc.DocumentType = Convert.ToInt32(dr["DocumentType"].ToString());
+                    Doc.DocumentName = dr["DocumentName"].ToString();
+                    Doc.FolderName = dr["FolderName"].ToString();
+                    Doc.DocumentTypeName = dr["IDType"].ToString();
+                    lstDoc.Add(Doc);
                 }
             }
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
-                return Json(new { json = lstloc, success = false }, JsonRequestBehavior.AllowGet);
+                return Json(new { json = lstDoc, success = false }, JsonRequestBehavior.AllowGet);
             }
-            return Json(new { json = lstloc, success = true }, JsonRequestBehavior.AllowGet);
+            return Json(new { json = lstDoc, success = true }, JsonRequestBehavior.AllowGet);
         }
 
         [HttpPost]
@@ -447,11 +447,11 @@ namespace RENRALIN.Controllers
         [HttpPost]
         public void RemoveExistingEmployeeDocument(ItemMasterModel ItemMasterModel)
         {
-            string LocationFolder = Path.Combine(
+            string DocumentPath = Path.Combine(
                         Server.MapPath("~/ProjectImages/Employee/" + ItemMasterModel.DocumentId + "/" + ItemMasterModel.DocumentName));
-            LocationFolder = EnsureUnder("~/ProjectImages/Employee/", LocationFolder);
+            DocumentPath = EnsureUnder("~/ProjectImages/Employee/", DocumentPath);
 
-            System.IO.File.Delete(LocationFolder);
+            System.IO.File.Delete(DocumentPath);
         }
 
 
