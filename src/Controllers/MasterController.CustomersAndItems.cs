@@ -276,7 +276,7 @@ namespace RENRALIN.Controllers
         public JsonResult ItemDetailsGetforExcelImport(List<ItemMasterModel> ItemMasterModel)
         {
 
-            RENRALIN.Models.ItemMasterModel item11 = new RENRALIN.Models.ItemMasterModel();
+            RENRALIN.Models.ItemMasterModel ItemMasterModel1 = new RENRALIN.Models.ItemMasterModel();
             DataSet ds = new DataSet();
             DataTable itemtable = new DataTable();
             List<RENRALIN.Models.ItemMasterModel> ItemMasterModelLstModel = new List<RENRALIN.Models.ItemMasterModel> { };
@@ -288,17 +288,17 @@ namespace RENRALIN.Controllers
                 foreach (RENRALIN.Models.ItemMasterModel Model in ItemMasterModel)
                 {
 
-                    item11.Description = Model.Description;
-                    item11.Model = Model.Model;
-                    item11.Vehicle = Model.Vehicle; 
-                    item11.Brand = Model.Brand;
-                    item11.MinQty = Model.MinQty;
-                    item11.UnitPrice=Model.UnitPrice;
-                    item11.SlNumber = Model.SlNumber;
-                    item11.LocationId = Model.LocationId;
-                    itemtable.Rows.Add(item11.Model, item11.Vehicle, item11.Brand, item11.Description, item11.MinQty,item11.UnitPrice,item11.SlNumber);
+                    ItemMasterModel1.Description = Model.Description;
+                    ItemMasterModel1.Model = Model.Model;
+                    ItemMasterModel1.Vehicle = Model.Vehicle; 
+                    ItemMasterModel1.Brand = Model.Brand;
+                    ItemMasterModel1.MinQty = Model.MinQty;
+                    ItemMasterModel1.UnitPrice=Model.UnitPrice;
+                    ItemMasterModel1.SlNumber = Model.SlNumber;
+                    ItemMasterModel1.LocationId = Model.LocationId;
+                    itemtable.Rows.Add(ItemMasterModel1.Model, ItemMasterModel1.Vehicle, ItemMasterModel1.Brand, ItemMasterModel1.Description, ItemMasterModel1.MinQty,ItemMasterModel1.UnitPrice,ItemMasterModel1.SlNumber);
                 }
-                ds = item11.ItemDetailsGetforExcelImport(itemtable, item11.LocationId, dbName);
+                ds = ItemMasterModel1.ItemDetailsGetforExcelImport(itemtable, ItemMasterModel1.LocationId, dbName);
                 foreach (DataRow dr in ds.Tables[0].Rows)
                 {
                     RENRALIN.Models.ItemMasterModel item = new RENRALIN.Models.ItemMasterModel();
@@ -386,14 +386,14 @@ namespace RENRALIN.Controllers
         [HttpPost]
         public ActionResult AspectsGetandGets(RENRALIN.Models.Aspects AspectsModel)
         {
-            Aspects atusmodel1 = new Aspects();
+            Aspects AspectsModel1 = new Aspects();
           
             List<Aspects> AspectsInLstModel = new List<Aspects> { };
             try
             {
                 DataSet ds = new DataSet();
                 
-                ds = atusmodel1.AspectsGetandGets(AspectsModel, dbName);
+                ds = AspectsModel1.AspectsGetandGets(AspectsModel, dbName);
                 foreach (DataRow dr in ds.Tables[0].Rows)
                 {
                     Aspects item = new Aspects();
@@ -477,11 +477,11 @@ namespace RENRALIN.Controllers
         {
             RENRALIN.Models.ItemMasterModel ItemMasterModel1 = new RENRALIN.Models.ItemMasterModel();
             DataSet ds = new DataSet();
-            DataTable grpTable = new DataTable();
+            DataTable deptTable = new DataTable();
             List<RENRALIN.Models.ItemMasterModel> ItemMasterModelLstModel = new List<RENRALIN.Models.ItemMasterModel> { };
             try
             {
-                grpTable = Common.CreateTable("UserId", "DeptId","DivId", "LocId");
+                deptTable = Common.CreateTable("UserId", "DeptId","DivId", "LocId");
                
                 foreach (RENRALIN.Models.ItemMasterModel Model in ItemMasterModel)
                 {
@@ -490,9 +490,9 @@ namespace RENRALIN.Controllers
                     ItemMasterModel1.DeptId = Model.DeptId;
                     ItemMasterModel1.DivId = Model.DivId;
                     ItemMasterModel1.LocId = Model.LocId;
-                    grpTable.Rows.Add(ItemMasterModel1.UserId, ItemMasterModel1.DeptId,ItemMasterModel1.DivId,ItemMasterModel1.LocId);
+                    deptTable.Rows.Add(ItemMasterModel1.UserId, ItemMasterModel1.DeptId,ItemMasterModel1.DivId,ItemMasterModel1.LocId);
                 }
-                ds = ItemMasterModel1.UserMultiDeptInsert(grpTable, dbName);
+                ds = ItemMasterModel1.UserMultiDeptInsert(deptTable, dbName);
 
                 foreach (DataRow dr in ds.Tables[0].Rows)
                 {
@@ -514,11 +514,11 @@ namespace RENRALIN.Controllers
         {
             RENRALIN.Models.ItemMasterModel ItemMasterModel1 = new RENRALIN.Models.ItemMasterModel();
             DataSet ds = new DataSet();
-            DataTable grpTable = new DataTable();
+            DataTable qtyTable = new DataTable();
             List<RENRALIN.Models.ItemMasterModel> ItemMasterModelLstModel = new List<RENRALIN.Models.ItemMasterModel> { };
             try
             {
-                grpTable = Common.CreateTable("ItemId", "LocId", "Qty", "Dept");
+                qtyTable = Common.CreateTable("ItemId", "LocId", "Qty", "Dept");
               
                 foreach (RENRALIN.Models.ItemMasterModel Model in ItemMasterModel)
                 {
@@ -527,9 +527,9 @@ namespace RENRALIN.Controllers
                     ItemMasterModel1.ItemId = Model.ItemId;
                     ItemMasterModel1.OpeningQty = Model.OpeningQty;
                     ItemMasterModel1.DeptId = Model.DeptId;
-                    grpTable.Rows.Add(ItemMasterModel1.ItemId, ItemMasterModel1.LocId, ItemMasterModel1.OpeningQty,ItemMasterModel1.DeptId);
+                    qtyTable.Rows.Add(ItemMasterModel1.ItemId, ItemMasterModel1.LocId, ItemMasterModel1.OpeningQty,ItemMasterModel1.DeptId);
                 }
-                ds = ItemMasterModel1.LocationWiseQuantityUpdate(grpTable, dbName);
+                ds = ItemMasterModel1.LocationWiseQuantityUpdate(qtyTable, dbName);
 
                 foreach (DataRow dr in ds.Tables[0].Rows)
                 {
@@ -552,11 +552,11 @@ namespace RENRALIN.Controllers
 
             RENRALIN.Models.ItemMasterModel ItemMasterModel1 = new RENRALIN.Models.ItemMasterModel();
             DataSet ds = new DataSet();
-            DataTable grpTable = new DataTable();
+            DataTable multiUnitTable = new DataTable();
             List<RENRALIN.Models.ItemMasterModel> ItemMasterModelLstModel = new List<RENRALIN.Models.ItemMasterModel> { };
             try
             {
-                grpTable = Common.CreateTable("MultiUnitId", "ItemId", "Unit", "Fraction", "UnitPrice", "DelFlag");
+                multiUnitTable = Common.CreateTable("MultiUnitId", "ItemId", "Unit", "Fraction", "UnitPrice", "DelFlag");
             
                 foreach (RENRALIN.Models.ItemMasterModel Model in ItemMasterModel)
                 {
@@ -567,9 +567,9 @@ namespace RENRALIN.Controllers
                     ItemMasterModel1.Fraction = Model.Fraction;
                     ItemMasterModel1.UnitPrice = Model.UnitPrice;
                     ItemMasterModel1.DelFlag = Model.DelFlag;
-                    grpTable.Rows.Add(ItemMasterModel1.MultiUnitId, ItemMasterModel1.ItemId, ItemMasterModel1.Unit, ItemMasterModel1.Fraction, ItemMasterModel1.UnitPrice, ItemMasterModel1.DelFlag);
+                    multiUnitTable.Rows.Add(ItemMasterModel1.MultiUnitId, ItemMasterModel1.ItemId, ItemMasterModel1.Unit, ItemMasterModel1.Fraction, ItemMasterModel1.UnitPrice, ItemMasterModel1.DelFlag);
                 }
-                ds = ItemMasterModel1.MultiUnitInsertandUpdate(grpTable, dbName);
+                ds = ItemMasterModel1.MultiUnitInsertandUpdate(multiUnitTable, dbName);
 
                 foreach (DataRow dr in ds.Tables[0].Rows)
                 {
