@@ -89,12 +89,12 @@ namespace RENRALIN.Controllers
         [HttpPost]
         public ActionResult DocumentUploadInsertandUpdate(ItemMasterModel ItemMasterModel)
         {
-            ItemMasterModel Ser = new ItemMasterModel();
+            ItemMasterModel Item = new ItemMasterModel();
             List<ItemMasterModel> data = new List<ItemMasterModel>();
             try
             {
                 DataSet dslist = new DataSet();
-                dslist = Ser.DocumentUploadInsertandUpdate(ItemMasterModel, dbName);
+                dslist = Item.DocumentUploadInsertandUpdate(ItemMasterModel, dbName);
 
                 foreach (DataRow dr in dslist.Tables[0].Rows)
                 {
