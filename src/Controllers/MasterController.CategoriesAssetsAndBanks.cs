@@ -44,7 +44,7 @@ namespace RENRALIN.Controllers
                 Console.WriteLine("Message  :" + e.Message + "+" + e.StackTrace);
                 return Json(new { Data = data, jsonstatus = false }, JsonRequestBehavior.AllowGet);
             }
-            // AllowGet lets the JSON go out on a GET request as well.
+            // AllowGet changes nothing here, because HttpPost already limits the action to POST.
             return Json(new { Data = data, jsonstatus = true }, JsonRequestBehavior.AllowGet);
         }
 

@@ -75,8 +75,8 @@ namespace RENRALIN.Controllers
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
                 return Json(new { data = data, success = false }, JsonRequestBehavior.AllowGet);
             }
-            // AllowGet lets the JSON result be returned to a GET even though the action is marked
-            // HttpPost; the same pattern is used by every JSON action here.
+            // AllowGet changes nothing here, because HttpPost already limits the action to POST;
+            // the same pattern is used by every JSON action here.
             return Json(new { data = data, success = true }, JsonRequestBehavior.AllowGet);
 
 
@@ -332,7 +332,7 @@ namespace RENRALIN.Controllers
 
 
         /// <summary>
-        /// Checks the folder length product.
+        /// Counts the files in the product image folder for the posted UniqueId.
         /// </summary>
         /// <param name="ItemMasterModel"></param>
         [HttpPost]
@@ -376,7 +376,7 @@ namespace RENRALIN.Controllers
         }
 
         /// <summary>
-        /// Checks the folder length passport.
+        /// Counts the files in the documents folder for the posted UniqueId.
         /// </summary>
         /// <param name="PassportModel"></param>
         public int CheckFolderLengthPassport(PassportModel PassportModel)
@@ -506,7 +506,7 @@ namespace RENRALIN.Controllers
         #region Vehicle
 
         /// <summary>
-        /// Vehicles the insertandupdate.
+        /// Saves one vehicle and answers with Status and VehicleId for each returned row.
         /// </summary>
         /// <param name="VehicleModel"></param>
         [HttpPost]
@@ -536,7 +536,7 @@ namespace RENRALIN.Controllers
         }
 
         /// <summary>
-        /// Vehicles the get andgets.
+        /// Lists vehicles for the filter in the posted model.
         /// </summary>
         /// <param name="VehicleModel"></param>
         [HttpPost]
@@ -584,7 +584,7 @@ namespace RENRALIN.Controllers
         #region Tax
 
         /// <summary>
-        /// Taxes the insertandupdate.
+        /// Saves one tax and answers with Status and TaxId for each returned row.
         /// </summary>
         /// <param name="TaxModel"></param>
         [HttpPost]
@@ -614,7 +614,7 @@ namespace RENRALIN.Controllers
         }
 
         /// <summary>
-        /// Taxes the get andgets.
+        /// Lists taxes with their sales and purchase accounts.
         /// </summary>
         /// <param name="TaxModel"></param>
         [HttpPost]
@@ -665,7 +665,7 @@ namespace RENRALIN.Controllers
         #region Reminder
 
         /// <summary>
-        /// Reminders the insertandupdate.
+        /// Saves one reminder and answers with the Status of each returned row.
         /// </summary>
         /// <param name="ReminderModel"></param>
         [HttpPost]
@@ -694,7 +694,7 @@ namespace RENRALIN.Controllers
         }
 
         /// <summary>
-        /// Reminders the get andgets.
+        /// Lists reminders for the filter in the posted model.
         /// </summary>
         /// <param name="ReminderModel"></param>
         [HttpPost]
@@ -737,7 +737,7 @@ namespace RENRALIN.Controllers
         #region ProjectJob
 
         /// <summary>
-        /// Projects the job insertandupdate.
+        /// Saves one project job and answers with Status and ProjectJobId for each returned row.
         /// </summary>
         /// <param name="ProjectJobModel"></param>
         [HttpPost]
@@ -766,7 +766,7 @@ namespace RENRALIN.Controllers
 
         }
         /// <summary>
-        /// Projects the job get andgets.
+        /// Lists project jobs for the filter in the posted model.
         /// </summary>
         /// <param name="ProjectJobModel"></param>
         [HttpPost]
@@ -838,7 +838,7 @@ namespace RENRALIN.Controllers
         #region MultiPrice
 
         /// <summary>
-        /// Multis the price insertandupdate.
+        /// Saves one multi price and answers with Status and MultiPriceId for each returned row.
         /// </summary>
         /// <param name="MultiPriceModel"></param>
         [HttpPost]
