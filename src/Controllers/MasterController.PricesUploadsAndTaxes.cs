@@ -23,7 +23,7 @@ namespace RENRALIN.Controllers
             // One model instance is reused for every row; its fields are overwritten each pass and
             // only their values are copied into the table, so no row keeps a reference to it. The
             // same instance then runs the save.
-            ItemMasterModel ItemMasterModels = new ItemMasterModel();
+            ItemMasterModel ItemMasterModel1 = new ItemMasterModel();
             DataSet ds = new DataSet();
             DataTable dt = new DataTable();
             List<ItemMasterModel> data = new List<ItemMasterModel>();
@@ -47,19 +47,19 @@ namespace RENRALIN.Controllers
                 // A null list throws here and is caught below, so the caller gets success = false.
                 foreach (var ItemMasterModelobj in ItemMasterModel)
                 {
-                    ItemMasterModels.ProductMultiPriceId = ItemMasterModelobj.ProductMultiPriceId;
-                    ItemMasterModels.ItemId = ItemMasterModelobj.ItemId;
-                    ItemMasterModels.MultiPriceId = ItemMasterModelobj.MultiPriceId;
+                    ItemMasterModel1.ProductMultiPriceId = ItemMasterModelobj.ProductMultiPriceId;
+                    ItemMasterModel1.ItemId = ItemMasterModelobj.ItemId;
+                    ItemMasterModel1.MultiPriceId = ItemMasterModelobj.MultiPriceId;
 
-                    ItemMasterModels.Price = ItemMasterModelobj.Price;
-                    ItemMasterModels.DelFlag = ItemMasterModelobj.DelFlag;
-                    ItemMasterModels.NoQty = ItemMasterModelobj.NoQty;
+                    ItemMasterModel1.Price = ItemMasterModelobj.Price;
+                    ItemMasterModel1.DelFlag = ItemMasterModelobj.DelFlag;
+                    ItemMasterModel1.NoQty = ItemMasterModelobj.NoQty;
 
-                    dt.Rows.Add(ItemMasterModels.ProductMultiPriceId, ItemMasterModels.ItemId, ItemMasterModels.MultiPriceId, ItemMasterModels.Price, ItemMasterModels.DelFlag, ItemMasterModels.NoQty);
+                    dt.Rows.Add(ItemMasterModel1.ProductMultiPriceId, ItemMasterModel1.ItemId, ItemMasterModel1.MultiPriceId, ItemMasterModel1.Price, ItemMasterModel1.DelFlag, ItemMasterModel1.NoQty);
                 }
                 // All rows go to the save in one call as a single table, so an empty list still
                 // calls the save with a table that has no rows.
-                ds = ItemMasterModels.ProductMultiPriceInsertandUpdate(dt, dbName);
+                ds = ItemMasterModel1.ProductMultiPriceInsertandUpdate(dt, dbName);
                 // Each result row only adds an empty model, so the response carries one blank
                 // entry per returned row and no field values; callers can rely on the count and
                 // nothing else.
@@ -89,12 +89,12 @@ namespace RENRALIN.Controllers
         [HttpPost]
         public ActionResult ProductMultiPriceGetandGets(ItemMasterModel ItemMasterModel)
         {
-            ItemMasterModel ItemMasterModels = new ItemMasterModel();
+            ItemMasterModel ItemMasterModel1 = new ItemMasterModel();
             List<ItemMasterModel> data = new List<ItemMasterModel>();
             try
             {
                 DataSet ds = new DataSet();
-                ds = ItemMasterModels.ProductMultiPriceGetandGets(ItemMasterModel, dbName);
+                ds = ItemMasterModel1.ProductMultiPriceGetandGets(ItemMasterModel, dbName);
                 // Only the first table of the result is read. A null or non-numeric value in any
                 // converted column throws, ends the loop, and the response reports success = false.
                 foreach (DataRow dr in ds.Tables[0].Rows)
@@ -122,12 +122,12 @@ namespace RENRALIN.Controllers
         [HttpPost]
         public ActionResult ProductRateGets(ItemMasterModel ItemMasterModel)
         {
-            ItemMasterModel ItemMasterModels = new ItemMasterModel();
+            ItemMasterModel ItemMasterModel1 = new ItemMasterModel();
             List<ItemMasterModel> data = new List<ItemMasterModel>();
             try
             {
                 DataSet ds = new DataSet();
-                ds = ItemMasterModels.ProductRateGets(ItemMasterModel, dbName);
+                ds = ItemMasterModel1.ProductRateGets(ItemMasterModel, dbName);
                 foreach (DataRow dr in ds.Tables[0].Rows)
                 {
                     ItemMasterModel DashBoardObj1 = new ItemMasterModel();
@@ -150,12 +150,12 @@ namespace RENRALIN.Controllers
         [HttpPost]
         public ActionResult LocationWiseProductQty(ItemMasterModel ItemMasterModel)
         {
-            ItemMasterModel ItemMasterModels = new ItemMasterModel();
+            ItemMasterModel ItemMasterModel1 = new ItemMasterModel();
             List<ItemMasterModel> data = new List<ItemMasterModel>();
             try
             {
                 DataSet ds = new DataSet();
-                ds = ItemMasterModels.LocationWiseProductQty(ItemMasterModel, dbName);
+                ds = ItemMasterModel1.LocationWiseProductQty(ItemMasterModel, dbName);
                 foreach (DataRow dr in ds.Tables[0].Rows)
                 {
                     ItemMasterModel DashBoardObj1 = new ItemMasterModel();
@@ -512,12 +512,12 @@ namespace RENRALIN.Controllers
         [HttpPost]
         public ActionResult VehicleInsertandUpdate(VehicleModel VehicleModel)
         {
-            VehicleModel VehicleModels = new VehicleModel();
+            VehicleModel VehicleModel1 = new VehicleModel();
             List<VehicleModel> data = new List<VehicleModel>();
             try
             {
                 DataSet ds = new DataSet();
-                ds = VehicleModels.VehicleInsertandUpdate(VehicleModel, dbName);
+                ds = VehicleModel1.VehicleInsertandUpdate(VehicleModel, dbName);
                 foreach (DataRow dr in ds.Tables[0].Rows)
                 {
                     RENRALIN.Models.VehicleModel DashBoardObj1 = new RENRALIN.Models.VehicleModel();
@@ -542,12 +542,12 @@ namespace RENRALIN.Controllers
         [HttpPost]
         public ActionResult VehicleGetandGets(VehicleModel VehicleModel)
         {
-            VehicleModel VehicleModels = new VehicleModel();
+            VehicleModel VehicleModel1 = new VehicleModel();
             List<VehicleModel> data = new List<VehicleModel>();
             try
             {
                 DataSet ds = new DataSet();
-                ds = VehicleModels.VehicleGetandGets(VehicleModel, dbName);
+                ds = VehicleModel1.VehicleGetandGets(VehicleModel, dbName);
                 foreach (DataRow dr in ds.Tables[0].Rows)
                 {
                     VehicleModel DashBoardObj1 = new VehicleModel();
@@ -590,12 +590,12 @@ namespace RENRALIN.Controllers
         [HttpPost]
         public ActionResult TaxInsertandUpdate(TaxModel TaxModel)
         {
-            TaxModel TaxModels = new TaxModel();
+            TaxModel TaxModel1 = new TaxModel();
             List<TaxModel> data = new List<TaxModel>();
             try
             {
                 DataSet ds = new DataSet();
-                ds = TaxModels.TaxInsertandUpdate(TaxModel, dbName);
+                ds = TaxModel1.TaxInsertandUpdate(TaxModel, dbName);
                 foreach (DataRow dr in ds.Tables[0].Rows)
                 {
                     TaxModel DashBoardObj1 = new TaxModel();
@@ -620,12 +620,12 @@ namespace RENRALIN.Controllers
         [HttpPost]
         public ActionResult TaxGetandGets(TaxModel TaxModel)
         {
-            TaxModel TaxModels = new TaxModel();
+            TaxModel TaxModel1 = new TaxModel();
             List<TaxModel> data = new List<TaxModel>();
             try
             {
                 DataSet ds = new DataSet();
-                ds = TaxModels.TaxGetandGets(TaxModel, dbName);
+                ds = TaxModel1.TaxGetandGets(TaxModel, dbName);
                 foreach (DataRow dr in ds.Tables[0].Rows)
                 {
                     TaxModel DashBoardObj1 = new TaxModel();
@@ -671,12 +671,12 @@ namespace RENRALIN.Controllers
         [HttpPost]
         public ActionResult ReminderInsertandUpdate(ReminderModel ReminderModel)
         {
-            ReminderModel ReminderModels = new ReminderModel();
+            ReminderModel ReminderModel1 = new ReminderModel();
             List<ReminderModel> data = new List<ReminderModel>();
             try
             {
                 DataSet ds = new DataSet();
-                ds = ReminderModels.ReminderInsertandUpdate(ReminderModel, dbName);
+                ds = ReminderModel1.ReminderInsertandUpdate(ReminderModel, dbName);
                 foreach (DataRow dr in ds.Tables[0].Rows)
                 {
                     ReminderModel DashBoardObj1 = new ReminderModel();
@@ -700,12 +700,12 @@ namespace RENRALIN.Controllers
         [HttpPost]
         public ActionResult ReminderGetandGets(ReminderModel ReminderModel)
         {
-            ReminderModel ReminderModels = new ReminderModel();
+            ReminderModel ReminderModel1 = new ReminderModel();
             List<ReminderModel> data = new List<ReminderModel>();
             try
             {
                 DataSet ds = new DataSet();
-                ds = ReminderModels.ReminderGetandGets(ReminderModel, dbName);
+                ds = ReminderModel1.ReminderGetandGets(ReminderModel, dbName);
                 foreach (DataRow dr in ds.Tables[0].Rows)
                 {
                     ReminderModel DashBoardObj1 = new ReminderModel();
@@ -743,12 +743,12 @@ namespace RENRALIN.Controllers
         [HttpPost]
         public ActionResult ProjectJobInsertandUpdate(ProjectJobModel ProjectJobModel)
         {
-            ProjectJobModel ProjectJobModels = new ProjectJobModel();
+            ProjectJobModel ProjectJobModel1 = new ProjectJobModel();
             List<ProjectJobModel> data = new List<ProjectJobModel>();
             try
             {
                 DataSet ds = new DataSet();
-                ds = ProjectJobModels.ProjectJobInsertandUpdate(ProjectJobModel, dbName);
+                ds = ProjectJobModel1.ProjectJobInsertandUpdate(ProjectJobModel, dbName);
                 foreach (DataRow dr in ds.Tables[0].Rows)
                 {
                     ProjectJobModel DashBoardObj1 = new ProjectJobModel();
@@ -772,12 +772,12 @@ namespace RENRALIN.Controllers
         [HttpPost]
         public ActionResult ProjectJobGetandGets(ProjectJobModel ProjectJobModel)
         {
-            ProjectJobModel ProjectJobModels = new ProjectJobModel();
+            ProjectJobModel ProjectJobModel1 = new ProjectJobModel();
             List<ProjectJobModel> data = new List<ProjectJobModel>();
             try
             {
                 DataSet ds = new DataSet();
-                ds = ProjectJobModels.ProjectJobGetandGets(ProjectJobModel, dbName);
+                ds = ProjectJobModel1.ProjectJobGetandGets(ProjectJobModel, dbName);
                 foreach (DataRow dr in ds.Tables[0].Rows)
                 {
                     ProjectJobModel DashBoardObj1 = new ProjectJobModel();
@@ -844,12 +844,12 @@ namespace RENRALIN.Controllers
         [HttpPost]
         public ActionResult MultiPriceInsertandUpdate(MultiPriceModel MultiPriceModel)
         {
-            MultiPriceModel MultiPriceModels = new MultiPriceModel();
+            MultiPriceModel MultiPriceModel1 = new MultiPriceModel();
             List<MultiPriceModel> data = new List<MultiPriceModel>();
             try
             {
                 DataSet ds = new DataSet();
-                ds = MultiPriceModels.MultiPriceInsertandUpdate(MultiPriceModel, dbName);
+                ds = MultiPriceModel1.MultiPriceInsertandUpdate(MultiPriceModel, dbName);
                 foreach (DataRow dr in ds.Tables[0].Rows)
                 {
                     MultiPriceModel DashBoardObj1 = new MultiPriceModel();
