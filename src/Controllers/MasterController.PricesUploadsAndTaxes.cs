@@ -306,9 +306,6 @@ namespace RENRALIN.Controllers
             {
                 Directory.CreateDirectory(location);
             }
-            else
-            {
-            }
 
             foreach (string upload in Request.Files)
             {
