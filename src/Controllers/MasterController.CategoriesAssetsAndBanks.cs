@@ -44,7 +44,7 @@ namespace RENRALIN.Controllers
                 Console.WriteLine("Message  :" + e.Message + "+" + e.StackTrace);
                 return Json(new { Data = data, jsonstatus = false }, JsonRequestBehavior.AllowGet);
             }
-            // AllowGet lets the JSON go out on a GET request as well.
+            // AllowGet changes nothing here, because HttpPost already limits the action to POST.
             return Json(new { Data = data, jsonstatus = true }, JsonRequestBehavior.AllowGet);
         }
 
@@ -89,12 +89,12 @@ namespace RENRALIN.Controllers
         [HttpPost]
         public ActionResult DocumentUploadInsertandUpdate(ItemMasterModel ItemMasterModel)
         {
-            ItemMasterModel Ser = new ItemMasterModel();
+            ItemMasterModel Item = new ItemMasterModel();
             List<ItemMasterModel> data = new List<ItemMasterModel>();
             try
             {
                 DataSet dslist = new DataSet();
-                dslist = Ser.DocumentUploadInsertandUpdate(ItemMasterModel, dbName);
+                dslist = Item.DocumentUploadInsertandUpdate(ItemMasterModel, dbName);
 
                 foreach (DataRow dr in dslist.Tables[0].Rows)
                 {

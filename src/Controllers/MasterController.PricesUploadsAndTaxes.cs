@@ -23,7 +23,7 @@ namespace RENRALIN.Controllers
             // One model instance is reused for every row; its fields are overwritten each pass and
             // only their values are copied into the table, so no row keeps a reference to it. The
             // same instance then runs the save.
-            ItemMasterModel ItemMasterModels = new ItemMasterModel();
+            ItemMasterModel ItemMasterModel1 = new ItemMasterModel();
             DataSet ds = new DataSet();
             DataTable dt = new DataTable();
             List<ItemMasterModel> data = new List<ItemMasterModel>();
@@ -47,19 +47,19 @@ namespace RENRALIN.Controllers
                 // A null list throws here and is caught below, so the caller gets success = false.
                 foreach (var ItemMasterModelobj in ItemMasterModel)
                 {
-                    ItemMasterModels.ProductMultiPriceId = ItemMasterModelobj.ProductMultiPriceId;
-                    ItemMasterModels.ItemId = ItemMasterModelobj.ItemId;
-                    ItemMasterModels.MultiPriceId = ItemMasterModelobj.MultiPriceId;
+                    ItemMasterModel1.ProductMultiPriceId = ItemMasterModelobj.ProductMultiPriceId;
+                    ItemMasterModel1.ItemId = ItemMasterModelobj.ItemId;
+                    ItemMasterModel1.MultiPriceId = ItemMasterModelobj.MultiPriceId;
 
-                    ItemMasterModels.Price = ItemMasterModelobj.Price;
-                    ItemMasterModels.DelFlag = ItemMasterModelobj.DelFlag;
-                    ItemMasterModels.NoQty = ItemMasterModelobj.NoQty;
+                    ItemMasterModel1.Price = ItemMasterModelobj.Price;
+                    ItemMasterModel1.DelFlag = ItemMasterModelobj.DelFlag;
+                    ItemMasterModel1.NoQty = ItemMasterModelobj.NoQty;
 
-                    dt.Rows.Add(ItemMasterModels.ProductMultiPriceId, ItemMasterModels.ItemId, ItemMasterModels.MultiPriceId, ItemMasterModels.Price, ItemMasterModels.DelFlag, ItemMasterModels.NoQty);
+                    dt.Rows.Add(ItemMasterModel1.ProductMultiPriceId, ItemMasterModel1.ItemId, ItemMasterModel1.MultiPriceId, ItemMasterModel1.Price, ItemMasterModel1.DelFlag, ItemMasterModel1.NoQty);
                 }
                 // All rows go to the save in one call as a single table, so an empty list still
                 // calls the save with a table that has no rows.
-                ds = ItemMasterModels.ProductMultiPriceInsertandUpdate(dt, dbName);
+                ds = ItemMasterModel1.ProductMultiPriceInsertandUpdate(dt, dbName);
                 // Each result row only adds an empty model, so the response carries one blank
                 // entry per returned row and no field values; callers can rely on the count and
                 // nothing else.
@@ -75,8 +75,8 @@ namespace RENRALIN.Controllers
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
                 return Json(new { data = data, success = false }, JsonRequestBehavior.AllowGet);
             }
-            // AllowGet lets the JSON result be returned to a GET even though the action is marked
-            // HttpPost; the same pattern is used by every JSON action here.
+            // AllowGet changes nothing here, because HttpPost already limits the action to POST;
+            // the same pattern is used by every JSON action here.
             return Json(new { data = data, success = true }, JsonRequestBehavior.AllowGet);
 
 
@@ -89,12 +89,12 @@ namespace RENRALIN.Controllers
         [HttpPost]
         public ActionResult ProductMultiPriceGetandGets(ItemMasterModel ItemMasterModel)
         {
-            ItemMasterModel ItemMasterModels = new ItemMasterModel();
+            ItemMasterModel ItemMasterModel1 = new ItemMasterModel();
             List<ItemMasterModel> data = new List<ItemMasterModel>();
             try
             {
                 DataSet ds = new DataSet();
-                ds = ItemMasterModels.ProductMultiPriceGetandGets(ItemMasterModel, dbName);
+                ds = ItemMasterModel1.ProductMultiPriceGetandGets(ItemMasterModel, dbName);
                 // Only the first table of the result is read. A null or non-numeric value in any
                 // converted column throws, ends the loop, and the response reports success = false.
                 foreach (DataRow dr in ds.Tables[0].Rows)
@@ -122,12 +122,12 @@ namespace RENRALIN.Controllers
         [HttpPost]
         public ActionResult ProductRateGets(ItemMasterModel ItemMasterModel)
         {
-            ItemMasterModel ItemMasterModels = new ItemMasterModel();
+            ItemMasterModel ItemMasterModel1 = new ItemMasterModel();
             List<ItemMasterModel> data = new List<ItemMasterModel>();
             try
             {
                 DataSet ds = new DataSet();
-                ds = ItemMasterModels.ProductRateGets(ItemMasterModel, dbName);
+                ds = ItemMasterModel1.ProductRateGets(ItemMasterModel, dbName);
                 foreach (DataRow dr in ds.Tables[0].Rows)
                 {
                     ItemMasterModel DashBoardObj1 = new ItemMasterModel();
@@ -150,12 +150,12 @@ namespace RENRALIN.Controllers
         [HttpPost]
         public ActionResult LocationWiseProductQty(ItemMasterModel ItemMasterModel)
         {
-            ItemMasterModel ItemMasterModels = new ItemMasterModel();
+            ItemMasterModel ItemMasterModel1 = new ItemMasterModel();
             List<ItemMasterModel> data = new List<ItemMasterModel>();
             try
             {
                 DataSet ds = new DataSet();
-                ds = ItemMasterModels.LocationWiseProductQty(ItemMasterModel, dbName);
+                ds = ItemMasterModel1.LocationWiseProductQty(ItemMasterModel, dbName);
                 foreach (DataRow dr in ds.Tables[0].Rows)
                 {
                     ItemMasterModel DashBoardObj1 = new ItemMasterModel();
@@ -306,9 +306,6 @@ namespace RENRALIN.Controllers
             {
                 Directory.CreateDirectory(location);
             }
-            else
-            {
-            }
 
             foreach (string upload in Request.Files)
             {
@@ -332,7 +329,7 @@ namespace RENRALIN.Controllers
 
 
         /// <summary>
-        /// Checks the folder length product.
+        /// Counts the files in the product image folder for the posted UniqueId.
         /// </summary>
         /// <param name="ItemMasterModel"></param>
         [HttpPost]
@@ -376,7 +373,7 @@ namespace RENRALIN.Controllers
         }
 
         /// <summary>
-        /// Checks the folder length passport.
+        /// Counts the files in the documents folder for the posted UniqueId.
         /// </summary>
         /// <param name="PassportModel"></param>
         public int CheckFolderLengthPassport(PassportModel PassportModel)
@@ -506,18 +503,18 @@ namespace RENRALIN.Controllers
         #region Vehicle
 
         /// <summary>
-        /// Vehicles the insertandupdate.
+        /// Saves one vehicle and answers with Status and VehicleId for each returned row.
         /// </summary>
         /// <param name="VehicleModel"></param>
         [HttpPost]
         public ActionResult VehicleInsertandUpdate(VehicleModel VehicleModel)
         {
-            VehicleModel VehicleModels = new VehicleModel();
+            VehicleModel VehicleModel1 = new VehicleModel();
             List<VehicleModel> data = new List<VehicleModel>();
             try
             {
                 DataSet ds = new DataSet();
-                ds = VehicleModels.VehicleInsertandUpdate(VehicleModel, dbName);
+                ds = VehicleModel1.VehicleInsertandUpdate(VehicleModel, dbName);
                 foreach (DataRow dr in ds.Tables[0].Rows)
                 {
                     RENRALIN.Models.VehicleModel DashBoardObj1 = new RENRALIN.Models.VehicleModel();
@@ -536,18 +533,18 @@ namespace RENRALIN.Controllers
         }
 
         /// <summary>
-        /// Vehicles the get andgets.
+        /// Lists vehicles for the filter in the posted model.
         /// </summary>
         /// <param name="VehicleModel"></param>
         [HttpPost]
         public ActionResult VehicleGetandGets(VehicleModel VehicleModel)
         {
-            VehicleModel VehicleModels = new VehicleModel();
+            VehicleModel VehicleModel1 = new VehicleModel();
             List<VehicleModel> data = new List<VehicleModel>();
             try
             {
                 DataSet ds = new DataSet();
-                ds = VehicleModels.VehicleGetandGets(VehicleModel, dbName);
+                ds = VehicleModel1.VehicleGetandGets(VehicleModel, dbName);
                 foreach (DataRow dr in ds.Tables[0].Rows)
                 {
                     VehicleModel DashBoardObj1 = new VehicleModel();
@@ -584,18 +581,18 @@ namespace RENRALIN.Controllers
         #region Tax
 
         /// <summary>
-        /// Taxes the insertandupdate.
+        /// Saves one tax and answers with Status and TaxId for each returned row.
         /// </summary>
         /// <param name="TaxModel"></param>
         [HttpPost]
         public ActionResult TaxInsertandUpdate(TaxModel TaxModel)
         {
-            TaxModel TaxModels = new TaxModel();
+            TaxModel TaxModel1 = new TaxModel();
             List<TaxModel> data = new List<TaxModel>();
             try
             {
                 DataSet ds = new DataSet();
-                ds = TaxModels.TaxInsertandUpdate(TaxModel, dbName);
+                ds = TaxModel1.TaxInsertandUpdate(TaxModel, dbName);
                 foreach (DataRow dr in ds.Tables[0].Rows)
                 {
                     TaxModel DashBoardObj1 = new TaxModel();
@@ -614,18 +611,18 @@ namespace RENRALIN.Controllers
         }
 
         /// <summary>
-        /// Taxes the get andgets.
+        /// Lists taxes with their sales and purchase accounts.
         /// </summary>
         /// <param name="TaxModel"></param>
         [HttpPost]
         public ActionResult TaxGetandGets(TaxModel TaxModel)
         {
-            TaxModel TaxModels = new TaxModel();
+            TaxModel TaxModel1 = new TaxModel();
             List<TaxModel> data = new List<TaxModel>();
             try
             {
                 DataSet ds = new DataSet();
-                ds = TaxModels.TaxGetandGets(TaxModel, dbName);
+                ds = TaxModel1.TaxGetandGets(TaxModel, dbName);
                 foreach (DataRow dr in ds.Tables[0].Rows)
                 {
                     TaxModel DashBoardObj1 = new TaxModel();
@@ -665,18 +662,18 @@ namespace RENRALIN.Controllers
         #region Reminder
 
         /// <summary>
-        /// Reminders the insertandupdate.
+        /// Saves one reminder and answers with the Status of each returned row.
         /// </summary>
         /// <param name="ReminderModel"></param>
         [HttpPost]
         public ActionResult ReminderInsertandUpdate(ReminderModel ReminderModel)
         {
-            ReminderModel ReminderModels = new ReminderModel();
+            ReminderModel ReminderModel1 = new ReminderModel();
             List<ReminderModel> data = new List<ReminderModel>();
             try
             {
                 DataSet ds = new DataSet();
-                ds = ReminderModels.ReminderInsertandUpdate(ReminderModel, dbName);
+                ds = ReminderModel1.ReminderInsertandUpdate(ReminderModel, dbName);
                 foreach (DataRow dr in ds.Tables[0].Rows)
                 {
                     ReminderModel DashBoardObj1 = new ReminderModel();
@@ -694,18 +691,18 @@ namespace RENRALIN.Controllers
         }
 
         /// <summary>
-        /// Reminders the get andgets.
+        /// Lists reminders for the filter in the posted model.
         /// </summary>
         /// <param name="ReminderModel"></param>
         [HttpPost]
         public ActionResult ReminderGetandGets(ReminderModel ReminderModel)
         {
-            ReminderModel ReminderModels = new ReminderModel();
+            ReminderModel ReminderModel1 = new ReminderModel();
             List<ReminderModel> data = new List<ReminderModel>();
             try
             {
                 DataSet ds = new DataSet();
-                ds = ReminderModels.ReminderGetandGets(ReminderModel, dbName);
+                ds = ReminderModel1.ReminderGetandGets(ReminderModel, dbName);
                 foreach (DataRow dr in ds.Tables[0].Rows)
                 {
                     ReminderModel DashBoardObj1 = new ReminderModel();
@@ -737,18 +734,18 @@ namespace RENRALIN.Controllers
         #region ProjectJob
 
         /// <summary>
-        /// Projects the job insertandupdate.
+        /// Saves one project job and answers with Status and ProjectJobId for each returned row.
         /// </summary>
         /// <param name="ProjectJobModel"></param>
         [HttpPost]
         public ActionResult ProjectJobInsertandUpdate(ProjectJobModel ProjectJobModel)
         {
-            ProjectJobModel ProjectJobModels = new ProjectJobModel();
+            ProjectJobModel ProjectJobModel1 = new ProjectJobModel();
             List<ProjectJobModel> data = new List<ProjectJobModel>();
             try
             {
                 DataSet ds = new DataSet();
-                ds = ProjectJobModels.ProjectJobInsertandUpdate(ProjectJobModel, dbName);
+                ds = ProjectJobModel1.ProjectJobInsertandUpdate(ProjectJobModel, dbName);
                 foreach (DataRow dr in ds.Tables[0].Rows)
                 {
                     ProjectJobModel DashBoardObj1 = new ProjectJobModel();
@@ -766,18 +763,18 @@ namespace RENRALIN.Controllers
 
         }
         /// <summary>
-        /// Projects the job get andgets.
+        /// Lists project jobs for the filter in the posted model.
         /// </summary>
         /// <param name="ProjectJobModel"></param>
         [HttpPost]
         public ActionResult ProjectJobGetandGets(ProjectJobModel ProjectJobModel)
         {
-            ProjectJobModel ProjectJobModels = new ProjectJobModel();
+            ProjectJobModel ProjectJobModel1 = new ProjectJobModel();
             List<ProjectJobModel> data = new List<ProjectJobModel>();
             try
             {
                 DataSet ds = new DataSet();
-                ds = ProjectJobModels.ProjectJobGetandGets(ProjectJobModel, dbName);
+                ds = ProjectJobModel1.ProjectJobGetandGets(ProjectJobModel, dbName);
                 foreach (DataRow dr in ds.Tables[0].Rows)
                 {
                     ProjectJobModel DashBoardObj1 = new ProjectJobModel();
@@ -838,18 +835,18 @@ namespace RENRALIN.Controllers
         #region MultiPrice
 
         /// <summary>
-        /// Multis the price insertandupdate.
+        /// Saves one multi price and answers with Status and MultiPriceId for each returned row.
         /// </summary>
         /// <param name="MultiPriceModel"></param>
         [HttpPost]
         public ActionResult MultiPriceInsertandUpdate(MultiPriceModel MultiPriceModel)
         {
-            MultiPriceModel MultiPriceModels = new MultiPriceModel();
+            MultiPriceModel MultiPriceModel1 = new MultiPriceModel();
             List<MultiPriceModel> data = new List<MultiPriceModel>();
             try
             {
                 DataSet ds = new DataSet();
-                ds = MultiPriceModels.MultiPriceInsertandUpdate(MultiPriceModel, dbName);
+                ds = MultiPriceModel1.MultiPriceInsertandUpdate(MultiPriceModel, dbName);
                 foreach (DataRow dr in ds.Tables[0].Rows)
                 {
                     MultiPriceModel DashBoardObj1 = new MultiPriceModel();
