@@ -118,15 +118,15 @@ namespace RENRALIN.Controllers
         public ActionResult SalesGetandGets(SalesInvoiceModel SalesInvoiceModel)
         {
 
-            SalesInvoiceModel objBillSeries = new SalesInvoiceModel();
-            List<SalesInvoiceModel> getBillSeries = new List<SalesInvoiceModel>();
+            SalesInvoiceModel objSalesInvoice = new SalesInvoiceModel();
+            List<SalesInvoiceModel> getSales = new List<SalesInvoiceModel>();
             try
             {
                 DataSet ds = new DataSet();
                 // All columns named below must exist in the result. A missing column makes the
                 // DataRow indexer throw an ArgumentException, which stops the mapping at the first
                 // row.
-                ds = objBillSeries.SalesGetandGets(SalesInvoiceModel, dbName);
+                ds = objSalesInvoice.SalesGetandGets(SalesInvoiceModel, dbName);
 
 
                 foreach (DataRow dr in ds.Tables[0].Rows)
@@ -260,7 +260,7 @@ namespace RENRALIN.Controllers
                     
                  
                     
-                    getBillSeries.Add(p);
+                    getSales.Add(p);
                     // This prints the monthly price of every row to the console. It runs once per
                     // line, and only after the row has been added.
                     System.Console.WriteLine("Message  :" + p.MPrice); 
@@ -271,10 +271,10 @@ namespace RENRALIN.Controllers
             catch (Exception Ex)
             {
                 System.Console.WriteLine("Message  :" + Ex.Message + "+" + Ex.StackTrace);
-                return Json(new { SalesGetandGets = getBillSeries, success = false }, JsonRequestBehavior.AllowGet);
+                return Json(new { SalesGetandGets = getSales, success = false }, JsonRequestBehavior.AllowGet);
             }
             // The list is returned under the key SalesGetandGets, the same name as the action.
-            return Json(new { SalesGetandGets = getBillSeries, success = true }, JsonRequestBehavior.AllowGet);
+            return Json(new { SalesGetandGets = getSales, success = true }, JsonRequestBehavior.AllowGet);
         }
 
 
@@ -286,12 +286,12 @@ namespace RENRALIN.Controllers
         public ActionResult PackingHistoryGetandGets(SalesInvoiceModel SalesInvoiceModel)
         {
 
-            SalesInvoiceModel objBillSeries = new SalesInvoiceModel();
+            SalesInvoiceModel objSalesInvoice = new SalesInvoiceModel();
             List<SalesInvoiceModel> getPackingHistory = new List<SalesInvoiceModel>();
             try
             {
                 DataSet ds = new DataSet();
-                ds = objBillSeries.PackingHistoryGetandGets(SalesInvoiceModel, dbName);
+                ds = objSalesInvoice.PackingHistoryGetandGets(SalesInvoiceModel, dbName);
 
 
                 foreach (DataRow dr in ds.Tables[0].Rows)
@@ -358,12 +358,12 @@ namespace RENRALIN.Controllers
         public ActionResult PackingHistoryCopyGets(SalesInvoiceModel SalesInvoiceModel)
         {
 
-            SalesInvoiceModel objBillSeries = new SalesInvoiceModel();
+            SalesInvoiceModel objSalesInvoice = new SalesInvoiceModel();
             List<SalesInvoiceModel> getPackingHistoryCopy = new List<SalesInvoiceModel>();
             try
             {
                 DataSet ds = new DataSet();
-                ds = objBillSeries.PackingHistoryCopyGets(SalesInvoiceModel, dbName);
+                ds = objSalesInvoice.PackingHistoryCopyGets(SalesInvoiceModel, dbName);
 
 
                 foreach (DataRow dr in ds.Tables[0].Rows)
@@ -409,12 +409,12 @@ namespace RENRALIN.Controllers
         public ActionResult PackingHistoryLTCopyGets(SalesInvoiceModel SalesInvoiceModel)
         {
 
-            SalesInvoiceModel objBillSeries = new SalesInvoiceModel();
+            SalesInvoiceModel objSalesInvoice = new SalesInvoiceModel();
             List<SalesInvoiceModel> getPackingHistoryLTCopy = new List<SalesInvoiceModel>();
             try
             {
                 DataSet ds = new DataSet();
-                ds = objBillSeries.PackingHistoryLTCopyGets(SalesInvoiceModel, dbName);
+                ds = objSalesInvoice.PackingHistoryLTCopyGets(SalesInvoiceModel, dbName);
 
 
                 foreach (DataRow dr in ds.Tables[0].Rows)
@@ -465,12 +465,12 @@ namespace RENRALIN.Controllers
         public ActionResult JobSearch(ProjectJobModel ProjectJobModel)
         {
 
-            ProjectJobModel objBillSeries = new ProjectJobModel();
+            ProjectJobModel objProjectJob = new ProjectJobModel();
             List<ProjectJobModel> getJobSearch = new List<ProjectJobModel>();
             try
             {
                 DataSet ds = new DataSet();
-                ds = objBillSeries.JobSearchSales(ProjectJobModel, dbName);
+                ds = objProjectJob.JobSearchSales(ProjectJobModel, dbName);
 
 
                 foreach (DataRow dr in ds.Tables[0].Rows)
@@ -505,12 +505,12 @@ namespace RENRALIN.Controllers
         public ActionResult GarageNameSearch(SalesInvoiceModel SalesInvoiceModel)
         {
 
-            SalesInvoiceModel objBillSeries = new SalesInvoiceModel();
+            SalesInvoiceModel objSalesInvoice = new SalesInvoiceModel();
             List<SalesInvoiceModel> getGarageSearch = new List<SalesInvoiceModel>();
             try
             {
                 DataSet ds = new DataSet();
-                ds = objBillSeries.GarageNameSearch(SalesInvoiceModel, dbName);
+                ds = objSalesInvoice.GarageNameSearch(SalesInvoiceModel, dbName);
 
 
                 foreach (DataRow dr in ds.Tables[0].Rows)
@@ -541,19 +541,18 @@ namespace RENRALIN.Controllers
         }
 
         /// <summary>
-        /// Despite the name, the list is filled into getGarageSearch. It holds invoice headers
-        /// found by the search, one per row.
+        /// The list holds the invoice headers found by the serial number search, one per row.
         /// </summary>
         [HttpPost]
         public ActionResult SerialNoSearch(SalesInvoiceModel SalesInvoiceModel)
         {
 
-            SalesInvoiceModel objBillSeries = new SalesInvoiceModel();
-            List<SalesInvoiceModel> getGarageSearch = new List<SalesInvoiceModel>();
+            SalesInvoiceModel objSalesInvoice = new SalesInvoiceModel();
+            List<SalesInvoiceModel> getSerialNoSearch = new List<SalesInvoiceModel>();
             try
             {
                 DataSet ds = new DataSet();
-                ds = objBillSeries.SerialNoSearch(SalesInvoiceModel, dbName);
+                ds = objSalesInvoice.SerialNoSearch(SalesInvoiceModel, dbName);
 
 
                 foreach (DataRow dr in ds.Tables[0].Rows)
@@ -576,7 +575,7 @@ namespace RENRALIN.Controllers
                     p.ChassisNo = dr["ChassisNumber"].ToString();
                     p.GarageName = dr["GarageName"].ToString();
                    
-                    getGarageSearch.Add(p);
+                    getSerialNoSearch.Add(p);
                 }
 
 
@@ -586,7 +585,7 @@ namespace RENRALIN.Controllers
                 System.Console.WriteLine("Message  :" + Ex.Message + "+" + Ex.StackTrace);
                 throw;
             }
-            return Json(getGarageSearch, JsonRequestBehavior.AllowGet);
+            return Json(getSerialNoSearch, JsonRequestBehavior.AllowGet);
         }
 
         /// <summary>
@@ -597,12 +596,12 @@ namespace RENRALIN.Controllers
         public ActionResult DeliveryNoSearch(SalesInvoiceModel SalesInvoiceModel)
         {
 
-            SalesInvoiceModel objBillSeries = new SalesInvoiceModel();
-            List<SalesInvoiceModel> getGarageSearch = new List<SalesInvoiceModel>();
+            SalesInvoiceModel objSalesInvoice = new SalesInvoiceModel();
+            List<SalesInvoiceModel> getDeliveryNoSearch = new List<SalesInvoiceModel>();
             try
             {
                 DataSet ds = new DataSet();
-                ds = objBillSeries.DeliveryNoSearch(SalesInvoiceModel, dbName);
+                ds = objSalesInvoice.DeliveryNoSearch(SalesInvoiceModel, dbName);
 
 
                 foreach (DataRow dr in ds.Tables[0].Rows)
@@ -625,7 +624,7 @@ namespace RENRALIN.Controllers
                     p.DepartmentName = dr["PHDepCode"].ToString();
                     // Status holds FlagType as text, without any mapping.
                     p.Status = dr["FlagType"].ToString();
-                    getGarageSearch.Add(p);
+                    getDeliveryNoSearch.Add(p);
                 }
 
 
@@ -635,7 +634,7 @@ namespace RENRALIN.Controllers
                 System.Console.WriteLine("Message  :" + Ex.Message + "+" + Ex.StackTrace);
                 throw;
             }
-            return Json(getGarageSearch, JsonRequestBehavior.AllowGet);
+            return Json(getDeliveryNoSearch, JsonRequestBehavior.AllowGet);
         }
         /// <summary>
         /// The mapping is the same as DeliveryNoSearch plus EnteredBy. The list is wrapped under
@@ -646,12 +645,12 @@ namespace RENRALIN.Controllers
         public ActionResult PackingHistoryView(SalesInvoiceModel SalesInvoiceModel)
         {
 
-            SalesInvoiceModel objBillSeries = new SalesInvoiceModel();
-            List<SalesInvoiceModel> getGarageSearch = new List<SalesInvoiceModel>();
+            SalesInvoiceModel objSalesInvoice = new SalesInvoiceModel();
+            List<SalesInvoiceModel> getPackingHistoryView = new List<SalesInvoiceModel>();
             try
             {
                 DataSet ds = new DataSet();
-                ds = objBillSeries.PackingHistoryView(SalesInvoiceModel, dbName);
+                ds = objSalesInvoice.PackingHistoryView(SalesInvoiceModel, dbName);
 
 
                 foreach (DataRow dr in ds.Tables[0].Rows)
@@ -671,7 +670,7 @@ namespace RENRALIN.Controllers
                     p.DepartmentName = dr["PHDepCode"].ToString();
                     p.Status = dr["FlagType"].ToString();
                     p.EnteredBy = dr["EnteredBy"].ToString();
-                    getGarageSearch.Add(p);
+                    getPackingHistoryView.Add(p);
                 }
 
 
@@ -679,9 +678,9 @@ namespace RENRALIN.Controllers
             catch (Exception Ex)
             {
                 System.Console.WriteLine("Message  :" + Ex.Message + "+" + Ex.StackTrace);
-                return Json(new { PackingHistoryView = getGarageSearch, success = false }, JsonRequestBehavior.AllowGet);
+                return Json(new { PackingHistoryView = getPackingHistoryView, success = false }, JsonRequestBehavior.AllowGet);
             }
-              return Json(new { PackingHistoryView = getGarageSearch, success = true }, JsonRequestBehavior.AllowGet);
+              return Json(new { PackingHistoryView = getPackingHistoryView, success = true }, JsonRequestBehavior.AllowGet);
         }
 
         /// <summary>
@@ -692,12 +691,12 @@ namespace RENRALIN.Controllers
         public ActionResult SalesGetandGetsCashCollection(SalesInvoiceModel SalesInvoiceModel)
         {
 
-            SalesInvoiceModel objBillSeries = new SalesInvoiceModel();
-            List<SalesInvoiceModel> getBillSeries = new List<SalesInvoiceModel>();
+            SalesInvoiceModel objSalesInvoice = new SalesInvoiceModel();
+            List<SalesInvoiceModel> getCashCollection = new List<SalesInvoiceModel>();
             try
             {
                 DataSet ds = new DataSet();
-                ds = objBillSeries.SalesGetandGetsCashCollection(SalesInvoiceModel, dbName);
+                ds = objSalesInvoice.SalesGetandGetsCashCollection(SalesInvoiceModel, dbName);
 
 
                 foreach (DataRow dr in ds.Tables[0].Rows)
@@ -713,7 +712,7 @@ namespace RENRALIN.Controllers
                  
                  
                     
-                    getBillSeries.Add(p);
+                    getCashCollection.Add(p);
                    
                 }
 
@@ -724,7 +723,7 @@ namespace RENRALIN.Controllers
                 System.Console.WriteLine("Message  :" + Ex.Message + "+" + Ex.StackTrace);
                 throw;
             }
-            return Json(getBillSeries, JsonRequestBehavior.AllowGet);
+            return Json(getCashCollection, JsonRequestBehavior.AllowGet);
         }
     }
 
