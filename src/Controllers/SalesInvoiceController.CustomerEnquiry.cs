@@ -16,11 +16,11 @@ namespace RENRALIN.Controllers
             try
             {
 
-                DataSet dtIMEIDetails = new DataSet();
+                DataSet ds = new DataSet();
 
-                dtIMEIDetails = SalesInvoiceModels.CustomerProductDetailsSearch(SalesInvoiceModel, dbName);
+                ds = SalesInvoiceModels.CustomerProductDetailsSearch(SalesInvoiceModel, dbName);
 
-                foreach (DataRow dr in dtIMEIDetails.Tables[0].Rows)
+                foreach (DataRow dr in ds.Tables[0].Rows)
                 {
                     SalesInvoiceModel SIM = new SalesInvoiceModel();
 
@@ -62,11 +62,11 @@ namespace RENRALIN.Controllers
             try
             {
 
-                DataSet dtIMEIDetails = new DataSet();
+                DataSet ds = new DataSet();
 
-                dtIMEIDetails = SalesInvoiceModels.CustomerDueDateChecking(SalesInvoiceModel, dbName);
+                ds = SalesInvoiceModels.CustomerDueDateChecking(SalesInvoiceModel, dbName);
 
-                foreach (DataRow dr in dtIMEIDetails.Tables[0].Rows)
+                foreach (DataRow dr in ds.Tables[0].Rows)
                 {
                     SalesInvoiceModel SIM = new SalesInvoiceModel();
                     SIM.BillSlNo = Convert.ToInt32(dr["invono"].ToString());
@@ -342,11 +342,11 @@ namespace RENRALIN.Controllers
             try
             {
 
-                DataSet dtQuotationEntryGetandGets = new DataSet();
+                DataSet ds = new DataSet();
 
-                dtQuotationEntryGetandGets = CustomerEnquiryModels.CustomerEnquiryGetandGets(CustomerEnquiryModel, dbName);
+                ds = CustomerEnquiryModels.CustomerEnquiryGetandGets(CustomerEnquiryModel, dbName);
 
-                foreach (DataRow dr in dtQuotationEntryGetandGets.Tables[0].Rows)
+                foreach (DataRow dr in ds.Tables[0].Rows)
                 {
                     CustomerEnquiryModel CEM = new CustomerEnquiryModel();
                     CEM.EnquiryNo = Convert.ToInt32(dr["EnquiryNo"].ToString());
@@ -413,11 +413,11 @@ namespace RENRALIN.Controllers
             try
             {
 
-                DataSet dtQuotationEntryEnquiryDetailsSearch = new DataSet();
+                DataSet ds = new DataSet();
 
-                dtQuotationEntryEnquiryDetailsSearch = CustomerEnquiryModels.EnquiryNoSearch(CustomerEnquiryModel, dbName);
+                ds = CustomerEnquiryModels.EnquiryNoSearch(CustomerEnquiryModel, dbName);
 
-                foreach (DataRow dr in dtQuotationEntryEnquiryDetailsSearch.Tables[0].Rows)
+                foreach (DataRow dr in ds.Tables[0].Rows)
                 {
                     CustomerEnquiryModel CEM = new CustomerEnquiryModel();
 
@@ -446,11 +446,11 @@ namespace RENRALIN.Controllers
             try
             {
 
-                DataSet dtQInvoiceEnquiryGetandGets = new DataSet();
+                DataSet ds = new DataSet();
 
-                dtQInvoiceEnquiryGetandGets = CustomerEnquiryModels.QuotationEnquiryGets(CustomerEnquiryModel, dbName);
+                ds = CustomerEnquiryModels.QuotationEnquiryGets(CustomerEnquiryModel, dbName);
 
-                foreach (DataRow dr in dtQInvoiceEnquiryGetandGets.Tables[0].Rows)
+                foreach (DataRow dr in ds.Tables[0].Rows)
                 {
                     CustomerEnquiryModel CEM = new CustomerEnquiryModel();
                     CEM.EnquiryNo = Convert.ToInt32(dr["EnquiryNo"].ToString());
