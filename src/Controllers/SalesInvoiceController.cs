@@ -298,7 +298,7 @@ namespace RENRALIN.Controllers
             DataSet ds = new DataSet();
 
             DataTable dt_ItemTable = new DataTable();
-            List<SalesInvoiceModel> ItemData = new List<SalesInvoiceModel>();
+            List<SalesInvoiceModel> SaveSalesInvoiceList = new List<SalesInvoiceModel>();
             try
             {
                 string[] arr_Columns = {"ProductId", "ProductCode", "ProductDescr", "BillSeriesId", "BillSlNo", "UnitId", "UnitName", "ProdQty", "ProdRate", "FcProdRate", "ProdDisc", "FcProdDisc", "TaxableAmount"
@@ -412,24 +412,24 @@ namespace RENRALIN.Controllers
 
                 foreach (DataRow dr in ds.Tables[0].Rows)
                 {
-                    SalesInvoiceModel ovj_Master = new SalesInvoiceModel();
-                    ovj_Master.Status = dr["Status"].ToString();
-                    ovj_Master.BillSlNo = Convert.ToInt32(dr["BillSrlNo"].ToString());
-                    ovj_Master.ProductCode = dr["ProductCode"].ToString();
-                    ovj_Master.ProductDescr = dr["ProductDescr"].ToString();
-                    ovj_Master.ProdQty = Convert.ToDecimal(dr["TotalQty"].ToString());
-                    ovj_Master.LocnName = dr["LocationName"].ToString();
-                    ovj_Master.CurrentDate = dr["CurrentTime"].ToString();
-                    ItemData.Add(ovj_Master);
+                    SalesInvoiceModel Save = new SalesInvoiceModel();
+                    Save.Status = dr["Status"].ToString();
+                    Save.BillSlNo = Convert.ToInt32(dr["BillSrlNo"].ToString());
+                    Save.ProductCode = dr["ProductCode"].ToString();
+                    Save.ProductDescr = dr["ProductDescr"].ToString();
+                    Save.ProdQty = Convert.ToDecimal(dr["TotalQty"].ToString());
+                    Save.LocnName = dr["LocationName"].ToString();
+                    Save.CurrentDate = dr["CurrentTime"].ToString();
+                    SaveSalesInvoiceList.Add(Save);
                 }
 
             }
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
-                return Json(new { states = ItemData, Status = false }, JsonRequestBehavior.AllowGet);
+                return Json(new { states = SaveSalesInvoiceList, Status = false }, JsonRequestBehavior.AllowGet);
             }
-            return Json(new { states = ItemData, Status = true }, JsonRequestBehavior.AllowGet);
+            return Json(new { states = SaveSalesInvoiceList, Status = true }, JsonRequestBehavior.AllowGet);
         }
 
     }
