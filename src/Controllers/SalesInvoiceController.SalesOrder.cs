@@ -526,7 +526,7 @@ namespace RENRALIN.Controllers
 
 
             SalesOrderModel lSalesOrderModel = new SalesOrderModel();
-            List<SalesOrderModel> toDoListModel = new List<SalesOrderModel>();
+            List<SalesOrderModel> SalesOrderList = new List<SalesOrderModel>();
 
             try
             {
@@ -542,7 +542,7 @@ namespace RENRALIN.Controllers
                     lSalesOrderModels.InvDate = drw["InvDate"].ToString();
                     lSalesOrderModels.CustId = Convert.ToInt32(drw["CustId"].ToString());
                     lSalesOrderModels.CustName = drw["CustoName"].ToString();
-                    toDoListModel.Add(lSalesOrderModels);
+                    SalesOrderList.Add(lSalesOrderModels);
                 }
 
 
@@ -554,7 +554,7 @@ namespace RENRALIN.Controllers
                 throw;
             }
 
-            return Json(toDoListModel, JsonRequestBehavior.AllowGet);
+            return Json(SalesOrderList, JsonRequestBehavior.AllowGet);
 
         }
     }
