@@ -302,29 +302,29 @@ namespace RENRALIN.Controllers
                 ds = ce.CustomerEnquiryGetProducts(CustomerEnquiryModel, dbName);
                 foreach (DataRow dr in ds.Tables[0].Rows)
                 {
-                    CustomerEnquiryModel EnquiryDashboards = new CustomerEnquiryModel();
-                    EnquiryDashboards.EnquiryNo = Convert.ToInt32(dr["EnquiryNo"].ToString());
-                    EnquiryDashboards.ProductId = Convert.ToInt32(dr["ProductId"].ToString());
-                    EnquiryDashboards.ProductCode = dr["ProductCode"].ToString();
-                    EnquiryDashboards.ProductDescr = dr["ProductDescr"].ToString();
-                    EnquiryDashboards.UnitName = dr["UnitName"].ToString();
-                    EnquiryDashboards.UnitId = Convert.ToInt32(dr["UnitId"].ToString());
-                    EnquiryDashboards.ProdQty = Convert.ToInt32(dr["ProdQty"].ToString());
-                    EnquiryDashboards.ProdRate = Convert.ToDecimal(dr["ProdRate"].ToString());
-                    EnquiryDashboards.FcProdRate = Convert.ToDecimal(dr["FcProdRate"].ToString());
-                    EnquiryDashboards.ProdDisc = Convert.ToDecimal(dr["ProdDisc"].ToString());
-                    EnquiryDashboards.FcProdDisc = Convert.ToDecimal(dr["FcProdDisc"].ToString());
-                    EnquiryDashboards.TaxId = Convert.ToInt32(dr["TaxId"].ToString());
-                    EnquiryDashboards.TaxPercent = Convert.ToDecimal(dr["TaxPercent"].ToString());
-                    EnquiryDashboards.TaxableAmount = Convert.ToDecimal(dr["TaxableAmount"].ToString());
-                    EnquiryDashboards.FCTaxableAmount = Convert.ToDecimal(dr["FCTaxableAmount"].ToString());
-                    EnquiryDashboards.ProdDisc = Convert.ToDecimal(dr["ProdDisc"].ToString());
-                    EnquiryDashboards.TaxAmount = Convert.ToDecimal(dr["TaxAmount"].ToString());
-                    EnquiryDashboards.FCTaxAmount = Convert.ToDecimal(dr["FCTaxAmount"].ToString());
-                    EnquiryDashboards.Amount = Convert.ToDecimal(dr["Amount"].ToString());
-                    EnquiryDashboards.FCAmount = Convert.ToDecimal(dr["FCAmount"].ToString());
-                    EnquiryDashboards.CustEnquirySubId = Convert.ToInt32(dr["CustEnquirySubId"].ToString());
-                    QuotationEntry.Add(EnquiryDashboards);
+                    CustomerEnquiryModel CEM = new CustomerEnquiryModel();
+                    CEM.EnquiryNo = Convert.ToInt32(dr["EnquiryNo"].ToString());
+                    CEM.ProductId = Convert.ToInt32(dr["ProductId"].ToString());
+                    CEM.ProductCode = dr["ProductCode"].ToString();
+                    CEM.ProductDescr = dr["ProductDescr"].ToString();
+                    CEM.UnitName = dr["UnitName"].ToString();
+                    CEM.UnitId = Convert.ToInt32(dr["UnitId"].ToString());
+                    CEM.ProdQty = Convert.ToInt32(dr["ProdQty"].ToString());
+                    CEM.ProdRate = Convert.ToDecimal(dr["ProdRate"].ToString());
+                    CEM.FcProdRate = Convert.ToDecimal(dr["FcProdRate"].ToString());
+                    CEM.ProdDisc = Convert.ToDecimal(dr["ProdDisc"].ToString());
+                    CEM.FcProdDisc = Convert.ToDecimal(dr["FcProdDisc"].ToString());
+                    CEM.TaxId = Convert.ToInt32(dr["TaxId"].ToString());
+                    CEM.TaxPercent = Convert.ToDecimal(dr["TaxPercent"].ToString());
+                    CEM.TaxableAmount = Convert.ToDecimal(dr["TaxableAmount"].ToString());
+                    CEM.FCTaxableAmount = Convert.ToDecimal(dr["FCTaxableAmount"].ToString());
+                    CEM.ProdDisc = Convert.ToDecimal(dr["ProdDisc"].ToString());
+                    CEM.TaxAmount = Convert.ToDecimal(dr["TaxAmount"].ToString());
+                    CEM.FCTaxAmount = Convert.ToDecimal(dr["FCTaxAmount"].ToString());
+                    CEM.Amount = Convert.ToDecimal(dr["Amount"].ToString());
+                    CEM.FCAmount = Convert.ToDecimal(dr["FCAmount"].ToString());
+                    CEM.CustEnquirySubId = Convert.ToInt32(dr["CustEnquirySubId"].ToString());
+                    QuotationEntry.Add(CEM);
                 }
             }
             catch (Exception dbex)
