@@ -29,16 +29,16 @@ namespace RENRALIN.Controllers
         [HttpPost]
         public ActionResult SalesGetandGetsDeliveryOrder(SalesInvoiceModel SalesInvoiceModel)
         {
-            SalesInvoiceModel FAP = new SalesInvoiceModel();
+            SalesInvoiceModel _SalesInvoiceModel = new SalesInvoiceModel();
             List<SalesInvoiceModel> Items = new List<SalesInvoiceModel>();
             try
             {
-                DataSet Dt_User = new DataSet();
-                Dt_User = FAP.SalesGetandGetsDeliveryOrder(SalesInvoiceModel, dbName);
+                DataSet ds = new DataSet();
+                ds = _SalesInvoiceModel.SalesGetandGetsDeliveryOrder(SalesInvoiceModel, dbName);
                 // Only the first table of the returned set is read. If the set has no table, the
                 // indexer throws, the catch runs, and the client gets an empty list with success
                 // false.
-                foreach (DataRow dr in Dt_User.Tables[0].Rows)
+                foreach (DataRow dr in ds.Tables[0].Rows)
                 {
                     SalesInvoiceModel ObjSales = new SalesInvoiceModel();
                     // Each Convert.ToInt32/ToDecimal goes through ToString, so a DBNull column
@@ -121,13 +121,13 @@ namespace RENRALIN.Controllers
         [HttpPost]
         public ActionResult SalesInvoiceGetProductsDeliveryOrder(SalesInvoiceModel SalesInvoiceModel)
         {
-            SalesInvoiceModel FAP = new SalesInvoiceModel();
+            SalesInvoiceModel _SalesInvoiceModel = new SalesInvoiceModel();
             List<SalesInvoiceModel> Items = new List<SalesInvoiceModel>();
             try
             {
-                DataSet Dt_User = new DataSet();
-                Dt_User = FAP.SalesInvoiceGetProductsDeliveryOrder(SalesInvoiceModel, dbName);
-                foreach (DataRow dr in Dt_User.Tables[0].Rows)
+                DataSet ds = new DataSet();
+                ds = _SalesInvoiceModel.SalesInvoiceGetProductsDeliveryOrder(SalesInvoiceModel, dbName);
+                foreach (DataRow dr in ds.Tables[0].Rows)
                 {
                     SalesInvoiceModel ObjSales = new SalesInvoiceModel();
                     ObjSales.BillSeriesId = Convert.ToInt32(dr["BillSeriesId"].ToString());
@@ -183,13 +183,13 @@ namespace RENRALIN.Controllers
         [HttpPost]
         public ActionResult DeliveryOrderRecallSalesInv(DeliveryOrderModel DeliveryOrderModel)
         {
-            DeliveryOrderModel FAP = new DeliveryOrderModel();
+            DeliveryOrderModel _DeliveryOrderModel = new DeliveryOrderModel();
             List<DeliveryOrderModel> Items = new List<DeliveryOrderModel>();
             try
             {
-                DataSet Dt_User = new DataSet();
-                Dt_User = FAP.DeliveryOrderRecallSalesInv(DeliveryOrderModel, dbName);
-                foreach (DataRow dr in Dt_User.Tables[0].Rows)
+                DataSet ds = new DataSet();
+                ds = _DeliveryOrderModel.DeliveryOrderRecallSalesInv(DeliveryOrderModel, dbName);
+                foreach (DataRow dr in ds.Tables[0].Rows)
                 {
                     DeliveryOrderModel ObjCust = new DeliveryOrderModel();
                     ObjCust.DeliveryOrderNo = Convert.ToInt32(dr["DeliveryOrderNo"].ToString());
@@ -252,13 +252,13 @@ namespace RENRALIN.Controllers
         [HttpPost]
         public ActionResult DeliveryOrderGetandGetsSalesInv(DeliveryOrderModel DeliveryOrderModel)
         {
-            DeliveryOrderModel FAP = new DeliveryOrderModel();
+            DeliveryOrderModel _DeliveryOrderModel = new DeliveryOrderModel();
             List<DeliveryOrderModel> Items = new List<DeliveryOrderModel>();
             try
             {
-                DataSet Dt_User = new DataSet();
-                Dt_User = FAP.DeliveryOrderGetandGetsSalesInv(DeliveryOrderModel, dbName);
-                foreach (DataRow dr in Dt_User.Tables[0].Rows)
+                DataSet ds = new DataSet();
+                ds = _DeliveryOrderModel.DeliveryOrderGetandGetsSalesInv(DeliveryOrderModel, dbName);
+                foreach (DataRow dr in ds.Tables[0].Rows)
                 {
                     DeliveryOrderModel ObjCust = new DeliveryOrderModel();
                     ObjCust.DeliveryOrderNo = Convert.ToInt32(dr["DeliveryOrderNo"].ToString());
@@ -346,13 +346,13 @@ namespace RENRALIN.Controllers
         [HttpPost]
         public ActionResult DeliveryOrderGetProductsSalesInv(DeliveryOrderModel DeliveryOrderModel)
         {
-            DeliveryOrderModel FAP = new DeliveryOrderModel();
+            DeliveryOrderModel _DeliveryOrderModel = new DeliveryOrderModel();
             List<DeliveryOrderModel> Items = new List<DeliveryOrderModel>();
             try
             {
-                DataSet Dt_User = new DataSet();
-                Dt_User = FAP.DeliveryOrderGetProductsSalesInv(DeliveryOrderModel, dbName);
-                foreach (DataRow dr in Dt_User.Tables[0].Rows)
+                DataSet ds = new DataSet();
+                ds = _DeliveryOrderModel.DeliveryOrderGetProductsSalesInv(DeliveryOrderModel, dbName);
+                foreach (DataRow dr in ds.Tables[0].Rows)
                 {
                     DeliveryOrderModel ObjCust = new DeliveryOrderModel();
                     ObjCust.DeliveryOrderNo = Convert.ToInt32(dr["DeliveryOrderNo"].ToString());
@@ -415,19 +415,19 @@ namespace RENRALIN.Controllers
 
         #region customersearchpopuppenqsalesinv
         /// <summary>
-        /// Gets customer enquiries for the search popup on the sales invoice screen. Only the plain
-        /// totals are filled; the FC totals stay at their defaults.
+        /// Gets customer enquiries for the search popup on the sales invoice screen. Of the FC
+        /// totals only FCGrandTotal is filled; the others stay at their defaults.
         /// </summary>
         [HttpPost]
         public ActionResult CustomerSearchPopuPEnqSales(CustomerEnquiryModel CustomerEnquiryModel)
         {
-            CustomerEnquiryModel FAP = new CustomerEnquiryModel();
+            CustomerEnquiryModel _CustomerEnquiryModel = new CustomerEnquiryModel();
             List<CustomerEnquiryModel> Items = new List<CustomerEnquiryModel>();
             try
             {
-                DataSet Dt_User = new DataSet();
-                Dt_User = FAP.CustomerSearchPopuPEnqSales(CustomerEnquiryModel, dbName);
-                foreach (DataRow dr in Dt_User.Tables[0].Rows)
+                DataSet ds = new DataSet();
+                ds = _CustomerEnquiryModel.CustomerSearchPopuPEnqSales(CustomerEnquiryModel, dbName);
+                foreach (DataRow dr in ds.Tables[0].Rows)
                 {
                     CustomerEnquiryModel ObjCust = new CustomerEnquiryModel();
                     ObjCust.EnquiryNo = Convert.ToInt32(dr["EnquiryNo"].ToString());
@@ -481,13 +481,13 @@ namespace RENRALIN.Controllers
         [HttpPost]
         public ActionResult SearchCustomerEnquiryProductsInSales(CustomerEnquiryModel CustomerEnquiryModel)
         {
-            CustomerEnquiryModel FAP = new CustomerEnquiryModel();
+            CustomerEnquiryModel _CustomerEnquiryModel = new CustomerEnquiryModel();
             List<CustomerEnquiryModel> Items = new List<CustomerEnquiryModel>();
             try
             {
-                DataSet Dt_User = new DataSet();
-                Dt_User = FAP.SearchCustomerEnquiryProductsInSales(CustomerEnquiryModel, dbName);
-                foreach (DataRow dr in Dt_User.Tables[0].Rows)
+                DataSet ds = new DataSet();
+                ds = _CustomerEnquiryModel.SearchCustomerEnquiryProductsInSales(CustomerEnquiryModel, dbName);
+                foreach (DataRow dr in ds.Tables[0].Rows)
                 {
                     CustomerEnquiryModel ObjCust = new CustomerEnquiryModel();
                     ObjCust.EnquiryNo = Convert.ToInt32(dr["EnquiryNo"].ToString());
@@ -538,21 +538,21 @@ namespace RENRALIN.Controllers
         public ActionResult GetQuantitybyLocation(SalesInvoiceModel SalesInvoiceModel)
         {
 
-            SalesInvoiceModel Taxobj = new SalesInvoiceModel();
-            List<SalesInvoiceModel> TaxgetDetail = new List<SalesInvoiceModel>();
+            SalesInvoiceModel _SalesInvoiceModel = new SalesInvoiceModel();
+            List<SalesInvoiceModel> _lstStock = new List<SalesInvoiceModel>();
 
             try
             {
 
-                DataSet tax = new DataSet();
-                tax = Taxobj.GetQuantitybyLocation(SalesInvoiceModel, dbName);
-                foreach (DataRow dr in tax.Tables[0].Rows)
+                DataSet ds = new DataSet();
+                ds = _SalesInvoiceModel.GetQuantitybyLocation(SalesInvoiceModel, dbName);
+                foreach (DataRow dr in ds.Tables[0].Rows)
                 {
-                    SalesInvoiceModel Taxget = new SalesInvoiceModel();
+                    SalesInvoiceModel objStock = new SalesInvoiceModel();
                     // The order of items follows the row order of the query; items carry no
                     // location id, so the client can only match them to locations by position.
-                    Taxget.stocktotloseqty = Convert.ToDecimal(dr["Stock_TotLoseQty"].ToString());
-                    TaxgetDetail.Add(Taxget);
+                    objStock.stocktotloseqty = Convert.ToDecimal(dr["Stock_TotLoseQty"].ToString());
+                    _lstStock.Add(objStock);
 
 
                 }
@@ -560,11 +560,11 @@ namespace RENRALIN.Controllers
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
-                return Json(new { data = TaxgetDetail, success = false }, JsonRequestBehavior.AllowGet);
+                return Json(new { data = _lstStock, success = false }, JsonRequestBehavior.AllowGet);
             }
             return Json(new
             {
-                data = TaxgetDetail,
+                data = _lstStock,
                 success = true
 
             }, JsonRequestBehavior.AllowGet);
