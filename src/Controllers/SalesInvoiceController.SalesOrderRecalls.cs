@@ -20,9 +20,9 @@ namespace RENRALIN.Controllers
         [HttpPost]
         public ActionResult SalesOrderRecallSalesInv(SalesOrderModel SalesOrderModel)
         {
-            // emp serves only to reach the data method; the posted model is what is passed along
+            // _SalesOrderModel only reaches the data method; the posted model is passed along
             // as the filter.
-            SalesOrderModel emp = new SalesOrderModel();
+            SalesOrderModel _SalesOrderModel = new SalesOrderModel();
             List<SalesOrderModel> Broad = new List<SalesOrderModel>();
 
             try
@@ -33,7 +33,7 @@ namespace RENRALIN.Controllers
                 DataSet ds = new DataSet();
                 // The data layer receives the posted model together with dbName. Only table zero
                 // of the returned set is read, and any further tables are ignored.
-                ds = emp.SalesOrderRecallSalesInv(SalesOrderModel, dbName);
+                ds = _SalesOrderModel.SalesOrderRecallSalesInv(SalesOrderModel, dbName);
                 // If the data layer returns a set with no tables, Tables[0] throws inside the try,
                 // and the caller gets an empty list with success false.
                 foreach (DataRow dr in ds.Tables[0].Rows)
@@ -54,9 +54,9 @@ namespace RENRALIN.Controllers
                     // is CustName. The string key must match the column exactly, or the indexer
                     // throws.
                     SalesModel.CustName = (dr["CustoName"].ToString());
-                    SalesModel.InvDate = (dr["InvDate"].ToString()); ;
+                    SalesModel.InvDate = (dr["InvDate"].ToString());
                     SalesModel.InvTerms = (dr["InvTerms"].ToString());
-                    SalesModel.ExpectedDate = (dr["ExpectedDate"].ToString()); ;
+                    SalesModel.ExpectedDate = (dr["ExpectedDate"].ToString());
                     SalesModel.LocId = Convert.ToInt32(dr["LocId"].ToString());
                     SalesModel.Location = (dr["LocationName"].ToString());
                     SalesModel.SalesManId = Convert.ToInt32(dr["SalesManId"].ToString());
@@ -73,19 +73,19 @@ namespace RENRALIN.Controllers
                     SalesModel.CurrencyRate = Convert.ToDecimal(dr["CurrencyRate"].ToString());
                     SalesModel.GrandTotal = Convert.ToDecimal(dr["GrandTotal"].ToString());
                     SalesModel.FCGrandTotal = Convert.ToDecimal(dr["FCGrandTotal"].ToString());
-                    // Only the plain total columns are read here; the FC totals are not mapped by
-                    // this endpoint.
+                    // Only the plain discount, taxable and tax totals are read here; their FC pairs
+                    // are not mapped by this endpoint.
                     SalesModel.TotalDiscount = Convert.ToDecimal(dr["TotalDiscount"].ToString());
                     SalesModel.TotalTaxable = Convert.ToDecimal(dr["TotalTaxable"].ToString());
                     SalesModel.TotalTax = Convert.ToDecimal(dr["TotalTax"].ToString());
                     SalesModel.Remarks = (dr["Remarks"].ToString());
                     SalesModel.DeptId = Convert.ToInt32(dr["DeptId"].ToString());
                     SalesModel.UserId = Convert.ToInt32(dr["UserId"].ToString());
-                    SalesModel.Attention = (dr["Attention"].ToString()); ;
-                    SalesModel.Subject = (dr["Subject"].ToString()); ;
-                    SalesModel.Comments = (dr["Comments"].ToString()); ;
-                    SalesModel.Delivery = (dr["Delivery"].ToString()); ;
-                    SalesModel.JobCode = (dr["JobCode"].ToString()); ;
+                    SalesModel.Attention = (dr["Attention"].ToString());
+                    SalesModel.Subject = (dr["Subject"].ToString());
+                    SalesModel.Comments = (dr["Comments"].ToString());
+                    SalesModel.Delivery = (dr["Delivery"].ToString());
+                    SalesModel.JobCode = (dr["JobCode"].ToString());
                     SalesModel.JobNumber = Convert.ToInt32(dr["JobNumber"].ToString());
                     Broad.Add(SalesModel);
                 }
@@ -110,14 +110,14 @@ namespace RENRALIN.Controllers
         [HttpPost]
         public ActionResult SalesOrderGetandGetsSalesInv(SalesOrderModel SalesOrderModel)
         {
-            SalesOrderModel emp = new SalesOrderModel();
+            SalesOrderModel _SalesOrderModel = new SalesOrderModel();
             List<SalesOrderModel> Broad = new List<SalesOrderModel>();
 
             try
             {
 
                 DataSet ds = new DataSet();
-                ds = emp.SalesOrderGetandGetsSalesInv(SalesOrderModel, dbName);
+                ds = _SalesOrderModel.SalesOrderGetandGetsSalesInv(SalesOrderModel, dbName);
                 // Row order in the output follows the order of the query's rows, since no sorting
                 // happens here.
                 foreach (DataRow dr in ds.Tables[0].Rows)
@@ -131,15 +131,15 @@ namespace RENRALIN.Controllers
                     SalesModel.CustId = Convert.ToInt32(dr["CustId"].ToString());
                     SalesModel.CustAddress = (dr["CustAddress"].ToString());
                     SalesModel.CustName = (dr["CustoName"].ToString());
-                    SalesModel.InvDate = (dr["InvDate"].ToString()); ;
+                    SalesModel.InvDate = (dr["InvDate"].ToString());
                     SalesModel.InvTerms = (dr["InvTerms"].ToString());
-                    SalesModel.ExpectedDate = (dr["ExpectedDate"].ToString()); ;
+                    SalesModel.ExpectedDate = (dr["ExpectedDate"].ToString());
                     SalesModel.LocId = Convert.ToInt32(dr["LocId"].ToString());
                     SalesModel.SalesManId = Convert.ToInt32(dr["SalesManId"].ToString());
                     SalesModel.AreaId = Convert.ToInt32(dr["AreaId"].ToString());
                     SalesModel.CurrencyId = Convert.ToInt32(dr["CurrencyId"].ToString());
                     SalesModel.CurrencyRate = Convert.ToDecimal(dr["CurrencyRate"].ToString());
-                    SalesModel.JobCode = (dr["JobCode"].ToString()); ;
+                    SalesModel.JobCode = (dr["JobCode"].ToString());
                     SalesModel.JobNumber = Convert.ToInt32(dr["JobNumber"].ToString());
                     SalesModel.GrandTotal = Convert.ToDecimal(dr["GrandTotal"].ToString());
                     SalesModel.FCGrandTotal = Convert.ToDecimal(dr["FCGrandTotal"].ToString());
@@ -176,10 +176,10 @@ namespace RENRALIN.Controllers
                     SalesModel.Amount = Convert.ToDecimal(dr["Amount"].ToString());
                     SalesModel.FCAmount = Convert.ToDecimal(dr["FCAmount"].ToString());
                     SalesModel.LocnId = Convert.ToInt32(dr["LocnId"].ToString());
-                    SalesModel.Attention = (dr["Attention"].ToString()); ;
-                    SalesModel.Subject = (dr["Subject"].ToString()); ;
-                    SalesModel.Comments = (dr["Comments"].ToString()); ;
-                    SalesModel.Delivery = (dr["Delivery"].ToString()); ;
+                    SalesModel.Attention = (dr["Attention"].ToString());
+                    SalesModel.Subject = (dr["Subject"].ToString());
+                    SalesModel.Comments = (dr["Comments"].ToString());
+                    SalesModel.Delivery = (dr["Delivery"].ToString());
                     SalesModel.AvgCost = Convert.ToDecimal(dr["AvgCost"].ToString());
                     SalesModel.DesignRate = Convert.ToDecimal(dr["DesignRate"].ToString());
                     // LOTNo is assigned again further down from the same column. Either assignment
@@ -225,14 +225,14 @@ namespace RENRALIN.Controllers
         [HttpPost]
         public ActionResult SalesOrderGetProductsSalesInv(SalesOrderModel SalesOrderModel)
         {
-            SalesOrderModel emp = new SalesOrderModel();
+            SalesOrderModel _SalesOrderModel = new SalesOrderModel();
             List<SalesOrderModel> Broad = new List<SalesOrderModel>();
 
             try
             {
 
                 DataSet ds = new DataSet();
-                ds = emp.SalesOrderGetProductsSalesInv(SalesOrderModel, dbName);
+                ds = _SalesOrderModel.SalesOrderGetProductsSalesInv(SalesOrderModel, dbName);
                 // Product rows map one to one into models. A row whose SalesOrderSubId is null
                 // stops the loop, as with the other integer columns.
                 foreach (DataRow dr in ds.Tables[0].Rows)
@@ -297,14 +297,14 @@ namespace RENRALIN.Controllers
         [HttpPost]
         public ActionResult QuotationEntryRecallSalesOrder(QuotationEntryModel QuotationEntryModel)
         {
-            QuotationEntryModel emp = new QuotationEntryModel();
+            QuotationEntryModel _QuotationEntryModel = new QuotationEntryModel();
             List<QuotationEntryModel> Broad = new List<QuotationEntryModel>();
 
             try
             {
 
                 DataSet ds = new DataSet();
-                ds = emp.QuotationEntryRecallSalesOrder(QuotationEntryModel, dbName);
+                ds = _QuotationEntryModel.QuotationEntryRecallSalesOrder(QuotationEntryModel, dbName);
                 foreach (DataRow dr in ds.Tables[0].Rows)
                 {
                     QuotationEntryModel SalesModel = new QuotationEntryModel();
@@ -333,12 +333,12 @@ namespace RENRALIN.Controllers
                     SalesModel.UserId = Convert.ToInt32(dr["UserId"].ToString());
                     SalesModel.PhoneNumber = (dr["PhoneNumber"].ToString());
                     SalesModel.DocNumber = (dr["DocNumber"].ToString());
-                    SalesModel.Subjects = (dr["Subjects"].ToString()); ;
-                    SalesModel.Attention = (dr["Attention"].ToString()); ;
+                    SalesModel.Subjects = (dr["Subjects"].ToString());
+                    SalesModel.Attention = (dr["Attention"].ToString());
                     // Location is parsed as an integer id here, unlike the sales order model,
                     // where Location holds the location name text.
                     SalesModel.Location = Convert.ToInt32(dr["Location"].ToString());
-                    SalesModel.QDays = (dr["QDays"].ToString()); ;
+                    SalesModel.QDays = (dr["QDays"].ToString());
                     // QuotationCount comes from the query's own column and is not computed in this
                     // method.
                     SalesModel.QuotationCount = Convert.ToInt32(dr["QuotationCount"].ToString());
@@ -365,14 +365,14 @@ namespace RENRALIN.Controllers
         [HttpPost]
         public ActionResult QuotationEntryGetandGetsSalesOrder(QuotationEntryModel QuotationEntryModel)
         {
-            QuotationEntryModel emp = new QuotationEntryModel();
+            QuotationEntryModel _QuotationEntryModel = new QuotationEntryModel();
             List<QuotationEntryModel> Broad = new List<QuotationEntryModel>();
 
             try
             {
 
                 DataSet ds = new DataSet();
-                ds = emp.QuotationEntryGetandGetsSalesOrder(QuotationEntryModel, dbName);
+                ds = _QuotationEntryModel.QuotationEntryGetandGetsSalesOrder(QuotationEntryModel, dbName);
                 foreach (DataRow dr in ds.Tables[0].Rows)
                 {
                     QuotationEntryModel SalesModel = new QuotationEntryModel();
@@ -382,7 +382,7 @@ namespace RENRALIN.Controllers
                     SalesModel.CustId = Convert.ToInt32(dr["CustId"].ToString());
                     SalesModel.CustAddress = (dr["CustAddress"].ToString());
                     SalesModel.CustName = (dr["CustoName"].ToString());
-                    SalesModel.InvDate = (dr["InvDate"].ToString()); ;
+                    SalesModel.InvDate = (dr["InvDate"].ToString());
                     SalesModel.SalesManId = Convert.ToInt32(dr["SalesManId"].ToString());
                     SalesModel.Salesman = (dr["Salesman"].ToString());
                     SalesModel.AreaId = Convert.ToInt32(dr["AreaId"].ToString());
@@ -403,7 +403,7 @@ namespace RENRALIN.Controllers
                     SalesModel.UserId = Convert.ToInt32(dr["UserId"].ToString());
                     SalesModel.PhoneNumber = (dr["PhoneNumber"].ToString());
                     SalesModel.DocNumber = (dr["DocNumber"].ToString());
-                    SalesModel.Subjects = (dr["Subjects"].ToString()); ;
+                    SalesModel.Subjects = (dr["Subjects"].ToString());
 
 
 
@@ -425,8 +425,8 @@ namespace RENRALIN.Controllers
                     SalesModel.FCTaxAmount = Convert.ToDecimal(dr["FCTaxAmount"].ToString());
                     SalesModel.Amount = Convert.ToDecimal(dr["Amount"].ToString());
                     SalesModel.FCAmount = Convert.ToDecimal(dr["FCAmount"].ToString());
-                    SalesModel.Attention = (dr["Attention"].ToString()); ;
-                    SalesModel.QDays = (dr["QDays"].ToString()); ;
+                    SalesModel.Attention = (dr["Attention"].ToString());
+                    SalesModel.QDays = (dr["QDays"].ToString());
                     SalesModel.Location = Convert.ToInt32(dr["Location"].ToString());
                      // QuotationEntrySubId identifies the line. QuotationEntryMainId is not filled
                      // in this endpoint, so its value in the response stays at the model's
@@ -453,14 +453,14 @@ namespace RENRALIN.Controllers
         [HttpPost]
         public ActionResult QuotationEntryGetProductsSalesOrder(QuotationEntryModel QuotationEntryModel)
         {
-            QuotationEntryModel emp = new QuotationEntryModel();
+            QuotationEntryModel _QuotationEntryModel = new QuotationEntryModel();
             List<QuotationEntryModel> Broad = new List<QuotationEntryModel>();
 
             try
             {
 
                 DataSet ds = new DataSet();
-                ds = emp.QuotationEntryGetProductsSalesOrder(QuotationEntryModel, dbName);
+                ds = _QuotationEntryModel.QuotationEntryGetProductsSalesOrder(QuotationEntryModel, dbName);
                 // As with the sales order lines, the mapping follows the result set's column names
                 // exactly, including the Bin letters without underscores.
                 foreach (DataRow dr in ds.Tables[0].Rows)
