@@ -239,12 +239,12 @@ namespace RENRALIN.Controllers
         public ActionResult DeliveryOrderNoSearch(DeliveryOrderModel DeliveryOrderModel)
         {
             DeliveryOrderModel DeliveryOrderModels = new DeliveryOrderModel();
-            List<DeliveryOrderModel> DeliveryOrderGetandGets = new List<DeliveryOrderModel>();
+            List<DeliveryOrderModel> DeliveryOrderList = new List<DeliveryOrderModel>();
             try
             {
-                DataSet DeliveryOrderGets = new DataSet();
-                DeliveryOrderGets = DeliveryOrderModels.DeliveryOrderNoSearch(DeliveryOrderModel, dbName);
-                foreach (DataRow dataRow in DeliveryOrderGets.Tables[0].Rows)
+                DataSet DeliveryOrderDataSet = new DataSet();
+                DeliveryOrderDataSet = DeliveryOrderModels.DeliveryOrderNoSearch(DeliveryOrderModel, dbName);
+                foreach (DataRow dataRow in DeliveryOrderDataSet.Tables[0].Rows)
                 {
 
                     DeliveryOrderModel deliveryOrderModel = new DeliveryOrderModel();
@@ -253,7 +253,7 @@ namespace RENRALIN.Controllers
                     deliveryOrderModel.CustId = Convert.ToInt32(dataRow["CustId"].ToString());
                     deliveryOrderModel.CustName = dataRow["CustoName"].ToString();
                    
-                    DeliveryOrderGetandGets.Add(deliveryOrderModel);
+                    DeliveryOrderList.Add(deliveryOrderModel);
                 }
             }
             catch (Exception e)
@@ -262,7 +262,7 @@ namespace RENRALIN.Controllers
                 throw;
 
             }
-            return Json(DeliveryOrderGetandGets, JsonRequestBehavior.AllowGet);
+            return Json(DeliveryOrderList, JsonRequestBehavior.AllowGet);
         }
         [HttpPost]
         public ActionResult SalesOrderRecallDeliveryOrder(SalesOrderModel SalesOrderModel)
@@ -271,9 +271,9 @@ namespace RENRALIN.Controllers
             List<SalesOrderModel> SalesOrderRecallDeliveryOrder = new List<SalesOrderModel>();
             try
             {
-                DataSet AccessObjects = new DataSet();
-                AccessObjects = SalesOrderModels.SalesOrderRecallDeliveryOrder(SalesOrderModel, dbName);
-                foreach (DataRow dataRow in AccessObjects.Tables[0].Rows)
+                DataSet SalesOrderDataSet = new DataSet();
+                SalesOrderDataSet = SalesOrderModels.SalesOrderRecallDeliveryOrder(SalesOrderModel, dbName);
+                foreach (DataRow dataRow in SalesOrderDataSet.Tables[0].Rows)
                 {
 
                     SalesOrderModel salesOrderModel = new SalesOrderModel();
@@ -329,9 +329,9 @@ namespace RENRALIN.Controllers
             List<SalesOrderModel> SalesOrderGetandGetsDeliveryOrder = new List<SalesOrderModel>();
             try
             {
-                DataSet AccessObjects = new DataSet();
-                AccessObjects = SalesOrderModels.SalesOrderGetandGetsDeliveryOrder(SalesOrderModel, dbName);
-                foreach (DataRow dataRow in AccessObjects.Tables[0].Rows)
+                DataSet SalesOrderDataSet = new DataSet();
+                SalesOrderDataSet = SalesOrderModels.SalesOrderGetandGetsDeliveryOrder(SalesOrderModel, dbName);
+                foreach (DataRow dataRow in SalesOrderDataSet.Tables[0].Rows)
                 {
 
                     SalesOrderModel salesOrderModel = new SalesOrderModel();
@@ -404,9 +404,9 @@ namespace RENRALIN.Controllers
             List<SalesOrderModel> SalesOrderGetProductsDeliveryOrder = new List<SalesOrderModel>();
             try
             {
-                DataSet AccessObjects = new DataSet();
-                AccessObjects = SalesOrderModels.SalesOrderGetProductsDeliveryOrder(SalesOrderModel, dbName);
-                foreach (DataRow dataRow in AccessObjects.Tables[0].Rows)
+                DataSet SalesOrderDataSet = new DataSet();
+                SalesOrderDataSet = SalesOrderModels.SalesOrderGetProductsDeliveryOrder(SalesOrderModel, dbName);
+                foreach (DataRow dataRow in SalesOrderDataSet.Tables[0].Rows)
                 {
 
                     SalesOrderModel salesOrderModel = new SalesOrderModel();
