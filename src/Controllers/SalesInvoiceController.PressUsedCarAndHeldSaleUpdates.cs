@@ -20,7 +20,7 @@ namespace RENRALIN.Controllers
             DataSet DS = new DataSet();
             DataTable Dt = new DataTable();
 
-            List<SalesInvoiceModel> InventoryStatementlist = new List<SalesInvoiceModel>();
+            List<SalesInvoiceModel> SaveSalesInvoiceList = new List<SalesInvoiceModel>();
             try
             {
 
@@ -125,18 +125,18 @@ namespace RENRALIN.Controllers
                     Rpty1.ProdQty = Convert.ToDecimal(rs["TotalQty"].ToString());
                     Rpty1.LocnName = rs["LocationName"].ToString();
 
-                    InventoryStatementlist.Add(Rpty1);
+                    SaveSalesInvoiceList.Add(Rpty1);
                 }
             }
             catch (Exception Ex)
             {
 
                 Console.WriteLine("Message  :" + Ex.Message + "+" + Ex.StackTrace);
-                return Json(new { SalesInvoiceModel = InventoryStatementlist, Message = false }, JsonRequestBehavior.AllowGet);
+                return Json(new { SalesInvoiceModel = SaveSalesInvoiceList, Message = false }, JsonRequestBehavior.AllowGet);
             }
 
 
-            return Json(new { SalesInvoiceModel = InventoryStatementlist, Message = true }, JsonRequestBehavior.AllowGet);
+            return Json(new { SalesInvoiceModel = SaveSalesInvoiceList, Message = true }, JsonRequestBehavior.AllowGet);
 
         }
 
@@ -150,7 +150,7 @@ namespace RENRALIN.Controllers
             DataSet DS = new DataSet();
             DataTable Dt = new DataTable();
 
-            List<SalesInvoiceModel> InventoryStatementlist = new List<SalesInvoiceModel>();
+            List<SalesInvoiceModel> SaveSalesInvoiceList = new List<SalesInvoiceModel>();
             try
             {
 
@@ -252,18 +252,18 @@ namespace RENRALIN.Controllers
 
                     Rpty1.Status = rs["Status"].ToString();
 
-                    InventoryStatementlist.Add(Rpty1);
+                    SaveSalesInvoiceList.Add(Rpty1);
                 }
             }
             catch (Exception Ex)
             {
 
                 Console.WriteLine("Message  :" + Ex.Message + "+" + Ex.StackTrace);
-                return Json(new { SalesInvoiceModel = InventoryStatementlist, Message = false }, JsonRequestBehavior.AllowGet);
+                return Json(new { SalesInvoiceModel = SaveSalesInvoiceList, Message = false }, JsonRequestBehavior.AllowGet);
             }
 
 
-            return Json(new { SalesInvoiceModel = InventoryStatementlist, Message = true }, JsonRequestBehavior.AllowGet);
+            return Json(new { SalesInvoiceModel = SaveSalesInvoiceList, Message = true }, JsonRequestBehavior.AllowGet);
 
         }
 
@@ -277,7 +277,7 @@ namespace RENRALIN.Controllers
             DataSet DS = new DataSet();
             DataTable Dt = new DataTable();
 
-            List<SalesInvoiceModel> InventoryStatementlist = new List<SalesInvoiceModel>();
+            List<SalesInvoiceModel> SaveSalesInvoiceList = new List<SalesInvoiceModel>();
             try
             {
 
@@ -384,18 +384,18 @@ namespace RENRALIN.Controllers
                     Rpty1.ProdQty = Convert.ToDecimal(rs["TotalQty"].ToString());
                     Rpty1.LocnName = rs["LocationName"].ToString();
 
-                    InventoryStatementlist.Add(Rpty1);
+                    SaveSalesInvoiceList.Add(Rpty1);
                 }
             }
             catch (Exception Ex)
             {
 
                 Console.WriteLine("Message  :" + Ex.Message + "+" + Ex.StackTrace);
-                return Json(new { SalesInvoiceModel = InventoryStatementlist, Message = false }, JsonRequestBehavior.AllowGet);
+                return Json(new { SalesInvoiceModel = SaveSalesInvoiceList, Message = false }, JsonRequestBehavior.AllowGet);
             }
 
 
-            return Json(new { SalesInvoiceModel = InventoryStatementlist, Message = true }, JsonRequestBehavior.AllowGet);
+            return Json(new { SalesInvoiceModel = SaveSalesInvoiceList, Message = true }, JsonRequestBehavior.AllowGet);
 
         }
     }
