@@ -115,17 +115,17 @@ namespace RENRALIN.Controllers
                 foreach (DataRow rs in DS.Tables[0].Rows)
                 {
 
-                    RENRALIN.Models.SalesInvoiceModel Rpty1 = new RENRALIN.Models.SalesInvoiceModel();
+                    RENRALIN.Models.SalesInvoiceModel Save = new RENRALIN.Models.SalesInvoiceModel();
 
 
-                    Rpty1.Status = rs["Status"].ToString();
-                    Rpty1.BillSlNo = Convert.ToInt32(rs["BillSrlNo"].ToString());
-                    Rpty1.ProductCode = rs["ProductCode"].ToString();
-                    Rpty1.ProductDescr = rs["ProductDescr"].ToString();
-                    Rpty1.ProdQty = Convert.ToDecimal(rs["TotalQty"].ToString());
-                    Rpty1.LocnName = rs["LocationName"].ToString();
+                    Save.Status = rs["Status"].ToString();
+                    Save.BillSlNo = Convert.ToInt32(rs["BillSrlNo"].ToString());
+                    Save.ProductCode = rs["ProductCode"].ToString();
+                    Save.ProductDescr = rs["ProductDescr"].ToString();
+                    Save.ProdQty = Convert.ToDecimal(rs["TotalQty"].ToString());
+                    Save.LocnName = rs["LocationName"].ToString();
 
-                    SaveSalesInvoiceList.Add(Rpty1);
+                    SaveSalesInvoiceList.Add(Save);
                 }
             }
             catch (Exception Ex)
@@ -247,12 +247,12 @@ namespace RENRALIN.Controllers
                 foreach (DataRow rs in DS.Tables[0].Rows)
                 {
 
-                    RENRALIN.Models.SalesInvoiceModel Rpty1 = new RENRALIN.Models.SalesInvoiceModel();
+                    RENRALIN.Models.SalesInvoiceModel Save = new RENRALIN.Models.SalesInvoiceModel();
 
 
-                    Rpty1.Status = rs["Status"].ToString();
+                    Save.Status = rs["Status"].ToString();
 
-                    SaveSalesInvoiceList.Add(Rpty1);
+                    SaveSalesInvoiceList.Add(Save);
                 }
             }
             catch (Exception Ex)
@@ -374,17 +374,17 @@ namespace RENRALIN.Controllers
                 foreach (DataRow rs in DS.Tables[0].Rows)
                 {
 
-                    RENRALIN.Models.SalesInvoiceModel Rpty1 = new RENRALIN.Models.SalesInvoiceModel();
+                    RENRALIN.Models.SalesInvoiceModel Save = new RENRALIN.Models.SalesInvoiceModel();
 
 
-                    Rpty1.Status = rs["Status"].ToString();
-                    Rpty1.BillSlNo = Convert.ToInt32(rs["BillSrlNo"].ToString());
-                    Rpty1.ProductCode = rs["ProductCode"].ToString();
-                    Rpty1.ProductDescr = rs["ProductDescr"].ToString();
-                    Rpty1.ProdQty = Convert.ToDecimal(rs["TotalQty"].ToString());
-                    Rpty1.LocnName = rs["LocationName"].ToString();
+                    Save.Status = rs["Status"].ToString();
+                    Save.BillSlNo = Convert.ToInt32(rs["BillSrlNo"].ToString());
+                    Save.ProductCode = rs["ProductCode"].ToString();
+                    Save.ProductDescr = rs["ProductDescr"].ToString();
+                    Save.ProdQty = Convert.ToDecimal(rs["TotalQty"].ToString());
+                    Save.LocnName = rs["LocationName"].ToString();
 
-                    SaveSalesInvoiceList.Add(Rpty1);
+                    SaveSalesInvoiceList.Add(Save);
                 }
             }
             catch (Exception Ex)
