@@ -19,46 +19,45 @@ namespace RENRALIN.Controllers
 
             RENRALIN.Models.SalesInvoiceModel SalesInvoiceModel1 = new RENRALIN.Models.SalesInvoiceModel();
 
-            DataSet ds = new DataSet(); ;
-            DataTable userDetails = new DataTable();
+            DataSet ds = new DataSet();
+            DataTable dt = new DataTable();
 
-            List<RENRALIN.Models.SalesInvoiceModel> locations = new List<RENRALIN.Models.SalesInvoiceModel>();
+            List<RENRALIN.Models.SalesInvoiceModel> statusList = new List<RENRALIN.Models.SalesInvoiceModel>();
             try
             {
-                userDetails = Common.CreateTable(new string[] { "ProductId", "ProductCode", "ProductDescr", "Remarks", "ProdQty", "UserId", "DeptId", "Location", "CustId", "CustName" });
+                dt = Common.CreateTable(new string[] { "ProductId", "ProductCode", "ProductDescr", "Remarks", "ProdQty", "UserId", "DeptId", "Location", "CustId", "CustName" });
 
-                foreach (RENRALIN.Models.SalesInvoiceModel dataRow in SalesInvoiceModel)
+                foreach (RENRALIN.Models.SalesInvoiceModel item in SalesInvoiceModel)
                 {
-                    SalesInvoiceModel1.ProductId = dataRow.ProductId;
-                    SalesInvoiceModel1.ProductCode = dataRow.ProductCode;
-                    SalesInvoiceModel1.ProductDescr = dataRow.ProductDescr;
-                    SalesInvoiceModel1.Remarks = dataRow.Remarks;
-                    SalesInvoiceModel1.ProdQty = dataRow.ProdQty;
-                    SalesInvoiceModel1.UserId = dataRow.UserId;
-                    SalesInvoiceModel1.DeptId = dataRow.DeptId;
-                    SalesInvoiceModel1.Location = dataRow.Location;
-                    SalesInvoiceModel1.CustId = dataRow.CustId;
-                    SalesInvoiceModel1.CustName = dataRow.CustName;
+                    SalesInvoiceModel1.ProductId = item.ProductId;
+                    SalesInvoiceModel1.ProductCode = item.ProductCode;
+                    SalesInvoiceModel1.ProductDescr = item.ProductDescr;
+                    SalesInvoiceModel1.Remarks = item.Remarks;
+                    SalesInvoiceModel1.ProdQty = item.ProdQty;
+                    SalesInvoiceModel1.UserId = item.UserId;
+                    SalesInvoiceModel1.DeptId = item.DeptId;
+                    SalesInvoiceModel1.Location = item.Location;
+                    SalesInvoiceModel1.CustId = item.CustId;
+                    SalesInvoiceModel1.CustName = item.CustName;
 
-                    userDetails.Rows.Add(SalesInvoiceModel1.ProductId, SalesInvoiceModel1.ProductCode, SalesInvoiceModel1.ProductDescr, SalesInvoiceModel1.Remarks, SalesInvoiceModel1.ProdQty, SalesInvoiceModel1.UserId, SalesInvoiceModel1.DeptId, SalesInvoiceModel1.Location, SalesInvoiceModel1.CustId, SalesInvoiceModel1.CustName);
+                    dt.Rows.Add(SalesInvoiceModel1.ProductId, SalesInvoiceModel1.ProductCode, SalesInvoiceModel1.ProductDescr, SalesInvoiceModel1.Remarks, SalesInvoiceModel1.ProdQty, SalesInvoiceModel1.UserId, SalesInvoiceModel1.DeptId, SalesInvoiceModel1.Location, SalesInvoiceModel1.CustId, SalesInvoiceModel1.CustName);
                 }
 
-                ds = SalesInvoiceModel1.OrderBouncingInsert(userDetails, dbName);
+                ds = SalesInvoiceModel1.OrderBouncingInsert(dt, dbName);
 
                 foreach (DataRow dataRow in ds.Tables[0].Rows)
                 {
-                    RENRALIN.Models.SalesInvoiceModel SalesInvoice1Model = new RENRALIN.Models.SalesInvoiceModel();
-                    SalesInvoice1Model.Status = dataRow["Status"].ToString();
-                    locations.Add(SalesInvoice1Model);
+                    RENRALIN.Models.SalesInvoiceModel Save = new RENRALIN.Models.SalesInvoiceModel();
+                    Save.Status = dataRow["Status"].ToString();
+                    statusList.Add(Save);
                 }
             }
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
-                return Json(new { data = locations, success = false }, JsonRequestBehavior.AllowGet);
+                return Json(new { data = statusList, success = false }, JsonRequestBehavior.AllowGet);
             }
-            var list = new { data = locations, success = true };
-            return Json(list, JsonRequestBehavior.AllowGet);
+            return Json(new { data = statusList, success = true }, JsonRequestBehavior.AllowGet);
         }
 
         [HttpPost]
