@@ -322,8 +322,7 @@ namespace RENRALIN.Controllers
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
                 return Json(new { data = displaydetails, success = false }, JsonRequestBehavior.AllowGet);
             }
-            var list = new { data = displaydetails, success = true };
-            return Json(list, JsonRequestBehavior.AllowGet);
+            return Json(new { data = displaydetails, success = true }, JsonRequestBehavior.AllowGet);
 
         }
 
@@ -443,8 +442,7 @@ namespace RENRALIN.Controllers
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
                 return Json(new { data = displaydetails, success = false }, JsonRequestBehavior.AllowGet);
             }
-            var list = new { data = displaydetails, success = true };
-            return Json(list, JsonRequestBehavior.AllowGet);
+            return Json(new { data = displaydetails, success = true }, JsonRequestBehavior.AllowGet);
 
         }
 
@@ -504,8 +502,7 @@ namespace RENRALIN.Controllers
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
                 return Json(new { data = displaydetails, success = false }, JsonRequestBehavior.AllowGet);
             }
-            var list = new { data = displaydetails, success = true };
-            return Json(list, JsonRequestBehavior.AllowGet);
+            return Json(new { data = displaydetails, success = true }, JsonRequestBehavior.AllowGet);
 
         }
 
@@ -536,8 +533,7 @@ namespace RENRALIN.Controllers
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
                 return Json(new { data = displaydetails, success = false }, JsonRequestBehavior.AllowGet);
             }
-            var list = new { data = displaydetails, success = true };
-            return Json(list, JsonRequestBehavior.AllowGet);
+            return Json(new { data = displaydetails, success = true }, JsonRequestBehavior.AllowGet);
 
         }
 
