@@ -579,10 +579,10 @@ namespace RENRALIN.Controllers
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
                 throw;
             }
-            JsonResult asd = new JsonResult();
-            asd.Data = displaydetails;
-            asd.MaxJsonLength = 86753090;
-            return asd;
+            JsonResult result = new JsonResult();
+            result.Data = displaydetails;
+            result.MaxJsonLength = 86753090;
+            return result;
         }
 
         #endregion
