@@ -12,13 +12,13 @@ namespace RENRALIN.Controllers
         [HttpPost]
         public ActionResult ItemwiseDashboard(SalesReturnModel SalesReturnModel)
         {
-            SalesReturnModel SalesInvoiceModel = new SalesReturnModel();
-            List<SalesReturnModel> ListSalesInvoiceModel = new List<SalesReturnModel>();
+            SalesReturnModel SalesReturnModelS = new SalesReturnModel();
+            List<SalesReturnModel> ListSalesReturnModel = new List<SalesReturnModel>();
             try
             {
 
                 DataSet dataSet = new DataSet();
-                dataSet = SalesInvoiceModel.ItemwiseDashboard(SalesReturnModel, dbName);
+                dataSet = SalesReturnModelS.ItemwiseDashboard(SalesReturnModel, dbName);
                 foreach (DataRow dr in dataSet.Tables[0].Rows)
                 {
                     SalesReturnModel = new SalesReturnModel();
@@ -54,7 +54,7 @@ namespace RENRALIN.Controllers
 
 
 
-                    ListSalesInvoiceModel.Add(SalesReturnModel);
+                    ListSalesReturnModel.Add(SalesReturnModel);
                 }
 
             }
@@ -65,7 +65,7 @@ namespace RENRALIN.Controllers
             }
 
             var k = new JsonResult();
-            k.Data = ListSalesInvoiceModel;
+            k.Data = ListSalesReturnModel;
             k.MaxJsonLength = 86753090;
             return k;
         }
@@ -73,13 +73,13 @@ namespace RENRALIN.Controllers
         [HttpPost]
         public ActionResult SummaryDashboard(SalesReturnModel SalesReturnModel)
         {
-            SalesReturnModel SalesInvoiceModel = new SalesReturnModel();
-            List<SalesReturnModel> ListSalesInvoiceModel = new List<SalesReturnModel>();
+            SalesReturnModel SalesReturnModelS = new SalesReturnModel();
+            List<SalesReturnModel> ListSalesReturnModel = new List<SalesReturnModel>();
             try
             {
 
                 DataSet dataSet = new DataSet();
-                dataSet = SalesInvoiceModel.SummaryDashboard(SalesReturnModel, dbName);
+                dataSet = SalesReturnModelS.SummaryDashboard(SalesReturnModel, dbName);
                 foreach (DataRow dr in dataSet.Tables[0].Rows)
                 {
                     SalesReturnModel = new SalesReturnModel();
@@ -103,7 +103,7 @@ namespace RENRALIN.Controllers
 
 
 
-                    ListSalesInvoiceModel.Add(SalesReturnModel);
+                    ListSalesReturnModel.Add(SalesReturnModel);
                 }
 
             }
@@ -114,7 +114,7 @@ namespace RENRALIN.Controllers
             }
 
             var k = new JsonResult();
-            k.Data = ListSalesInvoiceModel;
+            k.Data = ListSalesReturnModel;
             k.MaxJsonLength = 86753090;
             return k;
         }
