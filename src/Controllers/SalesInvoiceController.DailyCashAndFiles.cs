@@ -60,7 +60,7 @@ namespace RENRALIN.Controllers
         public ActionResult DailyCashCollectionGetandGets(DailyClosing DailyClosing) 
         {
             DailyClosing DC = new DailyClosing();
-            List<DailyClosing> ProductList = new List<DailyClosing>();
+            List<DailyClosing> CollectionList = new List<DailyClosing>();
             try
             {
                 DataSet ds = new DataSet();
@@ -78,7 +78,7 @@ namespace RENRALIN.Controllers
                     Dclo.OMRTOTAL = Convert.ToDecimal(dr["OMRTOTAL"].ToString());
                     Dclo.USDTOTAL = Convert.ToDecimal(dr["USDTOTAL"].ToString());
                     Dclo.SAUDITOTAL = Convert.ToDecimal(dr["SAUDITOTAL"].ToString());
-                    ProductList.Add(Dclo);
+                    CollectionList.Add(Dclo);
                 } 
             }
             catch (Exception ex)
@@ -86,7 +86,7 @@ namespace RENRALIN.Controllers
                 System.Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
                 throw;
             }
-            return Json(new { value = ProductList, isError = true }, JsonRequestBehavior.AllowGet);
+            return Json(new { value = CollectionList, isError = true }, JsonRequestBehavior.AllowGet);
         }
 
         [HttpPost]
@@ -379,10 +379,10 @@ namespace RENRALIN.Controllers
                 ds = st.SalesInvoceFileInsert(SalesInvoiceModel, dbName);
                 foreach (DataRow dr in ds.Tables[0].Rows)
                 {
-                    SalesInvoiceModel PIM1 = new SalesInvoiceModel();
-                    PIM1.DelFlag = Convert.ToInt32(dr["Flag"].ToString());
-                    PIM1.Status = dr["Status"].ToString();
-                    returnValue.Add(PIM1);
+                    SalesInvoiceModel SIM1 = new SalesInvoiceModel();
+                    SIM1.DelFlag = Convert.ToInt32(dr["Flag"].ToString());
+                    SIM1.Status = dr["Status"].ToString();
+                    returnValue.Add(SIM1);
                 }
             }
             catch (Exception ex)
