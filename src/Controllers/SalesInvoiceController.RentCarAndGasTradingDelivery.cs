@@ -252,7 +252,6 @@ namespace RENRALIN.Controllers
             DataSet ds = new DataSet();
             DataTable dt = new DataTable();
             List<DeliveryOrderModel> DeliveryOrderList = new List<DeliveryOrderModel>();
-        {
             try
             {
 
@@ -346,7 +345,6 @@ namespace RENRALIN.Controllers
 
 
             return Json(new { data = DeliveryOrderList, Success = true }, JsonRequestBehavior.AllowGet);
-        }
         }
         [HttpPost]
         public ActionResult DeliveryOrderCancel(DeliveryOrderModel DeliveryOrderModel)
