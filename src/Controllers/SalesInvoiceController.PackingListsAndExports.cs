@@ -17,7 +17,7 @@ namespace RENRALIN.Controllers
         public JsonResult PackingListInsertandUpdate(List<DeliveryOrderModel> DeliveryOrderModel)
         {
             DeliveryOrderModel DeliveryorderSave = new DeliveryOrderModel();
-            DataSet items = new DataSet();
+            DataSet ds = new DataSet();
             DataTable itemtab = new DataTable();
             List<DeliveryOrderModel> lpm = new List<DeliveryOrderModel>();
             try
@@ -85,14 +85,14 @@ namespace RENRALIN.Controllers
 
 
                 }
-                items = DeliveryorderSave.PackingListInsertandUpdate(itemtab, dbName);
+                ds = DeliveryorderSave.PackingListInsertandUpdate(itemtab, dbName);
 
-                foreach (DataRow dr in items.Tables[0].Rows)
+                foreach (DataRow dr in ds.Tables[0].Rows)
                 {
-                    DeliveryOrderModel test = new DeliveryOrderModel();
-                    test.Status = dr["Status"].ToString();
-                    test.DeliveryOrderNo = Convert.ToInt32(dr["DeliveryOrderNo"].ToString());
-                    lpm.Add(test);
+                    DeliveryOrderModel Save = new DeliveryOrderModel();
+                    Save.Status = dr["Status"].ToString();
+                    Save.DeliveryOrderNo = Convert.ToInt32(dr["DeliveryOrderNo"].ToString());
+                    lpm.Add(Save);
                 }
             }
 
@@ -288,7 +288,7 @@ namespace RENRALIN.Controllers
         public JsonResult ExportSalesDocsSave(List<SalesInvoiceModel> SalesInvoiceModel)
         {
             SalesInvoiceModel SalesInvoiceSave = new SalesInvoiceModel();
-            DataSet items = new DataSet();
+            DataSet ds = new DataSet();
             DataTable itemtab = new DataTable();
             List<SalesInvoiceModel> lpm = new List<SalesInvoiceModel>();
             try
@@ -304,13 +304,13 @@ namespace RENRALIN.Controllers
                     itemtab.Rows.Add(SalesInvoiceSave.BillSeriesId, SalesInvoiceSave.BillSlNo, SalesInvoiceSave.Status);
 
                 }
-                items = SalesInvoiceSave.ExportSalesDocsSave(itemtab, dbName);
+                ds = SalesInvoiceSave.ExportSalesDocsSave(itemtab, dbName);
 
-                foreach (DataRow dr in items.Tables[0].Rows)
+                foreach (DataRow dr in ds.Tables[0].Rows)
                 {
-                    SalesInvoiceModel test = new SalesInvoiceModel();
-                    test.Status = dr["Status"].ToString();
-                    lpm.Add(test);
+                    SalesInvoiceModel Save = new SalesInvoiceModel();
+                    Save.Status = dr["Status"].ToString();
+                    lpm.Add(Save);
                 }
             }
 
