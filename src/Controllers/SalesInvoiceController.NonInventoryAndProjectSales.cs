@@ -303,7 +303,7 @@ namespace RENRALIN.Controllers
         public ActionResult Salesbyprojectidgetsandgets(SalesInvoiceModel SalesInvoiceModel)
         {
             SalesInvoiceModel model = new SalesInvoiceModel();
-            List<SalesInvoiceModel> dt = new List<SalesInvoiceModel>();
+            List<SalesInvoiceModel> lst = new List<SalesInvoiceModel>();
             try
             {
                 DataSet Ds = new DataSet();
@@ -322,7 +322,7 @@ namespace RENRALIN.Controllers
                     response.TotalTaxable = Convert.ToDecimal(item["TotalTaxable"].ToString());
                     response.GrandTotal = Convert.ToDecimal(item["GrandTotal"].ToString());
                     response.JobCode = item["JobCode"].ToString();
-                    dt.Add(response);
+                    lst.Add(response);
                 }
             }
             catch (Exception ex)
@@ -331,7 +331,7 @@ namespace RENRALIN.Controllers
                 throw;
             }
             JsonResult JsonResult = new JsonResult();
-            JsonResult.Data = dt;
+            JsonResult.Data = lst;
             JsonResult.MaxJsonLength = 86753090;
             return JsonResult;
         }
@@ -340,7 +340,7 @@ namespace RENRALIN.Controllers
         public ActionResult costtransactionbyprojectidgetsandgets(SalesInvoiceModel SalesInvoiceModel)
         {
             SalesInvoiceModel model = new SalesInvoiceModel();
-            List<SalesInvoiceModel> dt = new List<SalesInvoiceModel>();
+            List<SalesInvoiceModel> lst = new List<SalesInvoiceModel>();
             try
             {
                 DataSet Ds = new DataSet();
@@ -356,7 +356,7 @@ namespace RENRALIN.Controllers
                     response.DepartmentName = item["DepartmentName"].ToString();
                     response.TotalTaxable = Convert.ToDecimal(item["BaseAmount"].ToString());
                     response.JobCode = item["JobCode"].ToString();
-                    dt.Add(response);
+                    lst.Add(response);
                 }
             }
             catch (Exception ex)
@@ -365,7 +365,7 @@ namespace RENRALIN.Controllers
                 throw;
             }
             JsonResult JsonResult = new JsonResult();
-            JsonResult.Data = dt;
+            JsonResult.Data = lst;
             JsonResult.MaxJsonLength = 86753090;
             return JsonResult;
         }
