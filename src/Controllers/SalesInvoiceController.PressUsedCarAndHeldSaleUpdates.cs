@@ -20,7 +20,7 @@ namespace RENRALIN.Controllers
             DataSet DS = new DataSet();
             DataTable Dt = new DataTable();
 
-            List<SalesInvoiceModel> InventoryStatementlist = new List<SalesInvoiceModel>();
+            List<SalesInvoiceModel> SaveSalesInvoiceList = new List<SalesInvoiceModel>();
             try
             {
 
@@ -115,28 +115,28 @@ namespace RENRALIN.Controllers
                 foreach (DataRow rs in DS.Tables[0].Rows)
                 {
 
-                    RENRALIN.Models.SalesInvoiceModel Rpty1 = new RENRALIN.Models.SalesInvoiceModel();
+                    RENRALIN.Models.SalesInvoiceModel Save = new RENRALIN.Models.SalesInvoiceModel();
 
 
-                    Rpty1.Status = rs["Status"].ToString();
-                    Rpty1.BillSlNo = Convert.ToInt32(rs["BillSrlNo"].ToString());
-                    Rpty1.ProductCode = rs["ProductCode"].ToString();
-                    Rpty1.ProductDescr = rs["ProductDescr"].ToString();
-                    Rpty1.ProdQty = Convert.ToDecimal(rs["TotalQty"].ToString());
-                    Rpty1.LocnName = rs["LocationName"].ToString();
+                    Save.Status = rs["Status"].ToString();
+                    Save.BillSlNo = Convert.ToInt32(rs["BillSrlNo"].ToString());
+                    Save.ProductCode = rs["ProductCode"].ToString();
+                    Save.ProductDescr = rs["ProductDescr"].ToString();
+                    Save.ProdQty = Convert.ToDecimal(rs["TotalQty"].ToString());
+                    Save.LocnName = rs["LocationName"].ToString();
 
-                    InventoryStatementlist.Add(Rpty1);
+                    SaveSalesInvoiceList.Add(Save);
                 }
             }
             catch (Exception Ex)
             {
 
                 Console.WriteLine("Message  :" + Ex.Message + "+" + Ex.StackTrace);
-                return Json(new { SalesInvoiceModel = InventoryStatementlist, Message = false }, JsonRequestBehavior.AllowGet);
+                return Json(new { SalesInvoiceModel = SaveSalesInvoiceList, Message = false }, JsonRequestBehavior.AllowGet);
             }
 
 
-            return Json(new { SalesInvoiceModel = InventoryStatementlist, Message = true }, JsonRequestBehavior.AllowGet);
+            return Json(new { SalesInvoiceModel = SaveSalesInvoiceList, Message = true }, JsonRequestBehavior.AllowGet);
 
         }
 
@@ -150,7 +150,7 @@ namespace RENRALIN.Controllers
             DataSet DS = new DataSet();
             DataTable Dt = new DataTable();
 
-            List<SalesInvoiceModel> InventoryStatementlist = new List<SalesInvoiceModel>();
+            List<SalesInvoiceModel> SaveSalesInvoiceList = new List<SalesInvoiceModel>();
             try
             {
 
@@ -247,23 +247,23 @@ namespace RENRALIN.Controllers
                 foreach (DataRow rs in DS.Tables[0].Rows)
                 {
 
-                    RENRALIN.Models.SalesInvoiceModel Rpty1 = new RENRALIN.Models.SalesInvoiceModel();
+                    RENRALIN.Models.SalesInvoiceModel Save = new RENRALIN.Models.SalesInvoiceModel();
 
 
-                    Rpty1.Status = rs["Status"].ToString();
+                    Save.Status = rs["Status"].ToString();
 
-                    InventoryStatementlist.Add(Rpty1);
+                    SaveSalesInvoiceList.Add(Save);
                 }
             }
             catch (Exception Ex)
             {
 
                 Console.WriteLine("Message  :" + Ex.Message + "+" + Ex.StackTrace);
-                return Json(new { SalesInvoiceModel = InventoryStatementlist, Message = false }, JsonRequestBehavior.AllowGet);
+                return Json(new { SalesInvoiceModel = SaveSalesInvoiceList, Message = false }, JsonRequestBehavior.AllowGet);
             }
 
 
-            return Json(new { SalesInvoiceModel = InventoryStatementlist, Message = true }, JsonRequestBehavior.AllowGet);
+            return Json(new { SalesInvoiceModel = SaveSalesInvoiceList, Message = true }, JsonRequestBehavior.AllowGet);
 
         }
 
@@ -277,7 +277,7 @@ namespace RENRALIN.Controllers
             DataSet DS = new DataSet();
             DataTable Dt = new DataTable();
 
-            List<SalesInvoiceModel> InventoryStatementlist = new List<SalesInvoiceModel>();
+            List<SalesInvoiceModel> SaveSalesInvoiceList = new List<SalesInvoiceModel>();
             try
             {
 
@@ -374,28 +374,28 @@ namespace RENRALIN.Controllers
                 foreach (DataRow rs in DS.Tables[0].Rows)
                 {
 
-                    RENRALIN.Models.SalesInvoiceModel Rpty1 = new RENRALIN.Models.SalesInvoiceModel();
+                    RENRALIN.Models.SalesInvoiceModel Save = new RENRALIN.Models.SalesInvoiceModel();
 
 
-                    Rpty1.Status = rs["Status"].ToString();
-                    Rpty1.BillSlNo = Convert.ToInt32(rs["BillSrlNo"].ToString());
-                    Rpty1.ProductCode = rs["ProductCode"].ToString();
-                    Rpty1.ProductDescr = rs["ProductDescr"].ToString();
-                    Rpty1.ProdQty = Convert.ToDecimal(rs["TotalQty"].ToString());
-                    Rpty1.LocnName = rs["LocationName"].ToString();
+                    Save.Status = rs["Status"].ToString();
+                    Save.BillSlNo = Convert.ToInt32(rs["BillSrlNo"].ToString());
+                    Save.ProductCode = rs["ProductCode"].ToString();
+                    Save.ProductDescr = rs["ProductDescr"].ToString();
+                    Save.ProdQty = Convert.ToDecimal(rs["TotalQty"].ToString());
+                    Save.LocnName = rs["LocationName"].ToString();
 
-                    InventoryStatementlist.Add(Rpty1);
+                    SaveSalesInvoiceList.Add(Save);
                 }
             }
             catch (Exception Ex)
             {
 
                 Console.WriteLine("Message  :" + Ex.Message + "+" + Ex.StackTrace);
-                return Json(new { SalesInvoiceModel = InventoryStatementlist, Message = false }, JsonRequestBehavior.AllowGet);
+                return Json(new { SalesInvoiceModel = SaveSalesInvoiceList, Message = false }, JsonRequestBehavior.AllowGet);
             }
 
 
-            return Json(new { SalesInvoiceModel = InventoryStatementlist, Message = true }, JsonRequestBehavior.AllowGet);
+            return Json(new { SalesInvoiceModel = SaveSalesInvoiceList, Message = true }, JsonRequestBehavior.AllowGet);
 
         }
     }
