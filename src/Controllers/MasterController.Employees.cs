@@ -234,7 +234,7 @@ namespace RENRALIN.Controllers
         public ActionResult EmployeeGetandGets(EmployeeModel EmployeeModel)
         {
             var EmpM = new EmployeeModel();
-            List<EmployeeModel> lstlocEmp = new List<EmployeeModel>();
+            List<EmployeeModel> lstEmp = new List<EmployeeModel>();
             try
             {
                 DataSet ds = new DataSet();
@@ -346,15 +346,15 @@ namespace RENRALIN.Controllers
                     Emp.SalaryCostAccountCode = dr["SalaryCostAccountCode"].ToString();
                     Emp.AdvanceDeductionAcc = dr["AdvanceDeductionAcc"].ToString();
                     Emp.AdvanceDeductionAcccode = dr["AdvancedeductionAccountCode"].ToString();
-                    lstlocEmp.Add(Emp);
+                    lstEmp.Add(Emp);
                 }
             }
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
-                return Json(new { json = lstlocEmp, success = false }, JsonRequestBehavior.AllowGet);
+                return Json(new { json = lstEmp, success = false }, JsonRequestBehavior.AllowGet);
             }
-            return Json(new { json = lstlocEmp, success = true }, JsonRequestBehavior.AllowGet);
+            return Json(new { json = lstEmp, success = true }, JsonRequestBehavior.AllowGet);
         }
 
 
@@ -391,7 +391,7 @@ namespace RENRALIN.Controllers
         public ActionResult EmployeeDocumentGetandGets(EmployeeModel EmployeeModel)
         {
             var EmpM = new EmployeeModel();
-            List<EmployeeModel> lstlocEmp = new List<EmployeeModel>();
+            List<EmployeeModel> lstEmp = new List<EmployeeModel>();
             try
             {
                 DataSet ds = new DataSet();
@@ -406,15 +406,15 @@ namespace RENRALIN.Controllers
                     Emp.Remarks = dr["Remarks"].ToString();
                     Emp.Type = dr["Type"].ToString();
                     Emp.Country = dr["Country"].ToString();
-                    lstlocEmp.Add(Emp);
+                    lstEmp.Add(Emp);
                 }
             }
             catch (Exception ex)
             {
                 Console.WriteLine("Message  :" + ex.Message + "+" + ex.StackTrace);
-                return Json(new { json = lstlocEmp, success = false }, JsonRequestBehavior.AllowGet);
+                return Json(new { json = lstEmp, success = false }, JsonRequestBehavior.AllowGet);
             }
-            return Json(new { json = lstlocEmp, success = true }, JsonRequestBehavior.AllowGet);
+            return Json(new { json = lstEmp, success = true }, JsonRequestBehavior.AllowGet);
         }
 
         [HttpPost]

@@ -495,10 +495,10 @@ namespace RENRALIN.Controllers
             List<QuotationEntryModel> detailsList = new List<QuotationEntryModel>();
             try
             {
-                DataSet dt = new DataSet();
-                dt = QuotationEntryModels.QuotationEntryDelete(QuotationEntryModel, dbName);
+                DataSet ds = new DataSet();
+                ds = QuotationEntryModels.QuotationEntryDelete(QuotationEntryModel, dbName);
 
-                foreach (DataRow dr in dt.Tables[0].Rows)
+                foreach (DataRow dr in ds.Tables[0].Rows)
                 {
                     QuotationEntryModel QEM = new QuotationEntryModel();
                     QEM.QuotationNo = Convert.ToInt32(dr["Status"].ToString());
